@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+
+namespace OLMConverterWizard
+{
+    public partial class MainWindow : Form
+    {
+        #region Constructor, Destructor, and Private Fields
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (c1baf834953f5eb36d270b5a5b9b719ff != null))
+            {
+                c1baf834953f5eb36d270b5a5b9b719ff.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #endregion Constructor, Destructor, and Private Fields
+
+        #region Private Methods
+
+        private void btnCvt_ImportOLM_Click(object sender, EventArgs e)
+        {
+            if (c2cc4478c3be07ab8750c957b44ef976c.Text == "Convert")
+            {
+                if (c166ea381e8e2fab09e47c5e0629f3627 != null)
+                {
+                    c166ea381e8e2fab09e47c5e0629f3627.Suspend();
+                }
+                string msg = @"Do you want to overwrite if there is an existing PST file?" + Environment.NewLine
+                    + Environment.NewLine + @"'Yes' to overwrite; 'No' to not overwrite.";
+                MessageBoxButtons buttons = MessageBoxButtons.YesNo;
+                DialogResult results = MessageBox.Show(msg, c02c8f6d2a0623216ef758a90b2c1ef65, buttons, MessageBoxIcon.Question);
+                if (results == DialogResult.Yes)
+                {
+                    c1e4130bfaf90d8c22b4603f8d57f7fb1 = true;
+                }
+                else
+                {
+                    c1e4130bfaf90d8c22b4603f8d57f7fb1 = false;
+                }
+                if (c166ea381e8e2fab09e47c5e0629f3627 != null)
+                {
+                    c166ea381e8e2fab09e47c5e0629f3627.Resume();
+                }
+            }
+            else
+            {
+                if (c166ea381e8e2fab09e47c5e0629f3627 != null)
+                {
+                    if (c166ea381e8e2fab09e47c5e0629f3627 != null)
+                        if (c166ea381e8e2fab09e47c5e0629f3627.IsAlive)
+                            c166ea381e8e2fab09e47c5e0629f3627.Suspend();
+                    string cancelingMsg = @"Canceling process. Please wait a moment.";
+                    MessageBoxButtons cancelingButtons = MessageBoxButtons.OK;
+                    DialogResult cancelingResults = MessageBox.Show(cancelingMsg, c02c8f6d2a0623216ef758a90b2c1ef65, cancelingButtons, MessageBoxIcon.Exclamation);
+                    if (c166ea381e8e2fab09e47c5e0629f3627 != null)
+                        if (c166ea381e8e2fab09e47c5e0629f3627.IsAlive)
+                            c166ea381e8e2fab09e47c5e0629f3627.Resume();
+                }
+                else
+                {
+                    string cancelMsg = @"Process is not completed. Do you want to cancel process?";
+                    MessageBoxButtons cancelButtons = MessageBoxButtons.YesNo;
+                    DialogResult cancelResults = MessageBox.Show(cancelMsg, c02c8f6d2a0623216ef758a90b2c1ef65, cancelButtons, MessageBoxIcon.Question);
+                    if (cancelResults == DialogResult.Yes)
+                    {
+                        c52ca158611c0f16c8be16b0262410cbc--;
+                        rerrorThread(c52ca158611c0f16c8be16b0262410cbc);
+                    }
+                }
+            }
+        }
+
+        private void lblAspose_Click(object sender, EventArgs e)
+        {
+            Process.Start(new ProcessStartInfo("http://www.aspose.com/"));
+        }
+
+        private void GetLocalDir()
+        {
+            c966a021284a9a5782e5d62d9ad03beb5 = new TreeNode(Environment.MachineName, 0, 0);
+            TreeNode curNode = new TreeNode(cce947b6f252df28cd1b1b67ef3c51f8b.Text, 2, 2)
+            {
+                Tag = cce947b6f252df28cd1b1b67ef3c51f8b.Text,
+                Text = cce947b6f252df28cd1b1b67ef3c51f8b.Text
+            };
+            curNode.Nodes.Add("");
+            c966a021284a9a5782e5d62d9ad03beb5.Nodes.Add(curNode);
+            Invoke(new MethodInvoker(ShowLocalDirTree));
+        }
+
+        private List<string> GetAllCheckedPaths(TreeNodeCollection nodes)
+        {
+            List<string> checkedPaths = new List<string>();
+
+            if (nodes != null)
+            {
+                foreach (TreeNode node in nodes)
+                {
+                    if (node.Checked)
+                    {
+                        checkedPaths.Add(node.FullPath);
+                    }
+                    checkedPaths.AddRange(GetAllCheckedPaths(node.Nodes));
+                }
+            }
+            return checkedPaths;
+        }
+
+        private void exitToolsStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void MainWindow_Load(object sender, EventArgs e)
+        {
+            c8ceee5a43ebf4268f509121fde0d811c = System.IO.Path.GetTempPath();
+            try
+            {
+                string strYMDHMS;
+                strYMDHMS = DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss");
+                c8ceee5a43ebf4268f509121fde0d811c = c8ceee5a43ebf4268f509121fde0d811c + "OLM_MBOX_" + @"\PST_Temp_File" + strYMDHMS;
+                try
+                {
+                    if (!Directory.Exists(c8ceee5a43ebf4268f509121fde0d811c))
+                    {
+                        DirectoryInfo PSTtmpPath = Directory.CreateDirectory(c8ceee5a43ebf4268f509121fde0d811c);
+                    }
+                    else
+                    {
+                        System.IO.Directory.Delete(c8ceee5a43ebf4268f509121fde0d811c, true);
+                        DirectoryInfo PSTtmpPath = Directory.CreateDirectory(c8ceee5a43ebf4268f509121fde0d811c);
+                    }
+                }
+                catch { }
+                c8ceee5a43ebf4268f509121fde0d811c = c8ceee5a43ebf4268f509121fde0d811c + "\\";
+            }
+            catch { }
+
+            bool setCorrectLicense = setValidLicense();
+            StartGetLocalDir();
+        }
+
+        #endregion Private Methods
+    }
+}
