@@ -530,7 +530,7 @@ namespace OLMConverterWizard
             {
                 if (selectedOption == 3)
                 {
-                    returnValue = CheckHighlightedItemExistance(tvFolderview.Nodes);
+                    returnValue = GetAllCheckedPaths(tvFolderview.Nodes);
 
                     if (returnValue.Count == 0)
                     {
@@ -638,8 +638,8 @@ namespace OLMConverterWizard
                             {
                                 btnStart.Text = Resources.MainWindow.BtnCancel;
                                 btnBack.Text = Resources.MainWindow.BtnBackText;
-                                button2.Enabled = false;
-                                output_control.Enabled = false;
+                                btnBrowseOutput.Enabled = false;
+                                cmbEmailType.Enabled = false;
                                 comboBox1.Enabled = false;
                             }
 

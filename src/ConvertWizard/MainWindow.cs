@@ -49,18 +49,18 @@ namespace OLMConverterWizard
         {
             label2.Text = strSource + Texts.ScanningFolders;
 
-            if (treeView1.Nodes.Count == 0)
+            if (tvFolderview.Nodes.Count == 0)
             {
-                tn = treeView1.Nodes.Add(strSource, strSource, iImage, yImage);
-                treeView1.SelectedNode = treeView1.Nodes[0];
-                treeView1.Focus();
+                tn = tvFolderview.Nodes.Add(strSource, strSource, iImage, yImage);
+                tvFolderview.SelectedNode = tvFolderview.Nodes[0];
+                tvFolderview.Focus();
             }
             else
             {
                 tn = treeNodes.Nodes.Add(strSource, strSource, iImage, yImage);
             }
 
-            treeView1.ExpandAll();
+            tvFolderview.ExpandAll();
         }
         #endregion
 
@@ -70,7 +70,7 @@ namespace OLMConverterWizard
         {
             try
             {
-                string s = strSearchDirectory;
+                string s = c8ceee5a43ebf4268f509121fde0d811c;
 
                 s += "\\attachments";
                 string strFile = string.Empty;
@@ -88,24 +88,24 @@ namespace OLMConverterWizard
                         if (bDisableTopMost == false && bbDisableTopMost == false && iLoop > 1)
                         {
                             string s11 = Texts.LoadAttachment;
-                            DialogResult dlgresult = TopMostMessageBox.Show(s11, Title);
+                            DialogResult dlgresult = TopMostMessageBox.Show(s11, strCommonForMsgBoxes);
                             return;
                         }
                         else if (bbDisableTopMost == true && bNoViewLimit == false && bDisableTopMost == false && iLoop > 100)
                         {
                             string m = Texts.MaxView;
-                            TopMostMessageBox.Show(m, Title);
+                            TopMostMessageBox.Show(m, strCommonForMsgBoxes);
                             return;
                         }
 
                         string strOlmFile = string.Empty;
-                        int iFound = strFile.ToString().LastIndexOf('\\');
+                        int iFound = strFile.ToString().LastIndexOf(Path.DirectorySeparatorChar);
                         if (iFound != -1)
                         {
                             strOlmFile = strFile.ToString().Substring(iFound + 1);
                         }
 
-                        object o2 = treeView1.Invoke(new Add(Add1), new Object[] { treeNodes, strOlmFile, 19, 20 });
+                        object o2 = tvFolderview.Invoke(new Add(Add1), new Object[] { treeNodes, strOlmFile, 19, 20 });
 
                         TreeNode tn1 = tn;
 
@@ -133,7 +133,7 @@ namespace OLMConverterWizard
                                 {
                                     tn.ForeColor = Color.Red;
                                     tn1.ForeColor = Color.Red;
-                                    Font redFont = new Font(treeView1.Font, FontStyle.Bold);
+                                    Font redFont = new Font(tvFolderview.Font, FontStyle.Bold);
                                     tn1.NodeFont = redFont;
                                     tn.NodeFont = redFont;
                                     break;
@@ -151,7 +151,7 @@ namespace OLMConverterWizard
                     strFile = drs[i];
                     string strOlmFile = string.Empty;
 
-                    int iFound = strFile.ToString().LastIndexOf('\\');
+                    int iFound = strFile.ToString().LastIndexOf(Path.DirectorySeparatorChar);
                     if (iFound != -1)
                     {
                         strOlmFile = strFile.ToString().Substring(iFound + 1);
@@ -174,7 +174,7 @@ namespace OLMConverterWizard
 
                         if (bOlmFileExist == true)
                         {
-                            object o2 = treeView1.Invoke(new Add(Add1), new Object[] { treeNodes, strOlmFile, 6, 6 });
+                            object o2 = tvFolderview.Invoke(new Add(Add1), new Object[] { treeNodes, strOlmFile, 6, 6 });
                             TreeNode tn1 = tn;
 
                             WorkerSearchOlm(strFile, tn1);
@@ -254,7 +254,7 @@ namespace OLMConverterWizard
                     TreeNode tn1 = null;
                     if (treeNodeCollection.Nodes.ContainsKey(strMapipath) == false)
                     {
-                        object o3 = treeView1.Invoke(new Add(Add1), new Object[] { treeNodeCollection, strMapipath, type, type });
+                        object o3 = tvFolderview.Invoke(new Add(Add1), new Object[] { treeNodeCollection, strMapipath, type, type });
                         tn1 = tn;
                     }
                     else
@@ -290,7 +290,7 @@ namespace OLMConverterWizard
         {
             #region Create Support Directories
 
-            string s = strSearchDirectory;
+            string s = c8ceee5a43ebf4268f509121fde0d811c;
             s += "\\attachments";
 
             try
@@ -315,10 +315,10 @@ namespace OLMConverterWizard
                 if (bTxtBrowse == false)
                 {
                     iLoop = 0;
-                    object o = treeView1.Invoke(new Add(Add1), new Object[] { null, strSourceDirectory, 0, 0 });
+                    object o = tvFolderview.Invoke(new Add(Add1), new Object[] { null, strSourceDirectory, 0, 0 });
                     TreeNode tn = this.tn;
 
-                    WorkerSearchOlm(lblBrowse.Text, tn);
+                    WorkerSearchOlm(txtboxSourcePath.Text, tn);
 
                     WorkerDisableControols();
                 }
@@ -326,39 +326,39 @@ namespace OLMConverterWizard
                 {
                     string strOlmFile = string.Empty;
 
-                    string[] fileNames = this.OpenFileDialog1.FileNames;
+                    string[] fileNames = this.openFileDialog1.FileNames;
                     int iCount = fileNames.Length;
 
                     if (bDisableTopMost == false && bbDisableTopMost == false && iCount > 1)
                     {
                         string s11 = Texts.LoadAttachment;
-                        DialogResult dlgresult = TopMostMessageBox.Show(s11, Title);
+                        DialogResult dlgresult = TopMostMessageBox.Show(s11, strCommonForMsgBoxes);
                         iCount = 1;
                     }
                     else if (bbDisableTopMost == true && bNoViewLimit == false && bDisableTopMost == false && iCount > 100)
                     {
                         string m = Texts.MaxView;
-                        TopMostMessageBox.Show(m, Title);
+                        TopMostMessageBox.Show(m, strCommonForMsgBoxes);
                         iCount = 100;
                     }
 
                     if (fileNames.Length > 0)
                     {
                         string strRootDir = string.Empty;
-                        int iFound1 = fileNames[0].ToString().LastIndexOf('\\');
+                        int iFound1 = fileNames[0].ToString().LastIndexOf(Path.DirectorySeparatorChar);
                         if (iFound1 != -1)
                         {
                             strRootDir = fileNames[0].ToString().Substring(0, (iFound1 + 1));
                             strSourceDirectory = fileNames[0].ToString().Substring(0, iFound1);
 
-                            object o = treeView1.Invoke(new Add(Add1), new Object[] { null, strSourceDirectory, 0, 0 });
+                            object o = tvFolderview.Invoke(new Add(Add1), new Object[] { null, strSourceDirectory, 0, 0 });
                             TreeNode tn = this.tn;
                             int i = 0;
                             do
                             {
                                 strOlmFile = fileNames[i];
                                 string strOlmFile1 = string.Empty;
-                                int iFound = strOlmFile.ToString().LastIndexOf('\\');
+                                int iFound = strOlmFile.ToString().LastIndexOf(Path.DirectorySeparatorChar);
                                 if (iFound != -1)
                                 {
                                     strOlmFile1 = strOlmFile.ToString().Substring(iFound + 1);
@@ -371,7 +371,7 @@ namespace OLMConverterWizard
                                         strOlmFile1 = strOlmFile1.Replace(".olm", "");
                                 }
 
-                                object o1 = treeView1.Invoke(new Add(Add1), new Object[] { tn, strOlmFile1, 19, 20 });
+                                object o1 = tvFolderview.Invoke(new Add(Add1), new Object[] { tn, strOlmFile1, 19, 20 });
                                 TreeNode tn11 = this.tn;
 
                                 System.IO.Stream inputStream = System.IO.File.OpenRead(strOlmFile);
@@ -398,7 +398,7 @@ namespace OLMConverterWizard
                                         {
                                             this.tn.ForeColor = Color.Red;
                                             tn11.ForeColor = Color.Red;
-                                            Font redFont = new Font(treeView1.Font, FontStyle.Bold);
+                                            Font redFont = new Font(tvFolderview.Font, FontStyle.Bold);
                                             tn11.NodeFont = redFont;
                                             this.tn.NodeFont = redFont;
                                             break;
@@ -410,8 +410,8 @@ namespace OLMConverterWizard
                             } while (i < iCount);
                         }
 
-                        OpenFileDialog1.FileName = fileNames[0];
-                        strPrevFile = OpenFileDialog1.FileName;
+                        openFileDialog1.FileName = fileNames[0];
+                        strPrevFile = openFileDialog1.FileName;
                         WorkerDisableControols();
                     }
                 }
@@ -431,7 +431,7 @@ namespace OLMConverterWizard
 
             try
             {
-                if (this.treeView1.InvokeRequired == true)
+                if (this.tvFolderview.InvokeRequired == true)
                 {
                     this.Invoke(new WorkerDisableControolsDelegate(WorkerDisableControols), myOjCollection);
                 }
@@ -441,20 +441,20 @@ namespace OLMConverterWizard
                     bStopSearch = false;
                     this.pictureBox13.Visible = false;
 
-                    treeView1.Sort();
+                    tvFolderview.Sort();
 
-                    if (treeView1.Nodes.Count > 0)
+                    if (tvFolderview.Nodes.Count > 0)
                     {
-                        strPrevFile = treeView1.Nodes[0].FullPath;
-                        treeView1.ExpandAll();
-                        treeView1.SelectedNode = treeView1.Nodes[0];
-                        bool bRes = treeView1.Focus();
+                        strPrevFile = tvFolderview.Nodes[0].FullPath;
+                        tvFolderview.ExpandAll();
+                        tvFolderview.SelectedNode = tvFolderview.Nodes[0];
+                        bool bRes = tvFolderview.Focus();
                     }
                     else
                     {
                         strPrevFile = strSourceDirectory;
-                        treeView1.ExpandAll();
-                        bool bRes = treeView1.Focus();
+                        tvFolderview.ExpandAll();
+                        bool bRes = tvFolderview.Focus();
                     }
                 }
             }
@@ -487,22 +487,22 @@ namespace OLMConverterWizard
             {
                 fileList.Clear();
 
-                DialogResult result = OpenFileDialog1.ShowDialog();
+                DialogResult result = openFileDialog1.ShowDialog();
 
                 if (result != DialogResult.Cancel)
                 {
                     bTxtBrowse = true;
 
-                    string[] fileNames = this.OpenFileDialog1.FileNames;
+                    string[] fileNames = this.openFileDialog1.FileNames;
                     int iCount = fileNames.Length;
 
                     if (iCount > 0)
                     {
-                        int iFound = fileNames[0].ToString().LastIndexOf('\\');
+                        int iFound = fileNames[0].ToString().LastIndexOf(Path.DirectorySeparatorChar);
                         if (iFound != -1)
                         {
                             string strRootDir = fileNames[0].Substring(0, iFound);
-                            lblBrowse.Text = strRootDir;
+                            txtboxSourcePath.Text = strRootDir;
                         }
                     }
                 }
@@ -522,7 +522,7 @@ namespace OLMConverterWizard
             string nStr = "You are importing third party OLM archive(s), would you like to try the import even through there are potentially products or tools out of our control \r\n\r\n/Import and follow whether the email archive is imported successfully";
             MessageBoxButtons buttons = MessageBoxButtons.YesNo;
             DialogResult result;
-            result = MessageBox.Show(nStr, Title, buttons, MessageBoxIcon.Question);
+            result = MessageBox.Show(nStr, strCommonForMsgBoxes, buttons, MessageBoxIcon.Question);
             if (result == DialogResult.Yes) bStopSearch = true;
             else bStopSearch = false;
         }

@@ -629,10 +629,10 @@ namespace OLMConverterWizard
                     line = line + comma;
                     line = line + comma;
                     line = string.Concat(new object[] { line, quote, "", quote, comma });
-                    line = string.Concat(new object[] { line, quote, StringDecoder.Decode(27014), quote, comma });
+                    line = string.Concat(new object[] { line, quote, StringTable.Get(27014), quote, comma });
                     line = line + comma;
                     line = line + comma;
-                    line = string.Concat(new object[] { line, quote, StringDecoder.Decode(27014), quote, comma });
+                    line = string.Concat(new object[] { line, quote, StringTable.Get(27014), quote, comma });
                     line = line + comma;
                     line = line + comma;
                     line = line + comma;
@@ -645,7 +645,7 @@ namespace OLMConverterWizard
                     {
                         line = line + quote + quote + comma;
                     }
-                    line = string.Concat(new object[] { line, quote, StringDecoder.Decode(27027), quote, comma });
+                    line = string.Concat(new object[] { line, quote, StringTable.Get(27027), quote, comma });
                     line = string.Concat(new object[] { line, quote, "", quote, comma });
                     line = line + comma;
                     line = line + comma;

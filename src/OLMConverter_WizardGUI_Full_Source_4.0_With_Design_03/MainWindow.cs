@@ -128,7 +128,7 @@ namespace OLMConverterWizard
                     strMsgContent = strMsgContent.Remove(strTokenStart, (strTokenEnd - strTokenStart));
 
                     //Replace with the updated from information
-                    strNodeInfo = "<plainEmailListItem>";
+                    strNodeInfo = strTokenStartFrom;
                     for (int i = 0; i < eml.From.Count; i++)
                     {
                         string name = eml.From[i].User;
@@ -158,7 +158,7 @@ namespace OLMConverterWizard
                     strMsgContent = strMsgContent.Remove(strTokenStart, (strTokenEnd - strTokenStart));
 
                     //Replace with the updated to information
-                    strNodeInfo = "<plainEmailListItem>";
+                    strNodeInfo = strTokenStartTo;
                     for (int i = 0; i < eml.To.Count; i++)
                     {
                         string name = eml.To[i].User;
@@ -291,7 +291,7 @@ namespace OLMConverterWizard
             {
                 for (int fileLoop = 0; fileLoop < srcMboxFiles.Count; fileLoop++)
                 {
-                    if (logStop == true) break;
+                    if (isProcessCancelled == true) break;
 
                     string strCurrentMBoxName = "";
                     int start = srcMboxFiles[fileLoop].ToString().LastIndexOf('\\');
@@ -301,7 +301,7 @@ namespace OLMConverterWizard
                         strCurrentMBoxName = srcMboxFiles[fileLoop].ToString().Substring(start + 1);
                     }
 
-                    string strDestinationMBoxPath = txtDestinationLocation.Text + @"\" + strCurrentMBoxName;
+                    string strDestinationMBoxPath = txtDirLocation.Text + @"\" + strCurrentMBoxName;
                     DirectoryInfo diNewDir = Directory.CreateDirectory(strDestinationMBoxPath);
 
                     //Folder structure reading
@@ -313,8 +313,8 @@ namespace OLMConverterWizard
                 {
                     Increment(-3);
 
-                    string strSourceFile = txtDestinationLocation.Text + @"\" + "outlook_sql.mdf";
-                    string strDestinationFile = txtDestinationLocation.Text + @"\" + "outlook_sql_mdf";
+                    string strSourceFile = txtDirLocation.Text + @"\" + "outlook_sql.mdf";
+                    string strDestinationFile = txtDirLocation.Text + @"\" + "outlook_sql_mdf";
                     FMove(strSourceFile, strDestinationFile);
                 }
                 catch
@@ -333,8 +333,8 @@ namespace OLMConverterWizard
                     string strArchieve;
                     strArchieve = @"Outlook_MDF_" + currentDateTime + ".zip";
 
-                    string strTargetArchieve = txtDestinationLocation.Text.ToString() + @"\" + strArchieve;
-                    compressDirectory(txtDestinationLocation.Text.ToString(), strTargetArchieve);
+                    string strTargetArchieve = txtDirLocation.Text.ToString() + @"\" + strArchieve;
+                    compressDirectory(txtDirLocation.Text.ToString(), strTargetArchieve);
                 }
                 catch
                 {
@@ -345,7 +345,7 @@ namespace OLMConverterWizard
                     try
                     {
                         Increment(-2);
-                        string strTargetDir = txtDestinationLocation.Text.ToString() + @"\" + "outlook_sql_mdf";
+                        string strTargetDir = txtDirLocation.Text.ToString() + @"\" + "outlook_sql_mdf";
                         Directory.Delete(strTargetDir, true);
                     }
                     catch
@@ -356,21 +356,21 @@ namespace OLMConverterWizard
 
 
                 string strMessage;
-                if (logStop == true) strMessage = "MBOX Files Attachment(s) Removal Failed.";
+                if (isProcessCancelled == true) strMessage = "MBOX Files Attachment(s) Removal Failed.";
                 else strMessage = "MBOX Files Attachment(s) Removed Sucessfully.";
 
-                strMessage = strMessage + "\n" + "Ready to view the result now?" + txtDestinationLocation.Text.Trim();
+                strMessage = strMessage + "\n" + "Ready to view the result now?" + txtDirLocation.Text.Trim();
 
-                string strShowResultPath = txtDestinationLocation.Text;
+                string strShowResultPath = txtDirLocation.Text;
 
                 CompleteProgress();
-                TopMostMessageBox.Show(strMessage, NotificationMessage);
+                TopMostMessageBox.Show(strMessage, strCommonForMsgBoxes);
 
                 //Read current backup selection
                 if (backupSelected == true)
                 {
                     strMessage = "Backup log and Zip for future references?";
-                    TopMostMessageBox.Show(strMessage, NotificationMessage);
+                    TopMostMessageBox.Show(strMessage, strCommonForMsgBoxes);
                 }
 
                 //Launch the destination directory.
@@ -414,11 +414,11 @@ namespace OLMConverterWizard
                 //Dialog Yes / No
                 System.Windows.Forms.MessageBoxButtons messageBoxButtons = System.Windows.Forms.MessageBoxButtons.YesNo;
 
-                if (runningLogThread != null)
+                if (cancelProcess != null)
                 {
-                    if (runningLogThread != null)
+                    if (cancelProcess != null)
                     {
-                        runningLogThread.Suspend();
+                        cancelProcess.Suspend();
                     }
 
                     //Show Message
@@ -426,11 +426,11 @@ namespace OLMConverterWizard
 
                     //Show Dialog
                     System.Windows.Forms.MessageBoxButtons MessageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
-                    DialogResult result = MessageBox.Show(strWaitMessage, this.NotificationMessage, MessageBoxButtons, MessageBoxIcon.Exclamation);
+                    DialogResult result = MessageBox.Show(strWaitMessage, this.strCommonForMsgBoxes, MessageBoxButtons, MessageBoxIcon.Exclamation);
 
-                    if (runningLogThread != null)
+                    if (cancelProcess != null)
                     {
-                        runningLogThread.Resume();
+                        cancelProcess.Resume();
                     }
 
                     e.Cancel = true;
@@ -440,14 +440,14 @@ namespace OLMConverterWizard
                     //Show Message
                     string strMessage = "Are you sure you want to stop the MBOX processing now?";
                     //Show Dialog
-                    DialogResult dialogresult = MessageBox.Show(strMessage, this.NotificationMessage, messageBoxButtons, MessageBoxIcon.Question);
+                    DialogResult dialogresult = MessageBox.Show(strMessage, this.strCommonForMsgBoxes, messageBoxButtons, MessageBoxIcon.Question);
 
                     if (dialogresult == DialogResult.Yes)
                     {
                         //Remove the source directory
                         try
                         {
-                            Directory.Delete(strTempDestinationPath, true);
+                            Directory.Delete(c8ceee5a43ebf4268f509121fde0d811c, true);
                         }
                         catch
                         {
@@ -481,19 +481,19 @@ namespace OLMConverterWizard
 
         private void checkBox2_CheckedChanged(object sender, EventArgs e)
         {
-            if (checkDefaultPath.Visible == true)
+            if (checkBox2.Visible == true)
             {
-                if (checkDefaultPath.Checked == true)
+                if (checkBox2.Checked == true)
                 {
                     int start = strSourceDirectory.ToString().LastIndexOf('\\');
                     if (start != -1)
                     {
-                        txtDestinationLocation.Text = strSourceDirectory.Substring(0, start);
+                        txtDirLocation.Text = strSourceDirectory.Substring(0, start);
                     }
-                    else txtDestinationLocation.Text = strSourceDirectory;
+                    else txtDirLocation.Text = strSourceDirectory;
 
                     strDestinationMarker = @"Nil";
-                    btnNext.Enabled = false;
+                    btnBrowseOutput.Enabled = false;
                 }
                 else
                 {
@@ -501,9 +501,9 @@ namespace OLMConverterWizard
                     string path = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 
                     path += @"\OLMAttachmentRemover_" + strDateTime;
-                    txtDestinationLocation.Text = path;
+                    txtDirLocation.Text = path;
                     strDestinationMarker = @"Nil";
-                    btnNext.Enabled = true;
+                    btnBrowseOutput.Enabled = true;
                 }
             }
         }

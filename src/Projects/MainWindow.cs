@@ -39,8 +39,8 @@ namespace OLMConverterWizard
             {
                 try
                 {
-                    if (stopprocess) break;
-                    if (cancelprocess) break;
+                    if (isProcessCancelled) break;
+                    if (isProcessCancelled) break;
 
                     try
                     {
@@ -53,17 +53,17 @@ namespace OLMConverterWizard
                     switch (xmlDoc.NodeType)
                     {
                         case XmlNodeType.Element:
-                            if (xmlNodenameString == "Key__recipient")
+                            if (xmlNodenameString == "<OPFMessageCopyToAddresses>")
                             {
                                 xmlNodenameString = string.Empty;
                                 while (true)
                                 {
-                                    if (stopprocess) break;
+                                    if (isProcessCancelled) break;
                                     try
                                     {
                                         string nodedateString = xmlDoc.ReadOuterXml();
                                         if (nodedateString.Length == 0) break;
-                                        if (nodedateString.IndexOf("<o:LocalDateTimeToDateTimeOffset>", 0) == 0)
+                                        if (nodedateString.IndexOf("<emailAddress", 0) == 0)
                                         {
                                             try
                                             {
@@ -71,25 +71,25 @@ namespace OLMConverterWizard
                                                 string parsexmll = nodedateString;
                                                 while (true)
                                                 {
-                                                    if (stopprocess) break;
-                                                    int startpos = parsexmll.IndexOf("<o:DaysSinceEpoch>", 0);
-                                                    int endpos = parsexmll.IndexOf("</o:DaysSinceEpoch>", 0);
+                                                    if (isProcessCancelled) break;
+                                                    int startpos = parsexmll.IndexOf("<emailAddress", 0);
+                                                    int endpos = parsexmll.IndexOf(" OPFContactEmailAddressType=", 0);
                                                     if (startpos != -1 && endpos != -1)
                                                     {
                                                         string Seconds = "";
                                                         parsexml = parsexmll.Substring(startpos, endpos - startpos);
-                                                        int startpos1 = parsexml.IndexOf("<o:Seconds>", 0);
+                                                        int startpos1 = parsexml.IndexOf(" OPFContactEmailAddressName=", 0);
 
                                                         if (startpos1 != -1)
                                                         {
                                                             Seconds = parsexml.Substring(startpos1, parsexml.Length - startpos1);
-                                                            Seconds = Seconds.Replace("<o:Seconds>", "");
+                                                            Seconds = Seconds.Replace(" OPFContactEmailAddressName=", "");
                                                             if (Seconds[0] == '"') Seconds = Seconds.Remove(0, 1);
                                                             if (Seconds[Seconds.Length - 1] == ' ') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
                                                             if (Seconds[Seconds.Length - 1] == '"') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
                                                             parsexml = parsexml.Remove(startpos1, parsexml.Length - startpos1);
                                                         }
-                                                        parsexml = parsexml.Replace("<o:CalendarDayTime day=", "");
+                                                        parsexml = parsexml.Replace("<emailAddress OPFContactEmailAddressAddress=", "");
                                                         if (parsexml[0] == '"') parsexml = parsexml.Remove(0, 1);
                                                         if (parsexml[parsexml.Length - 1] == ' ') parsexml = parsexml.Remove(parsexml.Length - 1, 1);
                                                         if (parsexml[parsexml.Length - 1] == '"') parsexml = parsexml.Remove(parsexml.Length - 1, 1);
@@ -130,17 +130,17 @@ namespace OLMConverterWizard
                                     }
                                 }
                             }
-                            else if (xmlNodenameString == "Key__recipient  anonymous")
+                            else if (xmlNodenameString == "<OPFMessageCopyBCCAddresses>")
                             {
                                 xmlNodenameString = string.Empty;
                                 while (true)
                                 {
-                                    if (stopprocess) break;
+                                    if (isProcessCancelled) break;
                                     try
                                     {
                                         string nodedateString = xmlDoc.ReadOuterXml();
                                         if (nodedateString.Length == 0) break;
-                                        if (nodedateString.IndexOf("<o:LocalDateTimeToDateTimeOffset>", 0) == 0)
+                                        if (nodedateString.IndexOf("<emailAddress", 0) == 0)
                                         {
                                             try
                                             {
@@ -148,25 +148,25 @@ namespace OLMConverterWizard
                                                 string parsexmll = nodedateString;
                                                 while (true)
                                                 {
-                                                    if (stopprocess) break;
-                                                    int startpos = parsexmll.IndexOf("<o:DaysSinceEpoch>", 0);
-                                                    int endpos = parsexmll.IndexOf("</o:DaysSinceEpoch>", 0);
+                                                    if (isProcessCancelled) break;
+                                                    int startpos = parsexmll.IndexOf("<emailAddress", 0);
+                                                    int endpos = parsexmll.IndexOf(" OPFContactEmailAddressType=", 0);
                                                     if (startpos != -1 && endpos != -1)
                                                     {
                                                         string Seconds = "";
                                                         parsexml = parsexmll.Substring(startpos, endpos - startpos);
-                                                        int startpos1 = parsexml.IndexOf("<o:Seconds>", 0);
+                                                        int startpos1 = parsexml.IndexOf(" OPFContactEmailAddressName=", 0);
 
                                                         if (startpos1 != -1)
                                                         {
                                                             Seconds = parsexml.Substring(startpos1, parsexml.Length - startpos1);
-                                                            Seconds = Seconds.Replace("<o:Seconds>", "");
+                                                            Seconds = Seconds.Replace(" OPFContactEmailAddressName=", "");
                                                             if (Seconds[0] == '"') Seconds = Seconds.Remove(0, 1);
                                                             if (Seconds[Seconds.Length - 1] == ' ') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
                                                             if (Seconds[Seconds.Length - 1] == '"') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
                                                             parsexml = parsexml.Remove(startpos1, parsexml.Length - startpos1);
                                                         }
-                                                        parsexml = parsexml.Replace("<o:CalendarDayTime day=", "");
+                                                        parsexml = parsexml.Replace("<emailAddress OPFContactEmailAddressAddress=", "");
                                                         if (parsexml[0] == '"') parsexml = parsexml.Remove(0, 1);
                                                         if (parsexml[parsexml.Length - 1] == ' ') parsexml = parsexml.Remove(parsexml.Length - 1, 1);
                                                         if (parsexml[parsexml.Length - 1] == '"') parsexml = parsexml.Remove(parsexml.Length - 1, 1);
@@ -207,17 +207,17 @@ namespace OLMConverterWizard
                                     }
                                 }
                             }
-                            else if (xmlNodenameString == "a:AttachmentFileName")
+                            else if (xmlNodenameString == "<OPFMessageCopyCCAddresses>")
                             {
                                 xmlNodenameString = string.Empty;
                                 while (true)
                                 {
-                                    if (stopprocess) break;
+                                    if (isProcessCancelled) break;
                                     try
                                     {
                                         string nodedateString = xmlDoc.ReadOuterXml();
                                         if (nodedateString.Length == 0) break;
-                                        if (nodedateString.IndexOf("<o:LocalDateTimeToDateTimeOffset>", 0) == 0)
+                                        if (nodedateString.IndexOf("<emailAddress", 0) == 0)
                                         {
                                             try
                                             {
@@ -225,25 +225,25 @@ namespace OLMConverterWizard
                                                 string parsexmll = nodedateString;
                                                 while (true)
                                                 {
-                                                    if (stopprocess) break;
-                                                    int startpos = parsexmll.IndexOf("<o:DaysSinceEpoch>", 0);
-                                                    int endpos = parsexmll.IndexOf("</o:DaysSinceEpoch>", 0);
+                                                    if (isProcessCancelled) break;
+                                                    int startpos = parsexmll.IndexOf("<emailAddress", 0);
+                                                    int endpos = parsexmll.IndexOf(" OPFContactEmailAddressType=", 0);
                                                     if (startpos != -1 && endpos != -1)
                                                     {
                                                         string Seconds = "";
                                                         parsexml = parsexmll.Substring(startpos, endpos - startpos);
-                                                        int startpos1 = parsexml.IndexOf("<o:Seconds>", 0);
+                                                        int startpos1 = parsexml.IndexOf(" OPFContactEmailAddressName=", 0);
 
                                                         if (startpos1 != -1)
                                                         {
                                                             Seconds = parsexml.Substring(startpos1, parsexml.Length - startpos1);
-                                                            Seconds = Seconds.Replace("<o:Seconds>", "");
+                                                            Seconds = Seconds.Replace(" OPFContactEmailAddressName=", "");
                                                             if (Seconds[0] == '"') Seconds = Seconds.Remove(0, 1);
                                                             if (Seconds[Seconds.Length - 1] == ' ') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
                                                             if (Seconds[Seconds.Length - 1] == '"') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
                                                             parsexml = parsexml.Remove(startpos1, parsexml.Length - startpos1);
                                                         }
-                                                        parsexml = parsexml.Replace("<o:CalendarDayTime day=", "");
+                                                        parsexml = parsexml.Replace("<emailAddress OPFContactEmailAddressAddress=", "");
                                                         if (parsexml[0] == '"') parsexml = parsexml.Remove(0, 1);
                                                         if (parsexml[parsexml.Length - 1] == ' ') parsexml = parsexml.Remove(parsexml.Length - 1, 1);
                                                         if (parsexml[parsexml.Length - 1] == '"') parsexml = parsexml.Remove(parsexml.Length - 1, 1);
@@ -288,7 +288,7 @@ namespace OLMConverterWizard
                             {
                                 xmlNodenameString = string.Empty;
                                 string nodedateString = xmlDoc.ReadOuterXml();
-                                if (nodedateString.IndexOf("<o:LocalDateTimeToDateTimeOffset>", 0) == 0)
+                                if (nodedateString.IndexOf("<emailAddress", 0) == 0)
                                 {
                                     try
                                     {
@@ -296,25 +296,25 @@ namespace OLMConverterWizard
                                         string parsexmll = nodedateString;
                                         while (true)
                                         {
-                                            if (stopprocess) break;
-                                            int startpos = parsexmll.IndexOf("<o:DaysSinceEpoch>", 0);
-                                            int endpos = parsexmll.IndexOf("</o:DaysSinceEpoch>", 0);
+                                            if (isProcessCancelled) break;
+                                            int startpos = parsexmll.IndexOf("<emailAddress", 0);
+                                            int endpos = parsexmll.IndexOf(" OPFContactEmailAddressType=", 0);
                                             if (startpos != -1 && endpos != -1)
                                             {
                                                 string Seconds = "";
                                                 parsexml = parsexmll.Substring(startpos, endpos - startpos);
-                                                int startpos1 = parsexml.IndexOf("<o:Seconds>", 0);
+                                                int startpos1 = parsexml.IndexOf(" OPFContactEmailAddressName=", 0);
 
                                                 if (startpos1 != -1)
                                                 {
                                                     Seconds = parsexml.Substring(startpos1, parsexml.Length - startpos1);
-                                                    Seconds = Seconds.Replace("<o:Seconds>", "");
+                                                    Seconds = Seconds.Replace(" OPFContactEmailAddressName=", "");
                                                     if (Seconds[0] == '"') Seconds = Seconds.Remove(0, 1);
                                                     if (Seconds[Seconds.Length - 1] == ' ') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
                                                     if (Seconds[Seconds.Length - 1] == '"') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
                                                     parsexml = parsexml.Remove(startpos1, parsexml.Length - startpos1);
                                                 }
-                                                parsexml = parsexml.Replace("<o:CalendarDayTime day=", "");
+                                                parsexml = parsexml.Replace("<emailAddress OPFContactEmailAddressAddress=", "");
                                                 if (parsexml[0] == '"') parsexml = parsexml.Remove(0, 1);
                                                 if (parsexml[parsexml.Length - 1] == ' ') parsexml = parsexml.Remove(parsexml.Length - 1, 1);
                                                 if (parsexml[parsexml.Length - 1] == '"') parsexml = parsexml.Remove(parsexml.Length - 1, 1);
@@ -345,17 +345,17 @@ namespace OLMConverterWizard
                                     }
                                 }
                             }
-                            else if (xmlNodenameString == "Key__sender")
+                            else if (xmlNodenameString == "<OPFMessageCopyFromAddresses>")
                             {
                                 xmlNodenameString = string.Empty;
                                 while (true)
                                 {
-                                    if (stopprocess) break;
+                                    if (isProcessCancelled) break;
                                     try
                                     {
                                         string nodedateString = xmlDoc.ReadOuterXml();
                                         if (nodedateString.Length == 0) break;
-                                        if (nodedateString.IndexOf("<o:LocalDateTimeToDateTimeOffset>", 0) == 0)
+                                        if (nodedateString.IndexOf("<emailAddress", 0) == 0)
                                         {
                                             try
                                             {
@@ -363,25 +363,25 @@ namespace OLMConverterWizard
                                                 string parsexmll = nodedateString;
                                                 while (true)
                                                 {
-                                                    if (stopprocess) break;
-                                                    int startpos = parsexmll.IndexOf("<o:DaysSinceEpoch>", 0);
-                                                    int endpos = parsexmll.IndexOf("</o:DaysSinceEpoch>", 0);
+                                                    if (isProcessCancelled) break;
+                                                    int startpos = parsexmll.IndexOf("<emailAddress", 0);
+                                                    int endpos = parsexmll.IndexOf(" OPFContactEmailAddressType=", 0);
                                                     if (startpos != -1 && endpos != -1)
                                                     {
                                                         string Seconds = "";
                                                         parsexml = parsexmll.Substring(startpos, endpos - startpos);
-                                                        int startpos1 = parsexml.IndexOf("<o:Seconds>", 0);
+                                                        int startpos1 = parsexml.IndexOf(" OPFContactEmailAddressName=", 0);
 
                                                         if (startpos1 != -1)
                                                         {
                                                             Seconds = parsexml.Substring(startpos1, parsexml.Length - startpos1);
-                                                            Seconds = Seconds.Replace("<o:Seconds>", "");
+                                                            Seconds = Seconds.Replace(" OPFContactEmailAddressName=", "");
                                                             if (Seconds[0] == '"') Seconds = Seconds.Remove(0, 1);
                                                             if (Seconds[Seconds.Length - 1] == ' ') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
                                                             if (Seconds[Seconds.Length - 1] == '"') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
                                                             parsexml = parsexml.Remove(startpos1, parsexml.Length - startpos1);
                                                         }
-                                                        parsexml = parsexml.Replace("<o:CalendarDayTime day=", "");
+                                                        parsexml = parsexml.Replace("<emailAddress OPFContactEmailAddressAddress=", "");
                                                         if (parsexml[0] == '"') parsexml = parsexml.Remove(0, 1);
                                                         if (parsexml[parsexml.Length - 1] == ' ') parsexml = parsexml.Remove(parsexml.Length - 1, 1);
                                                         if (parsexml[parsexml.Length - 1] == '"') parsexml = parsexml.Remove(parsexml.Length - 1, 1);
@@ -422,17 +422,17 @@ namespace OLMConverterWizard
                                     }
                                 }
                             }
-                            else if (xmlNodenameString == "a:Attachment")
+                            else if (xmlNodenameString == "<OPFMessageCopyAttachmentList>")
                             {
                                 xmlNodenameString = string.Empty;
                                 while (true)
                                 {
-                                    if (stopprocess) break;
+                                    if (isProcessCancelled) break;
                                     try
                                     {
                                         string xmldata = xmlDoc.ReadOuterXml();
                                         if (xmldata.Length == 0) break;
-                                        if (xmldata.IndexOf("<EmailAddress", 0) == 0)
+                                        if (xmldata.IndexOf("<messageAttachment", 0) == 0)
                                         {
                                             try
                                             {
@@ -440,9 +440,9 @@ namespace OLMConverterWizard
                                                 string parsexmll = xmldata;
                                                 while (true)
                                                 {
-                                                    if (stopprocess) break;
-                                                    int startpos = parsexmll.IndexOf("<EmailAddress", 0);
-                                                    int endpos = parsexmll.IndexOf("</EmailAddress>", 0);
+                                                    if (isProcessCancelled) break;
+                                                    int startpos = parsexmll.IndexOf("<messageAttachment", 0);
+                                                    int endpos = parsexmll.IndexOf(" OPFAttachmentContentType=", 0);
                                                     if (startpos != -1 && endpos != -1)
                                                     {
                                                         string Name = "";
@@ -463,14 +463,14 @@ namespace OLMConverterWizard
                                                         }
 
                                                         string sName = string.Empty;
-                                                        startpos1 = parsexml.IndexOf("<EmailAddress", 0);
+                                                        startpos1 = parsexml.IndexOf(" OPFAttachmentName=", 0);
                                                         if (startpos1 != -1)
                                                         {
-                                                            int endpos1 = parsexmll.IndexOf(">", 0);
+                                                            int endpos1 = parsexmll.IndexOf(" OPFAttachmentURL=", 0);
                                                             if (endpos1 != -1)
                                                             {
                                                                 sName = parsexml.Substring(startpos1, endpos1 - startpos1);
-                                                                sName = sName.Replace("EmailAddress=", "");
+                                                                sName = sName.Replace(" OPFAttachmentName=", "");
                                                                 if (sName[0] == '"') sName = sName.Remove(0, 1);
                                                                 if (sName[sName.Length - 1] == ' ') sName = sName.Remove(sName.Length - 1, 1);
                                                                 if (sName[sName.Length - 1] == '"') sName = sName.Remove(sName.Length - 1, 1);
@@ -482,11 +482,11 @@ namespace OLMConverterWizard
                                                             }
                                                         }
 
-                                                        startpos1 = parsexml.IndexOf(">", 0);
+                                                        startpos1 = parsexml.IndexOf(" OPFAttachmentURL=", 0);
                                                         if (startpos1 != -1)
                                                         {
                                                             parsexml = parsexml.Substring(startpos1, parsexml.Length - startpos1);
-                                                            parsexml = parsexml.Replace("<EmailAddress", "");
+                                                            parsexml = parsexml.Replace(" OPFAttachmentURL=", "");
                                                             if (parsexml[0] == '"') parsexml = parsexml.Remove(0, 1);
                                                             if (parsexml[parsexml.Length - 1] == '>') parsexml = parsexml.Remove(parsexml.Length - 1, 1);
                                                             if (parsexml[parsexml.Length - 1] == '"') parsexml = parsexml.Remove(parsexml.Length - 1, 1);
@@ -521,19 +521,19 @@ namespace OLMConverterWizard
                             break;
                         case XmlNodeType.Text:
                             sEMailBody += xmlDoc.Value;
-                            if (xmlNodenameString == "d:Subject")
+                            if (xmlNodenameString == "<OPFMessageCopySubject>")
                             {
                                 subject = xmlDoc.Value;
                                 try
                                 {
-                                    string LogData = LogFile + "Done ConvertMessage For DateSent-" + arrExtrNames + " Following FilePath Is Excludted from Convertion as Length Does Not Match ";
+                                    string LogData = LogFile + "Done ConvertMessage For DateSent-" + subject + " Following FilePath Is Excludted from Convertion as Length Does Not Match ";
                                     CreateLogFile(LogData);
                                 }
                                 catch
                                 {
                                 }
                             }
-                            else if (xmlNodenameString == "a:AttachmentNames")
+                            else if (xmlNodenameString == "<OPFMessageCopyReceivedTime>")
                             {
                                 emailDate = xmlDoc.Value;
                                 try
@@ -545,7 +545,7 @@ namespace OLMConverterWizard
                                 {
                                 }
                             }
-                            else if (xmlNodenameString == "a:DaveRTFAttachmentNames")
+                            else if (xmlNodenameString == "<OPFMessageCopySentTime>")
                             {
                                 dateSent = xmlDoc.Value;
                                 try
@@ -557,7 +557,7 @@ namespace OLMConverterWizard
                                 {
                                 }
                             }
-                            else if (xmlNodenameString == "a:CalendarStartTime")
+                            else if (xmlNodenameString == "<OPFMessageCopyHTMLBody>")
                             {
                                 messageHtmlBody = xmlDoc.Value;
                                 try
@@ -569,7 +569,7 @@ namespace OLMConverterWizard
                                 {
                                 }
                             }
-                            else if (xmlNodenameString == "a:CalendarEndTime")
+                            else if (xmlNodenameString == "<OPFMessageCopyBody>")
                             {
                                 messageBody = xmlDoc.Value;
                             }
@@ -693,7 +693,7 @@ namespace OLMConverterWizard
                 if (messageBody.Substring(0, 1) == "<")
                     msg.HtmlBody = messageHtmlBody;
                 else
-                    msg.Body = messageHtmlBody;
+                    msg.Body = messageBody;
             }
             catch
             {
@@ -729,7 +729,7 @@ namespace OLMConverterWizard
 
                 for (int i = 0; i < arrInternalNames.Count; i++)
                 {
-                    if (stopprocess) break;
+                    if (isProcessCancelled) break;
                     try
                     {
                         string attachmentName = string.Empty;
@@ -772,7 +772,7 @@ namespace OLMConverterWizard
                         catch
                         {
                         }
-                        string _nattachmentName = currentdirectory + "ConvertedMessageWithAttachMent - " + attachmentName;
+                        string _nattachmentName = currentdirectory + attachmentName;
                         //Existing Fig Attachment SaveFilePath
                         string sReceivedAttachmentFilepath = string.Empty;
                         int ipos = arrExtrNames[i].LastIndexOf('/');
@@ -783,7 +783,7 @@ namespace OLMConverterWizard
                             sReceivedAttachmentFilepath = sReceivedAttachmentFilepath.Replace("(1).eml", ".eml");
                             sReceivedAttachmentFilepath = sReceivedAttachmentFilepath.Replace("()-1).eml", ".eml");
                         }
-                        string ReceivedAttachmentFilepath = currentdirectory + "ConvertedMessageWithAttachMent - " + sReceivedAttachmentFilepath;
+                        string ReceivedAttachmentFilepath = currentdirectory + sReceivedAttachmentFilepath;
                         if (IsPathUnderFolder(currentdirectory, _nattachmentName)
                             && IsPathUnderFolder(currentdirectory, ReceivedAttachmentFilepath)
                             && File.Exists(ReceivedAttachmentFilepath))

@@ -44,7 +44,7 @@ namespace OLMConverterWizard
             try
             {
 
-                string sourcePath = c9931e04bd211476ecc35cd51ec0b7df2 + "\\" + "ExtractedContacts" + ".vcf";
+                string sourcePath = strApplicationDirectory + "\\" + "ExtractedContacts" + ".vcf";
 
                 byte[] b_ = File.ReadAllBytes(sourcePath);
                 string text_ = System.Text.Encoding.UTF8.GetString(b_);

@@ -16,9 +16,9 @@ namespace OLMConverterWizard
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (c1baf834953f5eb36d270b5a5b9b719ff != null))
+            if (disposing && (components != null))
             {
-                c1baf834953f5eb36d270b5a5b9b719ff.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -31,14 +31,14 @@ namespace OLMConverterWizard
         {
             if (c2cc4478c3be07ab8750c957b44ef976c.Text == "Convert")
             {
-                if (c166ea381e8e2fab09e47c5e0629f3627 != null)
+                if (cancelProcess != null)
                 {
-                    c166ea381e8e2fab09e47c5e0629f3627.Suspend();
+                    cancelProcess.Suspend();
                 }
                 string msg = @"Do you want to overwrite if there is an existing PST file?" + Environment.NewLine
                     + Environment.NewLine + @"'Yes' to overwrite; 'No' to not overwrite.";
                 MessageBoxButtons buttons = MessageBoxButtons.YesNo;
-                DialogResult results = MessageBox.Show(msg, c02c8f6d2a0623216ef758a90b2c1ef65, buttons, MessageBoxIcon.Question);
+                DialogResult results = MessageBox.Show(msg, strCommonForMsgBoxes, buttons, MessageBoxIcon.Question);
                 if (results == DialogResult.Yes)
                 {
                     c1e4130bfaf90d8c22b4603f8d57f7fb1 = true;
@@ -47,30 +47,30 @@ namespace OLMConverterWizard
                 {
                     c1e4130bfaf90d8c22b4603f8d57f7fb1 = false;
                 }
-                if (c166ea381e8e2fab09e47c5e0629f3627 != null)
+                if (cancelProcess != null)
                 {
-                    c166ea381e8e2fab09e47c5e0629f3627.Resume();
+                    cancelProcess.Resume();
                 }
             }
             else
             {
-                if (c166ea381e8e2fab09e47c5e0629f3627 != null)
+                if (cancelProcess != null)
                 {
-                    if (c166ea381e8e2fab09e47c5e0629f3627 != null)
-                        if (c166ea381e8e2fab09e47c5e0629f3627.IsAlive)
-                            c166ea381e8e2fab09e47c5e0629f3627.Suspend();
+                    if (cancelProcess != null)
+                        if (cancelProcess.IsAlive)
+                            cancelProcess.Suspend();
                     string cancelingMsg = @"Canceling process. Please wait a moment.";
                     MessageBoxButtons cancelingButtons = MessageBoxButtons.OK;
-                    DialogResult cancelingResults = MessageBox.Show(cancelingMsg, c02c8f6d2a0623216ef758a90b2c1ef65, cancelingButtons, MessageBoxIcon.Exclamation);
-                    if (c166ea381e8e2fab09e47c5e0629f3627 != null)
-                        if (c166ea381e8e2fab09e47c5e0629f3627.IsAlive)
-                            c166ea381e8e2fab09e47c5e0629f3627.Resume();
+                    DialogResult cancelingResults = MessageBox.Show(cancelingMsg, strCommonForMsgBoxes, cancelingButtons, MessageBoxIcon.Exclamation);
+                    if (cancelProcess != null)
+                        if (cancelProcess.IsAlive)
+                            cancelProcess.Resume();
                 }
                 else
                 {
                     string cancelMsg = @"Process is not completed. Do you want to cancel process?";
                     MessageBoxButtons cancelButtons = MessageBoxButtons.YesNo;
-                    DialogResult cancelResults = MessageBox.Show(cancelMsg, c02c8f6d2a0623216ef758a90b2c1ef65, cancelButtons, MessageBoxIcon.Question);
+                    DialogResult cancelResults = MessageBox.Show(cancelMsg, strCommonForMsgBoxes, cancelButtons, MessageBoxIcon.Question);
                     if (cancelResults == DialogResult.Yes)
                     {
                         c52ca158611c0f16c8be16b0262410cbc--;
@@ -88,10 +88,10 @@ namespace OLMConverterWizard
         private void GetLocalDir()
         {
             c966a021284a9a5782e5d62d9ad03beb5 = new TreeNode(Environment.MachineName, 0, 0);
-            TreeNode curNode = new TreeNode(cce947b6f252df28cd1b1b67ef3c51f8b.Text, 2, 2)
+            TreeNode curNode = new TreeNode(txtboxSourcePath.Text, 2, 2)
             {
-                Tag = cce947b6f252df28cd1b1b67ef3c51f8b.Text,
-                Text = cce947b6f252df28cd1b1b67ef3c51f8b.Text
+                Tag = txtboxSourcePath.Text,
+                Text = txtboxSourcePath.Text
             };
             curNode.Nodes.Add("");
             c966a021284a9a5782e5d62d9ad03beb5.Nodes.Add(curNode);
@@ -145,7 +145,9 @@ namespace OLMConverterWizard
             }
             catch { }
 
-            bool setCorrectLicense = setValidLicense();
+            DoLicense();
+            IsNETAvailable();
+            SetUIValues();
             StartGetLocalDir();
         }
 

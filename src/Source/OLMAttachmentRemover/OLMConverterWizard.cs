@@ -58,7 +58,7 @@ namespace OLMConverterWizard
 
                 if (folderBrowser.ShowDialog())
                 {
-                    txt_Folderlocation.Text = folderBrowser.FileName;
+                    txtboxSourcePath.Text = folderBrowser.FileName;
 
                     tvFoldersError = false;
                     strSourceDirectory = folderBrowser.FileName;
@@ -77,6 +77,7 @@ namespace OLMConverterWizard
         /// <param name="e"></param>
         private void btnBrowseOutput_Click(object sender, EventArgs e)
         {
+            LoadBaseFolder(sender, e);
         }
         #endregion
 
@@ -130,16 +131,6 @@ namespace OLMConverterWizard
         }
         #endregion
 
-        /// <summary>
-        /// On Load Event.
-        /// </summary>
-        /// <param name="sender">Referrer of event</param>
-        /// <param name="e">Event args for mouse click</param>
-        private void MainWindow_Load(object sender, EventArgs e)
-        {
-
-        }
-
         #region Additional Options Eventss
         /// <summary>
         /// On click event of the additional options button
@@ -166,6 +157,11 @@ namespace OLMConverterWizard
         /// <param name="e">Event args for mouse click</param>
         private void btnBack_Click(object sender, EventArgs e)
         {
+            if (selectedOption > 1 && cancelProcess == null)
+            {
+                selectedOption = selectedOption - 1;
+                ShowScreenAtAnyMoment(selectedOption);
+            }
         }
 
         /// <summary>
@@ -328,6 +324,7 @@ namespace OLMConverterWizard
         /// <param name="e">Event args</param>
         private void com_Contacts_SelectedIndexChanged(object sender, EventArgs e)
         {
+            iContactExportFormat = com_Contacts.SelectedIndex;
         }
 
         /// <summary>
@@ -461,7 +458,7 @@ namespace OLMConverterWizard
         {
             txtDirLocation.Text = "";
             btnBrowseOutput.Enabled = true;
-            chkLocation.Checked = false;
+            checkBox2.Checked = false;
             currentEmailType = cmbEmailType.SelectedIndex;
             switch (currentEmailType)
             {
@@ -475,7 +472,7 @@ namespace OLMConverterWizard
                     btn_preview.Visible = false;
                     lbl_ConsolidatePst.Visible = true;
                     lbl_SeparatePst.Visible = true;
-                    chkLocation.Visible = false;
+                    checkBox2.Visible = false;
                     com_outlook_version.Visible = false;
                     label_OutlookVersion.Visible = false;
                     txtDirLocation.Text =
@@ -528,7 +525,7 @@ namespace OLMConverterWizard
                     filesavedialog = Resources.msg_file_saved;
                     com_outlook_version.Visible = false;
                     label_OutlookVersion.Visible = false;
-                    chkLocation.Visible = false;
+                    checkBox2.Visible = false;
                     lbl_TPMsg.Visible = false;
                     txtDirLocation.Visible = false;
                     btnBrowseOutput.Visible = false;
@@ -536,7 +533,7 @@ namespace OLMConverterWizard
                     lbl_OutlookCommands.Visible = true;
                     com_Contacts.Visible = true;
                     btn_preview.Visible = true;
-                    chkLocation.Visible = false;
+                    checkBox2.Visible = false;
                     DateTime currentdate_msg = DateTime.Now;
                     txtDirLocation.Text = currentdate_msg.ToString("MM_dd_yyyy");
                     break;
@@ -551,7 +548,7 @@ namespace OLMConverterWizard
                     lbl_OutlookCommands.Visible = false;
                     com_Contacts.Visible = false;
                     btn_preview.Visible = false;
-                    chkLocation.Visible = false;
+                    checkBox2.Visible = false;
                     com_outlook_version.Visible = false;
                     label_OutlookVersion.Visible = false;
                     txtDirLocation.Text =
@@ -580,7 +577,7 @@ namespace OLMConverterWizard
                     lbl_OutlookCommands.Visible = false;
                     com_Contacts.Visible = false;
                     btn_preview.Visible = false;
-                    chkLocation.Visible = false;
+                    checkBox2.Visible = false;
                     directoryLocation = false;
                     btnBrowseOutput.Visible = false;
                     com_outlook_version.Visible = false;
@@ -593,7 +590,7 @@ namespace OLMConverterWizard
                     {
                         String ol = "Please verify OLMAttachmentremover Has permission to Write File at location";
                         MessageBoxButtons abut = MessageBoxButtons.OK;
-                        DialogResult ad = MessageBox.Show(ol, messageBoxCaption, abut, MessageBoxIcon.Exclamation);
+                        DialogResult ad = MessageBox.Show(ol, strCommonForMsgBoxes, abut, MessageBoxIcon.Exclamation);
                         break;
                     }
                     else
@@ -624,7 +621,7 @@ namespace OLMConverterWizard
                             String ol = "$OLm file not found(Check in 'LOCAL\\TEMP' )";
                             MessageBoxButtons abut = MessageBoxButtons.OK;
                             DialogResult ad =
-                                MessageBox.Show(ol, messageBoxCaption, abut, MessageBoxIcon.Exclamation);
+                                MessageBox.Show(ol, strCommonForMsgBoxes, abut, MessageBoxIcon.Exclamation);
                         }
                         break;
                     }
@@ -646,7 +643,7 @@ namespace OLMConverterWizard
                     if (currentEmailType == 5 || currentEmailType == 13)
                     {
                         com_outlook_version.Visible = false;
-                        chkLocation.Visible = false;
+                        checkBox2.Visible = false;
                         label_OutlookVersion.Visible = false;
                     }
                     else
@@ -654,15 +651,15 @@ namespace OLMConverterWizard
                         com_outlook_version.Visible = true;
                         com_outlook_version.Enabled = true;
                         label_OutlookVersion.Visible = true;
-                        chkLocation.Visible = true;
+                        checkBox2.Visible = true;
                     }
                     if (currentEmailType == 2)
                     {
                         label_OutlookVersion.Visible = false;
-                        chkLocation.Visible = false;
+                        checkBox2.Visible = false;
                         com_outlook_version.Visible = false;
                     }
-                    if (chkLocation.Checked)
+                    if (checkBox2.Checked)
                     {
                         int queryposition = strSourceDirectory.ToString().
                             LastIndexOf('\\');
@@ -712,11 +709,11 @@ namespace OLMConverterWizard
             {
                 if (!panelProgress.InvokeRequired)
                 {
-                    prograssBar100.Visible = true;
+                    pbarProgress.Visible = true;
                     lblProgressStatus.Visible = true;
                     if (progress > 0)
                     {
-                        prograssBar100.Value = progress;
+                        pbarProgress.Value = progress;
                     }
                 }
                 else

@@ -48,9 +48,9 @@ namespace OLMConverterWizard
 			catch
 			{
 			}
-			string separator = StringResources.Decoder.Get(1448);
-			string dateSeparator = StringResources.Decoder.Get(11210);
-			string timeSeparator = StringResources.Decoder.Get(11213);
+			string separator = StringTable.Get(1448);
+			string dateSeparator = StringTable.Get(11210);
+			string timeSeparator = StringTable.Get(11213);
 			switch (c1093b832068bc425163473bd52558805)
 			{
 			case 0:

@@ -39,7 +39,8 @@ namespace OLMConverterWizard
 				bool blIsOPFFile = false, blIsCalendarOPFFile = false;
 				int iItemsCounter = 0;
 				int iConvertedCount = 0;
-				string strDataFilePath = TMP_PATH + StringTable.Get(1419);
+				string strDataFilePath = c8ceee5a43ebf4268f509121fde0d811c + StringTable.Get(1419);
+				outputFolderPath = strDataFilePath;
 
 				#region Code to remove datavalue folder if already exist
 				try
@@ -75,7 +76,7 @@ namespace OLMConverterWizard
 						try
 						{
 							this.bSkipCurrentItem = false;
-							if (this.bStopProcessing)
+							if (this.isProcessCancelled)
 								break;
 
 							iCounter++;
@@ -207,7 +208,7 @@ namespace OLMConverterWizard
 									strDisplayFolder = strDisplayFolder.Remove(0, strDisplayFolder.Length - 40);
 									strDisplayFolder = StringTable.Get(1379) + strDisplayFolder;
 								}
-								this.strCurrentFolderDisplay = strDisplayFolder;
+								this.currentFileName = strDisplayFolder;
 
 								string strCurrentFolder2 = str;
 
@@ -238,7 +239,7 @@ namespace OLMConverterWizard
 
 											if (cbxRemoveChars.Checked)
 											{
-												newFID = ReformatLabel(strToken);
+												newFID = ReplaceInvalidChars(strToken);
 											}
 
 											string imapPath = strToken;
@@ -260,11 +261,11 @@ namespace OLMConverterWizard
 												}
 												else if (imapPath.ToLower().EndsWith(StringTable.Get(13170)))
 												{
-													if (folderInfo_Write == objCreatedPSTNF.RootFolder)
+													if (folderInfo_Write == pstStorage.RootFolder)
 													{
 														try
 														{
-															folderInfo_Write = objCreatedPSTNF.CreatePredefinedFolder(strToken, StandardIpmFolder.Inbox);
+															folderInfo_Write = pstStorage.CreatePredefinedFolder(strToken, StandardIpmFolder.Inbox);
 														}
 														catch
 														{
@@ -276,15 +277,15 @@ namespace OLMConverterWizard
 												}
 												else if (imapPath.ToLower().EndsWith(StringTable.Get(13200)))
 												{
-													if (folderInfo_Write == objCreatedPSTNF.RootFolder)
+													if (folderInfo_Write == pstStorage.RootFolder)
 													{
 														try
 														{
-															folderInfo_Write = objCreatedPSTNF.CreatePredefinedFolder(strToken, StandardIpmFolder.DeletedItems);
+															folderInfo_Write = pstStorage.CreatePredefinedFolder(strToken, StandardIpmFolder.DeletedItems);
 														}
 														catch
 														{
-															folderInfo_Write = objCreatedPSTNF.GetPredefinedFolder(StandardIpmFolder.DeletedItems);
+															folderInfo_Write = pstStorage.GetPredefinedFolder(StandardIpmFolder.DeletedItems);
 														}
 													}
 													else
@@ -292,11 +293,11 @@ namespace OLMConverterWizard
 												}
 												else if (imapPath.ToLower().EndsWith(StringTable.Get(13227)))
 												{
-													if (folderInfo_Write == objCreatedPSTNF.RootFolder)
+													if (folderInfo_Write == pstStorage.RootFolder)
 													{
 														try
 														{
-															folderInfo_Write = objCreatedPSTNF.CreatePredefinedFolder(strToken, StandardIpmFolder.Drafts);
+															folderInfo_Write = pstStorage.CreatePredefinedFolder(strToken, StandardIpmFolder.Drafts);
 														}
 														catch
 														{
@@ -309,11 +310,11 @@ namespace OLMConverterWizard
 												else if (imapPath.ToLower().EndsWith(StringTable.Get(13240))
 													|| imapPath.ToLower().EndsWith(StringTable.Get(13261)))
 												{
-													if (folderInfo_Write == objCreatedPSTNF.RootFolder)
+													if (folderInfo_Write == pstStorage.RootFolder)
 													{
 														try
 														{
-															folderInfo_Write = objCreatedPSTNF.CreatePredefinedFolder(strToken, StandardIpmFolder.SentItems);
+															folderInfo_Write = pstStorage.CreatePredefinedFolder(strToken, StandardIpmFolder.SentItems);
 														}
 														catch
 														{
@@ -325,11 +326,11 @@ namespace OLMConverterWizard
 												}
 												else if (imapPath.ToLower().EndsWith(StringTable.Get(13270)))
 												{
-													if (folderInfo_Write == objCreatedPSTNF.RootFolder)
+													if (folderInfo_Write == pstStorage.RootFolder)
 													{
 														try
 														{
-															folderInfo_Write = objCreatedPSTNF.CreatePredefinedFolder(strToken, StandardIpmFolder.Outbox);
+															folderInfo_Write = pstStorage.CreatePredefinedFolder(strToken, StandardIpmFolder.Outbox);
 														}
 														catch
 														{
@@ -374,7 +375,7 @@ namespace OLMConverterWizard
 
 											if (cbxRemoveChars.Checked)
 											{
-												newFID = ReformatLabel(strCurrentFolder2);
+												newFID = ReplaceInvalidChars(strCurrentFolder2);
 											}
 
 											string imapPath = strCurrentFolder2;
@@ -396,11 +397,11 @@ namespace OLMConverterWizard
 												}
 												else if (imapPath.ToLower().EndsWith(StringTable.Get(13170)))
 												{
-													if (folderInfo_Write == objCreatedPSTNF.RootFolder)
+													if (folderInfo_Write == pstStorage.RootFolder)
 													{
 														try
 														{
-															folderInfo_Write = objCreatedPSTNF.CreatePredefinedFolder(strCurrentFolder2, StandardIpmFolder.Inbox);
+															folderInfo_Write = pstStorage.CreatePredefinedFolder(strCurrentFolder2, StandardIpmFolder.Inbox);
 														}
 														catch
 														{
@@ -412,15 +413,15 @@ namespace OLMConverterWizard
 												}
 												else if (imapPath.ToLower().EndsWith(StringTable.Get(13200)))
 												{
-													if (folderInfo_Write == objCreatedPSTNF.RootFolder)
+													if (folderInfo_Write == pstStorage.RootFolder)
 													{
 														try
 														{
-															folderInfo_Write = objCreatedPSTNF.CreatePredefinedFolder(strCurrentFolder2, StandardIpmFolder.DeletedItems);
+															folderInfo_Write = pstStorage.CreatePredefinedFolder(strCurrentFolder2, StandardIpmFolder.DeletedItems);
 														}
 														catch
 														{
-															folderInfo_Write = objCreatedPSTNF.GetPredefinedFolder(StandardIpmFolder.DeletedItems);
+															folderInfo_Write = pstStorage.GetPredefinedFolder(StandardIpmFolder.DeletedItems);
 														}
 													}
 													else
@@ -428,11 +429,11 @@ namespace OLMConverterWizard
 												}
 												else if (imapPath.ToLower().EndsWith(StringTable.Get(13227)))
 												{
-													if (folderInfo_Write == objCreatedPSTNF.RootFolder)
+													if (folderInfo_Write == pstStorage.RootFolder)
 													{
 														try
 														{
-															folderInfo_Write = objCreatedPSTNF.CreatePredefinedFolder(strCurrentFolder2, StandardIpmFolder.Drafts);
+															folderInfo_Write = pstStorage.CreatePredefinedFolder(strCurrentFolder2, StandardIpmFolder.Drafts);
 														}
 														catch
 														{
@@ -445,11 +446,11 @@ namespace OLMConverterWizard
 												else if (imapPath.ToLower().EndsWith(StringTable.Get(13240))
 													|| imapPath.ToLower().EndsWith(StringTable.Get(13261)))
 												{
-													if (folderInfo_Write == objCreatedPSTNF.RootFolder)
+													if (folderInfo_Write == pstStorage.RootFolder)
 													{
 														try
 														{
-															folderInfo_Write = objCreatedPSTNF.CreatePredefinedFolder(strCurrentFolder2, StandardIpmFolder.SentItems);
+															folderInfo_Write = pstStorage.CreatePredefinedFolder(strCurrentFolder2, StandardIpmFolder.SentItems);
 														}
 														catch
 														{
@@ -461,11 +462,11 @@ namespace OLMConverterWizard
 												}
 												else if (imapPath.ToLower().EndsWith(StringTable.Get(13270)))
 												{
-													if (folderInfo_Write == objCreatedPSTNF.RootFolder)
+													if (folderInfo_Write == pstStorage.RootFolder)
 													{
 														try
 														{
-															folderInfo_Write = objCreatedPSTNF.CreatePredefinedFolder(strCurrentFolder2, StandardIpmFolder.Outbox);
+															folderInfo_Write = pstStorage.CreatePredefinedFolder(strCurrentFolder2, StandardIpmFolder.Outbox);
 														}
 														catch
 														{
@@ -510,10 +511,10 @@ namespace OLMConverterWizard
 										try
 										{
 											string folderTemp = String.Empty;
-											int lastIndex = strCurrentFolder.LastIndexOf(StringTable.Get(13337));
+											int lastIndex = strCurrentFolder2.LastIndexOf(StringTable.Get(13337));
 											if (lastIndex != -1)
 											{
-												folderTemp = strCurrentFolder.Substring(lastIndex + 12);
+												folderTemp = strCurrentFolder2.Substring(lastIndex + 12);
 											}
 											else
 											{
@@ -531,7 +532,7 @@ namespace OLMConverterWizard
 
 												string imapPath = strImapPath + StringTable.Get(12807) + imapFolderPath;
 
-												objExchangeFolder = Client.CreateFolder(_imapConfiguration.RootUri, imapPath);
+												objExchangeFolder = Client.CreateFolder(mailboxInfo.RootUri, imapPath);
 											}
 										}
 										catch (Exception)
@@ -666,7 +667,7 @@ namespace OLMConverterWizard
 										if (iSavingType == 2 && blIsCalendarOPFFile)
 										{
 											blIsCalendarExport = true;
-											strCalendarOutputPath = objOutputPSTFile_PathTxt.Text + '_' + StringTable.Get(12907);
+											strCalendarOutputPath = txtDirLocation.Text + '_' + StringTable.Get(12907);
 											if (!Directory.Exists(strCalendarOutputPath))
 												Directory.CreateDirectory(strCalendarOutputPath);
 										}
@@ -776,7 +777,7 @@ namespace OLMConverterWizard
 								int iSavedCount = 0;
 								try
 								{
-									if (this.bStopProcessing)
+									if (this.isProcessCancelled)
 										break;
 
 									bool bHasLimitReached = true;
@@ -886,7 +887,7 @@ namespace OLMConverterWizard
 										{
 											if (File.Exists(strItemFile) && !blIsOPFFile && !blIsCalendarOPFFile)
 											{
-												ConvertToEml(strItemFile, strEmlFile);
+												ConvertMessage(strItemFile, strEmlFile);
 												if (this.bSkipCurrentItem)
 													continue;
 											}
@@ -905,7 +906,7 @@ namespace OLMConverterWizard
 											{
 												#region contacts
 
-												string strVcfFile = TMP_PATH + StringTable.Get(13810) + StringTable.Get(13825);
+												string strVcfFile = c8ceee5a43ebf4268f509121fde0d811c + StringTable.Get(13810) + StringTable.Get(13825);
 												if (File.Exists(strVcfFile))
 													File.Delete(strVcfFile);
 
@@ -976,7 +977,7 @@ namespace OLMConverterWizard
 
 																if (this.bSkipCurrentItem)
 																	break;
-																if (this.bStopProcessing || blStopReading)
+																if (this.isProcessCancelled || blStopReading)
 																	break;
 
 																switch (objXmlReader.NodeType)
@@ -1238,10 +1239,10 @@ namespace OLMConverterWizard
 																				catch
 																				{
 																				}
-																				sQuery += StringTable.Get(16075) + StringTable.Get(15885) + strBusinessAddress2
+																				sQuery += StringTable.Get(16075) + StringTable.Get(15885)
 																					+ StringTable.Get(15885) + strBusinessStreet + StringTable.Get(15885) + strBusinessCity
 																					+ StringTable.Get(15885) + strBusinessState + StringTable.Get(15885) + strBusinessPostalCode
-																					+ StringTable.Get(15885) + StringTable.Get(15852);
+																					+ StringTable.Get(15885) + strBusinessAddress2 + StringTable.Get(15852);
 																			}
 
 																			if (strHomeStreet.Length > 0 || strHomeCity.Length > 0 || strHomeState.Length > 0
@@ -1258,10 +1259,10 @@ namespace OLMConverterWizard
 																				catch
 																				{
 																				}
-																				sQuery += StringTable.Get(16106) + StringTable.Get(15885) + strHomeAddress2
+																				sQuery += StringTable.Get(16106) + StringTable.Get(15885)
 																					+ StringTable.Get(15885) + strHomeStreet + StringTable.Get(15885) + strHomeCity
 																					+ StringTable.Get(15885) + strHomeState + StringTable.Get(15885) + strHomePostalCode
-																					+ StringTable.Get(15885) + StringTable.Get(15852);
+																					+ StringTable.Get(15885) + strHomeAddress2 + StringTable.Get(15852);
 																			}
 
 																			if (strWebPage.Length > 0)
@@ -1388,7 +1389,7 @@ namespace OLMConverterWizard
 																					string strVCard = strVCardData.Substring(iVCardBegin, iVCardEnd - iVCardBegin);
 																					strVCardData = strVCardData.Remove(0, iVCardEnd);
 
-																					string strTempVcf = TMP_PATH + StringTable.Get(16780) + StringTable.Get(13825);
+																					string strTempVcf = c8ceee5a43ebf4268f509121fde0d811c + StringTable.Get(16780) + StringTable.Get(13825);
 																					if (File.Exists(strTempVcf))
 																						File.Delete(strTempVcf);
 																					File.WriteAllBytes(strTempVcf, Encoding.UTF8.GetBytes(strVCard));
@@ -1692,7 +1693,7 @@ namespace OLMConverterWizard
 																						contactObj.MobilePhoneNo = mobiePhone;
 																						contactObj.HomeAddress = homeAddress;
 
-																						String strContactPathForWriting = TMP_PATH;
+																						String strContactPathForWriting = c8ceee5a43ebf4268f509121fde0d811c;
 																						strContactPathForWriting = strContactPathForWriting + StringTable.Get(16820) + StringTable.Get(16835);
 
 																						if ((File.Exists(strContactPathForWriting)) == true)
@@ -1719,7 +1720,7 @@ namespace OLMConverterWizard
 																								MapiAttachment objAttachment = objMSGConverMapi.Attachments[0];
 																								if (!this.bSkipCurrentItem)
 																								{
-																									strContactAttachedFilePath = TMP_PATH;
+																									strContactAttachedFilePath = c8ceee5a43ebf4268f509121fde0d811c;
 																									strContactAttachedFilePath += objAttachment.LongFileName;
 																									if (File.Exists(strContactAttachedFilePath) == true)
 																									{
@@ -1796,7 +1797,7 @@ namespace OLMConverterWizard
 																						{
 																							try
 																							{
-																								String creatPSTInboxFolder = this.objOutputPSTFile_PathTxt.Text + '\\' + StringTable.Get(17911);
+																								String creatPSTInboxFolder = this.txtDirLocation.Text + '\\' + StringTable.Get(17911);
 																								if (Directory.Exists(creatPSTInboxFolder) == false)
 																								{
 																									Directory.CreateDirectory(creatPSTInboxFolder);
@@ -1806,7 +1807,7 @@ namespace OLMConverterWizard
 
 																								String tempFilePath = creatPSTInboxFolder + StringTable.Get(1451) + StringTable.Get(17948);
 
-																								SaveContact(objMapiContactAA, tempFilePath);
+																								ConverttoPst(objMapiContactAA, tempFilePath);
 																							}
 																							catch
 																							{
@@ -1836,7 +1837,7 @@ namespace OLMConverterWizard
 																					string strVCard = strVCardData.Substring(iVCardBegin, iVCardEnd - iVCardBegin);
 																					strVCardData = strVCardData.Remove(0, iVCardEnd);
 
-																					string strTempVcf = TMP_PATH + StringTable.Get(16780) + StringTable.Get(13825);
+																					string strTempVcf = c8ceee5a43ebf4268f509121fde0d811c + StringTable.Get(16780) + StringTable.Get(13825);
 																					if (File.Exists(strTempVcf))
 																						File.Delete(strTempVcf);
 
@@ -1942,7 +1943,7 @@ namespace OLMConverterWizard
 
 												try
 												{
-													string strIcsFile = TMP_PATH + StringTable.Get(23896) + StringTable.Get(23927);
+													string strIcsFile = c8ceee5a43ebf4268f509121fde0d811c + StringTable.Get(23896) + StringTable.Get(23927);
 													if (File.Exists(strIcsFile))
 														File.Delete(strIcsFile);
 
@@ -1995,7 +1996,7 @@ namespace OLMConverterWizard
 
 																	if (this.bSkipCurrentItem)
 																		break;
-																	if (this.bStopProcessing || blStopReading)
+																	if (this.isProcessCancelled || blStopReading)
 																		break;
 
 																	switch (objXmlReader.NodeType)
@@ -2100,6 +2101,7 @@ namespace OLMConverterWizard
 																						strEndTime = strEndTime.Replace(StringTable.Get(11210), "");
 																						strEndTime = strEndTime.Replace(StringTable.Get(25173), "");
 																					}
+																					strRecurrenceEnd = strRecurrenceEnd.Replace(StringTable.Get(11210), "").Replace(StringTable.Get(25173), "");
 																				}
 																				catch
 																				{
@@ -2179,9 +2181,9 @@ namespace OLMConverterWizard
 																						sQuery += StringTable.Get(25815);
 																					sQuery += StringTable.Get(15852);
 																				}
-																				if (strAllDay.Length > 0)
+																				if (strAllDay.StartsWith("1"))
 																					sQuery += StringTable.Get(25824) + StringTable.Get(15852);
-																				if (strAlarm.Length > 0)
+																				if (strAlarm.StartsWith("1"))
 																					sQuery += StringTable.Get(25851) + StringTable.Get(15852);
 																				if (strRecurrence.Length > 0)
 																				{
@@ -2355,14 +2357,20 @@ namespace OLMConverterWizard
 												{
 													try
 													{
-														string strMsgFile = folderPath + StringTable.Get(1451) + StringTable.Get(26095)
+														string strMsgFile = folderPath + StringTable.Get(1451) + BuildFileName(objMailMessage, iSavedCount + 1) + StringTable.Get(1448)
 															+ (iSavedCount + 1).ToString() + StringTable.Get(13792);
-														SaveMessageItem(objMailMessage, objMapiMessage, strMsgFile, folderPath);
+														OLMMessageSentConvert(objMailMessage, objMapiMessage, strMsgFile, folderPath);
 													}
 													catch
 													{
 													}
 												}
+												else if (iSavingType == 0)
+													folderInfo_Write.AddMessage(objMapiMessage);
+												else if (iSavingType == 4 || iSavingType == 12)
+													objMboxWriter.WriteMessage(objMailMessage);
+												else if (iSavingType == 11)
+													Client.AppendMessage(objExchangeFolder.Uri, objMailMessage);
 											}
 										}
 									}

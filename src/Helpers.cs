@@ -1,0 +1,113 @@
+using System;
+using System.Windows.Forms;
+
+namespace OLMConverterWizard
+{
+    /// <summary>
+    /// Adds a node to a tree.
+    /// </summary>
+    public delegate void Add(TreeNode treeNodes, string strSource, int iImage, int yImage);
+
+    /// <summary>
+    /// Reports the progress of a conversion.
+    /// </summary>
+    public delegate void ProgressUpdate(int percent);
+
+    /// <summary>
+    /// Reports the item being converted.
+    /// </summary>
+    public delegate void ShowUpdate(string fileName);
+
+    /// <summary>
+    /// Resets the form once a conversion stops.
+    /// </summary>
+    public delegate void PerStop();
+
+    /// <summary>
+    /// Starts a conversion.
+    /// </summary>
+    public delegate void PerStart();
+
+    /// <summary>
+    /// Enables the controls once a scan ends.
+    /// </summary>
+    public delegate void WorkerDisableControolsDelegate();
+
+    /// <summary>
+    /// Reports the progress of a conversion.
+    /// </summary>
+    public delegate void UpdateProgressCallback(int progress);
+
+    /// <summary>
+    /// A message box kept above the other windows.
+    /// </summary>
+    public static class TopMostMessageBox
+    {
+        /// <summary>
+        /// Shows the message above the other windows.
+        /// </summary>
+        public static DialogResult Show(string text, string caption)
+        {
+            using (Form topMostForm = new Form())
+            {
+                topMostForm.TopMost = true;
+                topMostForm.ShowInTaskbar = false;
+                return MessageBox.Show(topMostForm, text, caption);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A folder of an archive being counted.
+    /// </summary>
+    public class FolderInfoClass
+    {
+    }
+
+    /// <summary>
+    /// The fields of a contact shown in its card.
+    /// </summary>
+    public class ContactsClass
+    {
+        public string SNo { get; set; }
+        public string FullName { get; set; }
+        public string Company { get; set; }
+        public string Email { get; set; }
+        public string JobTitle { get; set; }
+        public string WebPageAddress { get; set; }
+        public string BusinessAddress { get; set; }
+        public string BusinessPhoneNo { get; set; }
+        public string HomePhoneNo { get; set; }
+        public string BusinessFaxNo { get; set; }
+        public string MobilePhoneNo { get; set; }
+        public string HomeAddress { get; set; }
+    }
+}
+
+namespace FolderSelect
+{
+    /// <summary>
+    /// Lets the user pick a folder.
+    /// </summary>
+    public class FolderSelectDialog
+    {
+        /// <summary>
+        /// The folder picked.
+        /// </summary>
+        public string FileName { get; private set; }
+
+        /// <summary>
+        /// Shows the dialog; true when a folder was picked.
+        /// </summary>
+        public bool ShowDialog()
+        {
+            using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+            {
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    return false;
+                FileName = dialog.SelectedPath;
+                return true;
+            }
+        }
+    }
+}

@@ -1,0 +1,817 @@
+namespace OLMConverterWizard
+{
+    partial class MainWindow
+    {
+        #region Controls
+
+        private System.Windows.Forms.Label label_folders;
+        private System.Windows.Forms.Button cmdRefresh;
+        private System.Windows.Forms.PictureBox pictureBox13;
+        private System.Windows.Forms.ComboBox cmbEmailType;
+        private System.Windows.Forms.ComboBox c92ad6ca637077dc3eb44dbe260114aec;
+        private System.Windows.Forms.ComboBox com_Contacts;
+        private System.Windows.Forms.Label lbl_TPMsg;
+        private System.Windows.Forms.TextBox txtDirLocation;
+        private System.Windows.Forms.Button btnBrowseOutput;
+        private System.Windows.Forms.CheckBox ge_chkCreatePstFolder;
+        private System.Windows.Forms.CheckBox cce7d5944318d40e9b297c5c1185985cb;
+        private System.Windows.Forms.CheckBox c9a21c9646540ddaf161f629c01d03733;
+        private System.Windows.Forms.CheckBox chkContactsOnly;
+        private System.Windows.Forms.CheckBox chkCalendarOnly;
+        private System.Windows.Forms.CheckBox chkSingleContactFile;
+        private System.Windows.Forms.CheckBox cbxIncludeCSV;
+        private System.Windows.Forms.CheckBox cbxRemoveChars;
+        private System.Windows.Forms.Label label_OutlookVersion;
+        private System.Windows.Forms.ComboBox com_outlook_version;
+        private System.Windows.Forms.Label cdf10259b9543d07e6553eacd92067f4b;
+        private System.Windows.Forms.TextBox c74a5c825bc1b01b89189c6428ea64481;
+        private System.Windows.Forms.Label ce68cfeceeadcfda4d8b58bffd6adc4fd;
+        private System.Windows.Forms.TextBox cb2b7640e2f4ab77266035f1adb92a17f;
+        private System.Windows.Forms.Label c1b64bf5eb2a1bf520d546ade43a4b985;
+        private System.Windows.Forms.ComboBox cf6113c073cc5da6951873a0339da273c;
+        private System.Windows.Forms.Label c64bc6ae351ac32878b21edfe8122eb89;
+        private System.Windows.Forms.Label ce3145bea359ee497a67130557d853774;
+        private System.Windows.Forms.Label c763e12a2fe85938f792b8d10e825292a;
+        private System.Windows.Forms.Label c4710243bed6819e6de58e64f0415d534;
+        private System.Windows.Forms.Label lbl_ConsolidatePst;
+        private System.Windows.Forms.Label lbl_SeparatePst;
+        private System.Windows.Forms.Label lbl_OutlookCommands;
+        private System.Windows.Forms.LinkLabel more_tp_options_linkLabel;
+        private System.Windows.Forms.Button btn_preview;
+        private System.Windows.Forms.Button c65db5a5bc44919dca7ffcfd6b4b2ca92;
+        private System.Windows.Forms.Button c2cc4478c3be07ab8750c957b44ef976c;
+        private System.Windows.Forms.Panel panelProgress;
+        private System.Windows.Forms.Label lblProgressStatus;
+        private System.Windows.Forms.Label cbaab51e0b32be8f7fdce5bb85393e937;
+        private System.Windows.Forms.PictureBox pictureBox10;
+        private System.Windows.Forms.ComboBox cboFolderType;
+        private System.Windows.Forms.CheckBox myepoche;
+        private System.Windows.Forms.RadioButton radioButton4;
+        private System.Windows.Forms.RadioButton radioButton5;
+        private System.Windows.Forms.RadioButton radioButton6;
+        private System.Windows.Forms.TextBox textMBox;
+        private System.Windows.Forms.CheckBox checBx1;
+        private System.Windows.Forms.ComboBox cmbDel;
+        private System.Windows.Forms.OpenFileDialog fileopenDialog;
+        private System.Windows.Forms.FolderBrowserDialog c79ed35216569266a4c7b1858a6711263;
+        private System.Windows.Forms.SaveFileDialog cf8d44c12a49b8de3463008bfe92a0cfe;
+
+        #endregion Controls
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Creates the controls of the four wizard screens and wires their events.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.tabsFrame = new System.Windows.Forms.TabControl();
+            this.tabPage1 = new System.Windows.Forms.TabPage();
+            this.btnBack = new System.Windows.Forms.Button();
+            this.btnStart = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.btnCancelReg = new System.Windows.Forms.Button();
+            this.linkLabel1 = new System.Windows.Forms.LinkLabel();
+            this.linkLabel2 = new System.Windows.Forms.LinkLabel();
+            this.linkLabel3 = new System.Windows.Forms.LinkLabel();
+            this.rtbHelp = new System.Windows.Forms.RichTextBox();
+            this.panel3 = new System.Windows.Forms.Panel();
+            this.lblPathHeader = new System.Windows.Forms.Label();
+            this.txtboxSourcePath = new System.Windows.Forms.TextBox();
+            this.btnbrowse = new System.Windows.Forms.Button();
+            this.button3 = new System.Windows.Forms.Button();
+            this.lblPathHeaderDest = new System.Windows.Forms.Label();
+            this.label_folders = new System.Windows.Forms.Label();
+            this.tvFolderview = new System.Windows.Forms.TreeView();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.label2 = new System.Windows.Forms.Label();
+            this.button4 = new System.Windows.Forms.Button();
+            this.cmdRefresh = new System.Windows.Forms.Button();
+            this.pictureBox13 = new System.Windows.Forms.PictureBox();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.cmbEmailType = new System.Windows.Forms.ComboBox();
+            this.c92ad6ca637077dc3eb44dbe260114aec = new System.Windows.Forms.ComboBox();
+            this.com_Contacts = new System.Windows.Forms.ComboBox();
+            this.lbl_TPMsg = new System.Windows.Forms.Label();
+            this.txtDirLocation = new System.Windows.Forms.TextBox();
+            this.btnBrowseOutput = new System.Windows.Forms.Button();
+            this.checkBox2 = new System.Windows.Forms.CheckBox();
+            this.ge_chkCreatePstFolder = new System.Windows.Forms.CheckBox();
+            this.cce7d5944318d40e9b297c5c1185985cb = new System.Windows.Forms.CheckBox();
+            this.c9a21c9646540ddaf161f629c01d03733 = new System.Windows.Forms.CheckBox();
+            this.chkContactsOnly = new System.Windows.Forms.CheckBox();
+            this.chkCalendarOnly = new System.Windows.Forms.CheckBox();
+            this.chkSingleContactFile = new System.Windows.Forms.CheckBox();
+            this.cbxIncludeCSV = new System.Windows.Forms.CheckBox();
+            this.cbxRemoveChars = new System.Windows.Forms.CheckBox();
+            this.label_OutlookVersion = new System.Windows.Forms.Label();
+            this.com_outlook_version = new System.Windows.Forms.ComboBox();
+            this.cdf10259b9543d07e6553eacd92067f4b = new System.Windows.Forms.Label();
+            this.c74a5c825bc1b01b89189c6428ea64481 = new System.Windows.Forms.TextBox();
+            this.ce68cfeceeadcfda4d8b58bffd6adc4fd = new System.Windows.Forms.Label();
+            this.cb2b7640e2f4ab77266035f1adb92a17f = new System.Windows.Forms.TextBox();
+            this.c1b64bf5eb2a1bf520d546ade43a4b985 = new System.Windows.Forms.Label();
+            this.cf6113c073cc5da6951873a0339da273c = new System.Windows.Forms.ComboBox();
+            this.c64bc6ae351ac32878b21edfe8122eb89 = new System.Windows.Forms.Label();
+            this.ce3145bea359ee497a67130557d853774 = new System.Windows.Forms.Label();
+            this.c763e12a2fe85938f792b8d10e825292a = new System.Windows.Forms.Label();
+            this.c4710243bed6819e6de58e64f0415d534 = new System.Windows.Forms.Label();
+            this.lbl_ConsolidatePst = new System.Windows.Forms.Label();
+            this.lbl_SeparatePst = new System.Windows.Forms.Label();
+            this.lbl_OutlookCommands = new System.Windows.Forms.Label();
+            this.more_tp_options_linkLabel = new System.Windows.Forms.LinkLabel();
+            this.btn_preview = new System.Windows.Forms.Button();
+            this.c65db5a5bc44919dca7ffcfd6b4b2ca92 = new System.Windows.Forms.Button();
+            this.c2cc4478c3be07ab8750c957b44ef976c = new System.Windows.Forms.Button();
+            this.panelProgress = new System.Windows.Forms.Panel();
+            this.pbarProgress = new System.Windows.Forms.ProgressBar();
+            this.lblProgressStatus = new System.Windows.Forms.Label();
+            this.cbaab51e0b32be8f7fdce5bb85393e937 = new System.Windows.Forms.Label();
+            this.textBox1 = new System.Windows.Forms.TextBox();
+            this.textBox2 = new System.Windows.Forms.TextBox();
+            this.label11 = new System.Windows.Forms.Label();
+            this.comboBox1 = new System.Windows.Forms.ComboBox();
+            this.comboBox3 = new System.Windows.Forms.ComboBox();
+            this.radioButton2 = new System.Windows.Forms.RadioButton();
+            this.radioButton3 = new System.Windows.Forms.RadioButton();
+            this.pictureBox10 = new System.Windows.Forms.PictureBox();
+            this.cboFolderType = new System.Windows.Forms.ComboBox();
+            this.myepoche = new System.Windows.Forms.CheckBox();
+            this.radioButton4 = new System.Windows.Forms.RadioButton();
+            this.radioButton5 = new System.Windows.Forms.RadioButton();
+            this.radioButton6 = new System.Windows.Forms.RadioButton();
+            this.textMBox = new System.Windows.Forms.TextBox();
+            this.checBx1 = new System.Windows.Forms.CheckBox();
+            this.cmbDel = new System.Windows.Forms.ComboBox();
+            this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
+            this.fileopenDialog = new System.Windows.Forms.OpenFileDialog();
+            this.c79ed35216569266a4c7b1858a6711263 = new System.Windows.Forms.FolderBrowserDialog();
+            this.cf8d44c12a49b8de3463008bfe92a0cfe = new System.Windows.Forms.SaveFileDialog();
+            this.backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
+            this.backgroundWorker2 = new System.ComponentModel.BackgroundWorker();
+            this.SuspendLayout();
+            //
+            // tabsFrame
+            //
+            this.tabsFrame.Location = new System.Drawing.Point(8, 8);
+            this.tabsFrame.Size = new System.Drawing.Size(624, 400);
+            this.tabsFrame.Name = "tabsFrame";
+            this.Controls.Add(this.tabsFrame);
+            //
+            // tabPage1
+            //
+            this.tabPage1.Name = "tabPage1";
+            this.tabsFrame.TabPages.Add(this.tabPage1);
+            //
+            // btnBack
+            //
+            this.btnBack.Location = new System.Drawing.Point(366, 418);
+            this.btnBack.Size = new System.Drawing.Size(86, 26);
+            this.btnBack.Name = "btnBack";
+            this.btnBack.Text = Resources.MainWindow.BtnBackText;
+            this.btnBack.Click += new System.EventHandler(this.btnBack_Click);
+            this.Controls.Add(this.btnBack);
+            //
+            // btnStart
+            //
+            this.btnStart.Location = new System.Drawing.Point(458, 418);
+            this.btnStart.Size = new System.Drawing.Size(86, 26);
+            this.btnStart.Name = "btnStart";
+            this.btnStart.Text = Resources.MainWindow.BtnNext;
+            this.btnStart.Click += new System.EventHandler(this.btnStart_Click);
+            this.Controls.Add(this.btnStart);
+            //
+            // btnCancel
+            //
+            this.btnCancel.Location = new System.Drawing.Point(550, 418);
+            this.btnCancel.Size = new System.Drawing.Size(82, 26);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Text = "Register";
+            this.Controls.Add(this.btnCancel);
+            //
+            // btnCancelReg
+            //
+            this.btnCancelReg.Location = new System.Drawing.Point(278, 418);
+            this.btnCancelReg.Size = new System.Drawing.Size(82, 26);
+            this.btnCancelReg.Name = "btnCancelReg";
+            this.btnCancelReg.Text = "Buy";
+            this.btnCancelReg.Visible = false;
+            this.Controls.Add(this.btnCancelReg);
+            //
+            // linkLabel1
+            //
+            this.linkLabel1.Location = new System.Drawing.Point(8, 424);
+            this.linkLabel1.Size = new System.Drawing.Size(40, 16);
+            this.linkLabel1.Name = "linkLabel1";
+            this.linkLabel1.Text = "Help";
+            this.linkLabel1.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelHelp_LinkClicked);
+            this.Controls.Add(this.linkLabel1);
+            //
+            // linkLabel2
+            //
+            this.linkLabel2.Location = new System.Drawing.Point(56, 424);
+            this.linkLabel2.Size = new System.Drawing.Size(40, 16);
+            this.linkLabel2.Name = "linkLabel2";
+            this.linkLabel2.Text = "Buy";
+            this.linkLabel2.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelBuy_LinkClicked);
+            this.Controls.Add(this.linkLabel2);
+            //
+            // linkLabel3
+            //
+            this.linkLabel3.Location = new System.Drawing.Point(104, 424);
+            this.linkLabel3.Size = new System.Drawing.Size(60, 16);
+            this.linkLabel3.Name = "linkLabel3";
+            this.linkLabel3.Text = "Website";
+            this.linkLabel3.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelWebsite_LinkClicked);
+            this.Controls.Add(this.linkLabel3);
+            //
+            // rtbHelp
+            //
+            this.rtbHelp.Location = new System.Drawing.Point(6, 6);
+            this.rtbHelp.Size = new System.Drawing.Size(604, 360);
+            this.rtbHelp.Name = "rtbHelp";
+            this.rtbHelp.ReadOnly = true;
+            this.tabPage1.Controls.Add(this.rtbHelp);
+            //
+            // panel3
+            //
+            this.panel3.Location = new System.Drawing.Point(6, 6);
+            this.panel3.Size = new System.Drawing.Size(604, 64);
+            this.panel3.Name = "panel3";
+            this.tabPage1.Controls.Add(this.panel3);
+            //
+            // lblPathHeader
+            //
+            this.lblPathHeader.Location = new System.Drawing.Point(0, 0);
+            this.lblPathHeader.Size = new System.Drawing.Size(600, 16);
+            this.lblPathHeader.Name = "lblPathHeader";
+            this.lblPathHeader.Text = "Source: a folder that holds .olm archives, or the .olm files";
+            this.panel3.Controls.Add(this.lblPathHeader);
+            //
+            // txtboxSourcePath
+            //
+            this.txtboxSourcePath.Location = new System.Drawing.Point(0, 20);
+            this.txtboxSourcePath.Size = new System.Drawing.Size(420, 20);
+            this.txtboxSourcePath.Name = "txtboxSourcePath";
+            this.panel3.Controls.Add(this.txtboxSourcePath);
+            //
+            // btnbrowse
+            //
+            this.btnbrowse.Location = new System.Drawing.Point(428, 18);
+            this.btnbrowse.Size = new System.Drawing.Size(84, 24);
+            this.btnbrowse.Name = "btnbrowse";
+            this.btnbrowse.Text = "Folder...";
+            this.btnbrowse.Click += new System.EventHandler(this.btnSelectFileBackup_Click);
+            this.panel3.Controls.Add(this.btnbrowse);
+            //
+            // button3
+            //
+            this.button3.Location = new System.Drawing.Point(516, 18);
+            this.button3.Size = new System.Drawing.Size(84, 24);
+            this.button3.Name = "button3";
+            this.button3.Text = "Files...";
+            this.button3.Click += new System.EventHandler(this.cmdBrowse_Click);
+            this.panel3.Controls.Add(this.button3);
+            //
+            // lblPathHeaderDest
+            //
+            this.lblPathHeaderDest.Location = new System.Drawing.Point(0, 46);
+            this.lblPathHeaderDest.Size = new System.Drawing.Size(600, 16);
+            this.lblPathHeaderDest.Name = "lblPathHeaderDest";
+            this.lblPathHeaderDest.Text = "Next scans the source for the folders of its archives.";
+            this.panel3.Controls.Add(this.lblPathHeaderDest);
+            //
+            // label_folders
+            //
+            this.label_folders.Location = new System.Drawing.Point(0, 46);
+            this.label_folders.Size = new System.Drawing.Size(0, 0);
+            this.label_folders.Name = "label_folders";
+            this.label_folders.Visible = false;
+            this.panel3.Controls.Add(this.label_folders);
+            //
+            // tvFolderview
+            //
+            this.tvFolderview.Location = new System.Drawing.Point(6, 6);
+            this.tvFolderview.Size = new System.Drawing.Size(604, 300);
+            this.tvFolderview.Name = "tvFolderview";
+            this.tvFolderview.CheckBoxes = true;
+            this.tvFolderview.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.tvFolderList_AfterCheck);
+            this.tabPage1.Controls.Add(this.tvFolderview);
+            //
+            // groupBox1
+            //
+            this.groupBox1.Location = new System.Drawing.Point(6, 312);
+            this.groupBox1.Size = new System.Drawing.Size(604, 54);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Text = "Scan";
+            this.tabPage1.Controls.Add(this.groupBox1);
+            //
+            // label2
+            //
+            this.label2.Location = new System.Drawing.Point(8, 22);
+            this.label2.Size = new System.Drawing.Size(490, 16);
+            this.label2.Name = "label2";
+            this.groupBox1.Controls.Add(this.label2);
+            //
+            // button4
+            //
+            this.button4.Location = new System.Drawing.Point(510, 18);
+            this.button4.Size = new System.Drawing.Size(84, 26);
+            this.button4.Name = "button4";
+            this.button4.Text = "Stop";
+            this.button4.Click += new System.EventHandler(this.combobox4_Click);
+            this.groupBox1.Controls.Add(this.button4);
+            //
+            // cmdRefresh
+            //
+            this.cmdRefresh.Location = new System.Drawing.Point(420, 18);
+            this.cmdRefresh.Size = new System.Drawing.Size(84, 26);
+            this.cmdRefresh.Name = "cmdRefresh";
+            this.cmdRefresh.Text = "Refresh";
+            this.cmdRefresh.Visible = false;
+            this.groupBox1.Controls.Add(this.cmdRefresh);
+            //
+            // pictureBox13
+            //
+            this.pictureBox13.Location = new System.Drawing.Point(400, 22);
+            this.pictureBox13.Size = new System.Drawing.Size(16, 16);
+            this.pictureBox13.Name = "pictureBox13";
+            this.pictureBox13.Visible = false;
+            this.groupBox1.Controls.Add(this.pictureBox13);
+            //
+            // panel1
+            //
+            this.panel1.Location = new System.Drawing.Point(6, 6);
+            this.panel1.Size = new System.Drawing.Size(604, 362);
+            this.panel1.Name = "panel1";
+            this.tabPage1.Controls.Add(this.panel1);
+            //
+            // cmbEmailType
+            //
+            this.cmbEmailType.Location = new System.Drawing.Point(0, 0);
+            this.cmbEmailType.Size = new System.Drawing.Size(200, 21);
+            this.cmbEmailType.Name = "cmbEmailType";
+            this.cmbEmailType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbEmailType.Items.AddRange(new object[] { "PST file", "-", "Message files", "-", "MBOX files (one a folder)", "-", "-", "-", "-", "-", "-", "Office 365", "MBOX files (folder tree)" });
+            this.cmbEmailType.SelectedIndexChanged += new System.EventHandler(this.cmbEmailType_SelectedIndexChanged);
+            this.panel1.Controls.Add(this.cmbEmailType);
+            //
+            // c92ad6ca637077dc3eb44dbe260114aec
+            //
+            this.c92ad6ca637077dc3eb44dbe260114aec.Location = new System.Drawing.Point(208, 0);
+            this.c92ad6ca637077dc3eb44dbe260114aec.Size = new System.Drawing.Size(200, 21);
+            this.c92ad6ca637077dc3eb44dbe260114aec.Name = "c92ad6ca637077dc3eb44dbe260114aec";
+            this.c92ad6ca637077dc3eb44dbe260114aec.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.c92ad6ca637077dc3eb44dbe260114aec.Items.AddRange(new object[] { "Subject_Day-Month-Year", "Sender_Subject_Year-Month-Day", "Sender_Subject_Day-Month-Year", "Day-Month-Year_Sender_Subject", "Year-Month-Day Hour_Min_Sec_Sender_Subject", "Year-Month-Day-HourMin", "Sender_Year-Month-Day-HourMin", "Month-Day-Year_Subject_Sender", "Year-Month-Day_Sender_Subject", "Number" });
+            this.panel1.Controls.Add(this.c92ad6ca637077dc3eb44dbe260114aec);
+            //
+            // com_Contacts
+            //
+            this.com_Contacts.Location = new System.Drawing.Point(416, 0);
+            this.com_Contacts.Size = new System.Drawing.Size(188, 21);
+            this.com_Contacts.Name = "com_Contacts";
+            this.com_Contacts.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.com_Contacts.Items.AddRange(new object[] { "Contacts as vCard", "Contacts as CSV (Outlook)", "Contacts as CSV (Thunderbird)", "Contacts as CSV (Outlook Express)", "Contacts as CSV (Yahoo)" });
+            this.com_Contacts.SelectedIndexChanged += new System.EventHandler(this.com_Contacts_SelectedIndexChanged);
+            this.panel1.Controls.Add(this.com_Contacts);
+            //
+            // lbl_TPMsg
+            //
+            this.lbl_TPMsg.Location = new System.Drawing.Point(0, 33);
+            this.lbl_TPMsg.Size = new System.Drawing.Size(56, 16);
+            this.lbl_TPMsg.Name = "lbl_TPMsg";
+            this.lbl_TPMsg.Text = "Save to:";
+            this.panel1.Controls.Add(this.lbl_TPMsg);
+            //
+            // txtDirLocation
+            //
+            this.txtDirLocation.Location = new System.Drawing.Point(60, 30);
+            this.txtDirLocation.Size = new System.Drawing.Size(450, 20);
+            this.txtDirLocation.Name = "txtDirLocation";
+            this.panel1.Controls.Add(this.txtDirLocation);
+            //
+            // btnBrowseOutput
+            //
+            this.btnBrowseOutput.Location = new System.Drawing.Point(516, 28);
+            this.btnBrowseOutput.Size = new System.Drawing.Size(88, 24);
+            this.btnBrowseOutput.Name = "btnBrowseOutput";
+            this.btnBrowseOutput.Text = "Browse...";
+            this.btnBrowseOutput.Click += new System.EventHandler(this.btnBrowseOutput_Click);
+            this.panel1.Controls.Add(this.btnBrowseOutput);
+            //
+            // checkBox2
+            //
+            this.checkBox2.Location = new System.Drawing.Point(0, 58);
+            this.checkBox2.Size = new System.Drawing.Size(200, 20);
+            this.checkBox2.Name = "checkBox2";
+            this.checkBox2.Text = "Save beside the source";
+            this.checkBox2.CheckedChanged += new System.EventHandler(this.checkBox2_CheckedChanged);
+            this.panel1.Controls.Add(this.checkBox2);
+            //
+            // ge_chkCreatePstFolder
+            //
+            this.ge_chkCreatePstFolder.Location = new System.Drawing.Point(208, 58);
+            this.ge_chkCreatePstFolder.Size = new System.Drawing.Size(200, 20);
+            this.ge_chkCreatePstFolder.Name = "ge_chkCreatePstFolder";
+            this.ge_chkCreatePstFolder.Text = "One PST file a day";
+            this.panel1.Controls.Add(this.ge_chkCreatePstFolder);
+            //
+            // cce7d5944318d40e9b297c5c1185985cb
+            //
+            this.cce7d5944318d40e9b297c5c1185985cb.Location = new System.Drawing.Point(416, 58);
+            this.cce7d5944318d40e9b297c5c1185985cb.Size = new System.Drawing.Size(188, 20);
+            this.cce7d5944318d40e9b297c5c1185985cb.Name = "cce7d5944318d40e9b297c5c1185985cb";
+            this.cce7d5944318d40e9b297c5c1185985cb.Text = "Save in a new dated folder";
+            this.panel1.Controls.Add(this.cce7d5944318d40e9b297c5c1185985cb);
+            //
+            // c9a21c9646540ddaf161f629c01d03733
+            //
+            this.c9a21c9646540ddaf161f629c01d03733.Location = new System.Drawing.Point(416, 58);
+            this.c9a21c9646540ddaf161f629c01d03733.Size = new System.Drawing.Size(188, 20);
+            this.c9a21c9646540ddaf161f629c01d03733.Name = "c9a21c9646540ddaf161f629c01d03733";
+            this.c9a21c9646540ddaf161f629c01d03733.Text = "Save in a new dated folder";
+            this.c9a21c9646540ddaf161f629c01d03733.Visible = false;
+            this.panel1.Controls.Add(this.c9a21c9646540ddaf161f629c01d03733);
+            //
+            // chkContactsOnly
+            //
+            this.chkContactsOnly.Location = new System.Drawing.Point(0, 84);
+            this.chkContactsOnly.Size = new System.Drawing.Size(150, 20);
+            this.chkContactsOnly.Name = "chkContactsOnly";
+            this.chkContactsOnly.Text = "Contacts only";
+            this.panel1.Controls.Add(this.chkContactsOnly);
+            //
+            // chkCalendarOnly
+            //
+            this.chkCalendarOnly.Location = new System.Drawing.Point(152, 84);
+            this.chkCalendarOnly.Size = new System.Drawing.Size(150, 20);
+            this.chkCalendarOnly.Name = "chkCalendarOnly";
+            this.chkCalendarOnly.Text = "Calendar only";
+            this.panel1.Controls.Add(this.chkCalendarOnly);
+            //
+            // chkSingleContactFile
+            //
+            this.chkSingleContactFile.Location = new System.Drawing.Point(304, 84);
+            this.chkSingleContactFile.Size = new System.Drawing.Size(150, 20);
+            this.chkSingleContactFile.Name = "chkSingleContactFile";
+            this.chkSingleContactFile.Text = "Contacts in one file";
+            this.panel1.Controls.Add(this.chkSingleContactFile);
+            //
+            // cbxIncludeCSV
+            //
+            this.cbxIncludeCSV.Location = new System.Drawing.Point(456, 84);
+            this.cbxIncludeCSV.Size = new System.Drawing.Size(148, 20);
+            this.cbxIncludeCSV.Name = "cbxIncludeCSV";
+            this.cbxIncludeCSV.Text = "Contacts as messages";
+            this.panel1.Controls.Add(this.cbxIncludeCSV);
+            //
+            // cbxRemoveChars
+            //
+            this.cbxRemoveChars.Location = new System.Drawing.Point(0, 110);
+            this.cbxRemoveChars.Size = new System.Drawing.Size(200, 20);
+            this.cbxRemoveChars.Name = "cbxRemoveChars";
+            this.cbxRemoveChars.Text = "Remove invalid characters";
+            this.panel1.Controls.Add(this.cbxRemoveChars);
+            //
+            // label_OutlookVersion
+            //
+            this.label_OutlookVersion.Location = new System.Drawing.Point(208, 113);
+            this.label_OutlookVersion.Size = new System.Drawing.Size(96, 16);
+            this.label_OutlookVersion.Name = "label_OutlookVersion";
+            this.label_OutlookVersion.Text = "Outlook version:";
+            this.panel1.Controls.Add(this.label_OutlookVersion);
+            //
+            // com_outlook_version
+            //
+            this.com_outlook_version.Location = new System.Drawing.Point(308, 110);
+            this.com_outlook_version.Size = new System.Drawing.Size(120, 21);
+            this.com_outlook_version.Name = "com_outlook_version";
+            this.com_outlook_version.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.com_outlook_version.Items.AddRange(new object[] { "Outlook 2007", "Outlook 2010", "Outlook 2013", "Outlook 2016", "Outlook 2019" });
+            this.com_outlook_version.SelectedIndexChanged += new System.EventHandler(this.com_outlook_version_SelectedIndexChanged);
+            this.panel1.Controls.Add(this.com_outlook_version);
+            //
+            // cdf10259b9543d07e6553eacd92067f4b
+            //
+            this.cdf10259b9543d07e6553eacd92067f4b.Location = new System.Drawing.Point(0, 143);
+            this.cdf10259b9543d07e6553eacd92067f4b.Size = new System.Drawing.Size(130, 16);
+            this.cdf10259b9543d07e6553eacd92067f4b.Name = "cdf10259b9543d07e6553eacd92067f4b";
+            this.cdf10259b9543d07e6553eacd92067f4b.Text = "Office 365 user name:";
+            this.panel1.Controls.Add(this.cdf10259b9543d07e6553eacd92067f4b);
+            //
+            // c74a5c825bc1b01b89189c6428ea64481
+            //
+            this.c74a5c825bc1b01b89189c6428ea64481.Location = new System.Drawing.Point(134, 140);
+            this.c74a5c825bc1b01b89189c6428ea64481.Size = new System.Drawing.Size(170, 20);
+            this.c74a5c825bc1b01b89189c6428ea64481.Name = "c74a5c825bc1b01b89189c6428ea64481";
+            this.panel1.Controls.Add(this.c74a5c825bc1b01b89189c6428ea64481);
+            //
+            // ce68cfeceeadcfda4d8b58bffd6adc4fd
+            //
+            this.ce68cfeceeadcfda4d8b58bffd6adc4fd.Location = new System.Drawing.Point(312, 143);
+            this.ce68cfeceeadcfda4d8b58bffd6adc4fd.Size = new System.Drawing.Size(70, 16);
+            this.ce68cfeceeadcfda4d8b58bffd6adc4fd.Name = "ce68cfeceeadcfda4d8b58bffd6adc4fd";
+            this.ce68cfeceeadcfda4d8b58bffd6adc4fd.Text = "Password:";
+            this.panel1.Controls.Add(this.ce68cfeceeadcfda4d8b58bffd6adc4fd);
+            //
+            // cb2b7640e2f4ab77266035f1adb92a17f
+            //
+            this.cb2b7640e2f4ab77266035f1adb92a17f.Location = new System.Drawing.Point(386, 140);
+            this.cb2b7640e2f4ab77266035f1adb92a17f.Size = new System.Drawing.Size(170, 20);
+            this.cb2b7640e2f4ab77266035f1adb92a17f.Name = "cb2b7640e2f4ab77266035f1adb92a17f";
+            this.cb2b7640e2f4ab77266035f1adb92a17f.PasswordChar = '*';
+            this.panel1.Controls.Add(this.cb2b7640e2f4ab77266035f1adb92a17f);
+            //
+            // c1b64bf5eb2a1bf520d546ade43a4b985
+            //
+            this.c1b64bf5eb2a1bf520d546ade43a4b985.Location = new System.Drawing.Point(0, 173);
+            this.c1b64bf5eb2a1bf520d546ade43a4b985.Size = new System.Drawing.Size(60, 16);
+            this.c1b64bf5eb2a1bf520d546ade43a4b985.Name = "c1b64bf5eb2a1bf520d546ade43a4b985";
+            this.c1b64bf5eb2a1bf520d546ade43a4b985.Text = "Items:";
+            this.panel1.Controls.Add(this.c1b64bf5eb2a1bf520d546ade43a4b985);
+            //
+            // cf6113c073cc5da6951873a0339da273c
+            //
+            this.cf6113c073cc5da6951873a0339da273c.Location = new System.Drawing.Point(64, 170);
+            this.cf6113c073cc5da6951873a0339da273c.Size = new System.Drawing.Size(140, 21);
+            this.cf6113c073cc5da6951873a0339da273c.Name = "cf6113c073cc5da6951873a0339da273c";
+            this.cf6113c073cc5da6951873a0339da273c.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cf6113c073cc5da6951873a0339da273c.Items.AddRange(new object[] { "All items" });
+            this.panel1.Controls.Add(this.cf6113c073cc5da6951873a0339da273c);
+            //
+            // c64bc6ae351ac32878b21edfe8122eb89
+            //
+            this.c64bc6ae351ac32878b21edfe8122eb89.Location = new System.Drawing.Point(208, 173);
+            this.c64bc6ae351ac32878b21edfe8122eb89.Size = new System.Drawing.Size(0, 16);
+            this.c64bc6ae351ac32878b21edfe8122eb89.Name = "c64bc6ae351ac32878b21edfe8122eb89";
+            this.panel1.Controls.Add(this.c64bc6ae351ac32878b21edfe8122eb89);
+            //
+            // ce3145bea359ee497a67130557d853774
+            //
+            this.ce3145bea359ee497a67130557d853774.Location = new System.Drawing.Point(208, 173);
+            this.ce3145bea359ee497a67130557d853774.Size = new System.Drawing.Size(0, 16);
+            this.ce3145bea359ee497a67130557d853774.Name = "ce3145bea359ee497a67130557d853774";
+            this.panel1.Controls.Add(this.ce3145bea359ee497a67130557d853774);
+            //
+            // c763e12a2fe85938f792b8d10e825292a
+            //
+            this.c763e12a2fe85938f792b8d10e825292a.Location = new System.Drawing.Point(208, 173);
+            this.c763e12a2fe85938f792b8d10e825292a.Size = new System.Drawing.Size(0, 16);
+            this.c763e12a2fe85938f792b8d10e825292a.Name = "c763e12a2fe85938f792b8d10e825292a";
+            this.panel1.Controls.Add(this.c763e12a2fe85938f792b8d10e825292a);
+            //
+            // c4710243bed6819e6de58e64f0415d534
+            //
+            this.c4710243bed6819e6de58e64f0415d534.Location = new System.Drawing.Point(208, 173);
+            this.c4710243bed6819e6de58e64f0415d534.Size = new System.Drawing.Size(0, 16);
+            this.c4710243bed6819e6de58e64f0415d534.Name = "c4710243bed6819e6de58e64f0415d534";
+            this.panel1.Controls.Add(this.c4710243bed6819e6de58e64f0415d534);
+            //
+            // lbl_ConsolidatePst
+            //
+            this.lbl_ConsolidatePst.Location = new System.Drawing.Point(212, 173);
+            this.lbl_ConsolidatePst.Size = new System.Drawing.Size(0, 16);
+            this.lbl_ConsolidatePst.Name = "lbl_ConsolidatePst";
+            this.panel1.Controls.Add(this.lbl_ConsolidatePst);
+            //
+            // lbl_SeparatePst
+            //
+            this.lbl_SeparatePst.Location = new System.Drawing.Point(212, 173);
+            this.lbl_SeparatePst.Size = new System.Drawing.Size(0, 16);
+            this.lbl_SeparatePst.Name = "lbl_SeparatePst";
+            this.panel1.Controls.Add(this.lbl_SeparatePst);
+            //
+            // lbl_OutlookCommands
+            //
+            this.lbl_OutlookCommands.Location = new System.Drawing.Point(212, 173);
+            this.lbl_OutlookCommands.Size = new System.Drawing.Size(180, 16);
+            this.lbl_OutlookCommands.Name = "lbl_OutlookCommands";
+            this.lbl_OutlookCommands.Text = "Contacts:";
+            this.lbl_OutlookCommands.Visible = false;
+            this.panel1.Controls.Add(this.lbl_OutlookCommands);
+            //
+            // more_tp_options_linkLabel
+            //
+            this.more_tp_options_linkLabel.Location = new System.Drawing.Point(400, 173);
+            this.more_tp_options_linkLabel.Size = new System.Drawing.Size(0, 16);
+            this.more_tp_options_linkLabel.Name = "more_tp_options_linkLabel";
+            this.more_tp_options_linkLabel.Visible = false;
+            this.panel1.Controls.Add(this.more_tp_options_linkLabel);
+            //
+            // btn_preview
+            //
+            this.btn_preview.Location = new System.Drawing.Point(400, 168);
+            this.btn_preview.Size = new System.Drawing.Size(0, 0);
+            this.btn_preview.Name = "btn_preview";
+            this.btn_preview.Visible = false;
+            this.panel1.Controls.Add(this.btn_preview);
+            //
+            // c65db5a5bc44919dca7ffcfd6b4b2ca92
+            //
+            this.c65db5a5bc44919dca7ffcfd6b4b2ca92.Location = new System.Drawing.Point(400, 168);
+            this.c65db5a5bc44919dca7ffcfd6b4b2ca92.Size = new System.Drawing.Size(0, 0);
+            this.c65db5a5bc44919dca7ffcfd6b4b2ca92.Name = "c65db5a5bc44919dca7ffcfd6b4b2ca92";
+            this.c65db5a5bc44919dca7ffcfd6b4b2ca92.Visible = false;
+            this.panel1.Controls.Add(this.c65db5a5bc44919dca7ffcfd6b4b2ca92);
+            //
+            // c2cc4478c3be07ab8750c957b44ef976c
+            //
+            this.c2cc4478c3be07ab8750c957b44ef976c.Location = new System.Drawing.Point(516, 166);
+            this.c2cc4478c3be07ab8750c957b44ef976c.Size = new System.Drawing.Size(88, 26);
+            this.c2cc4478c3be07ab8750c957b44ef976c.Name = "c2cc4478c3be07ab8750c957b44ef976c";
+            this.c2cc4478c3be07ab8750c957b44ef976c.Text = "Convert";
+            this.c2cc4478c3be07ab8750c957b44ef976c.Click += new System.EventHandler(this.btnCvt_ImportOLM_Click);
+            this.panel1.Controls.Add(this.c2cc4478c3be07ab8750c957b44ef976c);
+            //
+            // panelProgress
+            //
+            this.panelProgress.Location = new System.Drawing.Point(0, 250);
+            this.panelProgress.Size = new System.Drawing.Size(604, 100);
+            this.panelProgress.Name = "panelProgress";
+            this.panel1.Controls.Add(this.panelProgress);
+            //
+            // pbarProgress
+            //
+            this.pbarProgress.Location = new System.Drawing.Point(0, 0);
+            this.pbarProgress.Size = new System.Drawing.Size(604, 20);
+            this.pbarProgress.Name = "pbarProgress";
+            this.panelProgress.Controls.Add(this.pbarProgress);
+            //
+            // lblProgressStatus
+            //
+            this.lblProgressStatus.Location = new System.Drawing.Point(0, 28);
+            this.lblProgressStatus.Size = new System.Drawing.Size(604, 16);
+            this.lblProgressStatus.Name = "lblProgressStatus";
+            this.panelProgress.Controls.Add(this.lblProgressStatus);
+            //
+            // cbaab51e0b32be8f7fdce5bb85393e937
+            //
+            this.cbaab51e0b32be8f7fdce5bb85393e937.Location = new System.Drawing.Point(0, 52);
+            this.cbaab51e0b32be8f7fdce5bb85393e937.Size = new System.Drawing.Size(604, 16);
+            this.cbaab51e0b32be8f7fdce5bb85393e937.Name = "cbaab51e0b32be8f7fdce5bb85393e937";
+            this.panelProgress.Controls.Add(this.cbaab51e0b32be8f7fdce5bb85393e937);
+            //
+            // textBox1
+            //
+            this.textBox1.Location = new System.Drawing.Point(0, 200);
+            this.textBox1.Size = new System.Drawing.Size(100, 20);
+            this.textBox1.Name = "textBox1";
+            this.textBox1.Visible = false;
+            this.panel1.Controls.Add(this.textBox1);
+            //
+            // textBox2
+            //
+            this.textBox2.Location = new System.Drawing.Point(0, 200);
+            this.textBox2.Size = new System.Drawing.Size(100, 20);
+            this.textBox2.Name = "textBox2";
+            this.textBox2.Visible = false;
+            this.panel1.Controls.Add(this.textBox2);
+            //
+            // label11
+            //
+            this.label11.Location = new System.Drawing.Point(0, 200);
+            this.label11.Size = new System.Drawing.Size(100, 20);
+            this.label11.Name = "label11";
+            this.label11.Visible = false;
+            this.panel1.Controls.Add(this.label11);
+            //
+            // comboBox1
+            //
+            this.comboBox1.Location = new System.Drawing.Point(0, 200);
+            this.comboBox1.Size = new System.Drawing.Size(100, 20);
+            this.comboBox1.Name = "comboBox1";
+            this.comboBox1.Visible = false;
+            this.comboBox1.SelectedIndexChanged += new System.EventHandler(this.comboBox_SelectedIndexChanged);
+            this.panel1.Controls.Add(this.comboBox1);
+            //
+            // comboBox3
+            //
+            this.comboBox3.Location = new System.Drawing.Point(0, 200);
+            this.comboBox3.Size = new System.Drawing.Size(100, 20);
+            this.comboBox3.Name = "comboBox3";
+            this.comboBox3.Visible = false;
+            this.panel1.Controls.Add(this.comboBox3);
+            //
+            // radioButton2
+            //
+            this.radioButton2.Location = new System.Drawing.Point(0, 200);
+            this.radioButton2.Size = new System.Drawing.Size(100, 20);
+            this.radioButton2.Name = "radioButton2";
+            this.radioButton2.Visible = false;
+            this.panel1.Controls.Add(this.radioButton2);
+            //
+            // radioButton3
+            //
+            this.radioButton3.Location = new System.Drawing.Point(0, 200);
+            this.radioButton3.Size = new System.Drawing.Size(100, 20);
+            this.radioButton3.Name = "radioButton3";
+            this.radioButton3.Visible = false;
+            this.panel1.Controls.Add(this.radioButton3);
+            //
+            // pictureBox10
+            //
+            this.pictureBox10.Location = new System.Drawing.Point(0, 200);
+            this.pictureBox10.Size = new System.Drawing.Size(100, 20);
+            this.pictureBox10.Name = "pictureBox10";
+            this.pictureBox10.Visible = false;
+            this.panel1.Controls.Add(this.pictureBox10);
+            //
+            // cboFolderType
+            //
+            this.cboFolderType.Location = new System.Drawing.Point(0, 200);
+            this.cboFolderType.Size = new System.Drawing.Size(100, 20);
+            this.cboFolderType.Name = "cboFolderType";
+            this.cboFolderType.Visible = false;
+            this.cboFolderType.SelectedIndexChanged += new System.EventHandler(this.cboFolderType_SelectedIndexChanged);
+            this.panel1.Controls.Add(this.cboFolderType);
+            //
+            // myepoche
+            //
+            this.myepoche.Location = new System.Drawing.Point(0, 200);
+            this.myepoche.Size = new System.Drawing.Size(100, 20);
+            this.myepoche.Name = "myepoche";
+            this.myepoche.Visible = false;
+            this.panel1.Controls.Add(this.myepoche);
+            //
+            // radioButton4
+            //
+            this.radioButton4.Location = new System.Drawing.Point(0, 200);
+            this.radioButton4.Size = new System.Drawing.Size(100, 20);
+            this.radioButton4.Name = "radioButton4";
+            this.radioButton4.Visible = false;
+            this.panel1.Controls.Add(this.radioButton4);
+            //
+            // radioButton5
+            //
+            this.radioButton5.Location = new System.Drawing.Point(0, 200);
+            this.radioButton5.Size = new System.Drawing.Size(100, 20);
+            this.radioButton5.Name = "radioButton5";
+            this.radioButton5.Visible = false;
+            this.panel1.Controls.Add(this.radioButton5);
+            //
+            // radioButton6
+            //
+            this.radioButton6.Location = new System.Drawing.Point(0, 200);
+            this.radioButton6.Size = new System.Drawing.Size(100, 20);
+            this.radioButton6.Name = "radioButton6";
+            this.radioButton6.Visible = false;
+            this.panel1.Controls.Add(this.radioButton6);
+            //
+            // textMBox
+            //
+            this.textMBox.Location = new System.Drawing.Point(0, 200);
+            this.textMBox.Size = new System.Drawing.Size(100, 20);
+            this.textMBox.Name = "textMBox";
+            this.textMBox.Visible = false;
+            this.panel1.Controls.Add(this.textMBox);
+            //
+            // checBx1
+            //
+            this.checBx1.Location = new System.Drawing.Point(0, 200);
+            this.checBx1.Size = new System.Drawing.Size(100, 20);
+            this.checBx1.Name = "checBx1";
+            this.checBx1.Visible = false;
+            this.panel1.Controls.Add(this.checBx1);
+            //
+            // cmbDel
+            //
+            this.cmbDel.Location = new System.Drawing.Point(0, 200);
+            this.cmbDel.Size = new System.Drawing.Size(100, 20);
+            this.cmbDel.Name = "cmbDel";
+            this.cmbDel.Visible = false;
+            this.panel1.Controls.Add(this.cmbDel);
+            //
+            // openFileDialog1
+            //
+            this.openFileDialog1.Multiselect = true;
+            this.openFileDialog1.Filter = "OLM archives (*.olm)|*.olm";
+            //
+            // fileopenDialog
+            //
+            this.fileopenDialog.CheckFileExists = false;
+            //
+            // backgroundWorker1
+            //
+            this.backgroundWorker1.DoWork += new System.ComponentModel.DoWorkEventHandler(this.Office365Worker_DoWork);
+            //
+            // backgroundWorker2
+            //
+            this.backgroundWorker2.DoWork += new System.ComponentModel.DoWorkEventHandler(this.TreeWorker_DoWork);
+            //
+            // MainWindow
+            //
+            this.ClientSize = new System.Drawing.Size(640, 452);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.MaximizeBox = false;
+            this.Name = "MainWindow";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = Resources.MainWindow.WindowsTitle;
+            this.Load += new System.EventHandler(this.MainWindow_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainWindow_FormClosing);
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,78 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace OLMConverterWizard.Tests
+{
+    /// <summary>
+    /// Screen 4: the run over the selected archives, its progress and its cancel.
+    /// </summary>
+    public class RunTests
+    {
+        static MainWindow Ready(int messages, out string output)
+        {
+            string folder = Olm.NewFolder();
+            var files = new Dictionary<string, string>();
+            Olm.AddMessages(files, Olm.Inbox, Enumerable.Range(1, messages)
+                .Select(i => Olm.Message("Message " + i, "ann@b.example", new[] { "bob@c.example" }, "Body " + i)).ToArray());
+            string olm = Olm.Write(Path.Combine(folder, "mac.olm"), files);
+            output = Olm.NewFolder();
+
+            MainWindow window = Olm.Window();
+            window.ListSelectedPath = new List<string> { olm + "\\Local\\com.microsoft.__Messages\\Inbox" };
+            window.Get<ArrayList>("srcMboxFiles").Add(olm);
+            window.Get<ComboBox>("cmbEmailType").SelectedIndex = 4;
+            window.Get<TextBox>("txtDirLocation").Text = output;
+            window.Get<ProgressBar>("pbarProgress").Maximum = 1;
+            return window;
+        }
+
+        static string InboxMbox(string output)
+        {
+            return Path.Combine(output, "Local", "com.microsoft.__Messages", "Inbox", "Inbox.mbox");
+        }
+
+        [Fact]
+        public void RunConvertsTheArchivesAndFillsTheProgress()
+        {
+            using (MainWindow window = Ready(2, out string output))
+            {
+                var shown = new List<string>();
+                using (Olm.CloseMessageBoxes(shown))
+                    window.Call("ProcessFiles");
+
+                Assert.Equal(2, Regex(File.ReadAllText(InboxMbox(output))));
+                ProgressBar bar = window.Get<ProgressBar>("pbarProgress");
+                Assert.Equal(bar.Maximum, bar.Value);
+                Assert.Single(shown);
+                Assert.Equal(Resources.MainWindow.BtnAddPST, window.Get<Button>("btnStart").Text);
+            }
+        }
+
+        static int Regex(string mbox)
+        {
+            return System.Text.RegularExpressions.Regex.Matches(mbox, "^From ", System.Text.RegularExpressions.RegexOptions.Multiline).Count;
+        }
+
+        [Fact]
+        public void CancelStopsTheRunAtTheNextItem()
+        {
+            using (MainWindow window = Ready(20, out string output))
+            {
+                Label current = window.Get<Label>("cbaab51e0b32be8f7fdce5bb85393e937");
+                current.TextChanged += (s, e) =>
+                {
+                    if (current.Text.EndsWith(" - 2"))
+                        window.Set("isProcessCancelled", true);
+                };
+                using (Olm.CloseMessageBoxes())
+                    window.Call("ProcessFiles");
+
+                Assert.InRange(Regex(File.ReadAllText(InboxMbox(output))), 1, 2);
+            }
+        }
+    }
+}
