@@ -345,7 +345,7 @@ namespace OLMConverterWizard
                     btnStart.Enabled = true;
                     if (cancelProcess != null)
                     {
-                        btnStart.Text = "Stop";
+                        btnStart.Text = Resources.MainWindow.BtnCancel;
                         c2cc4478c3be07ab8750c957b44ef976c.Text = "Cancel";
                         c65db5a5bc44919dca7ffcfd6b4b2ca92.Enabled = false;
                         c74a5c825bc1b01b89189c6428ea64481.Enabled = false;
