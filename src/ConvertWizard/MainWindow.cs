@@ -111,7 +111,7 @@ namespace OLMConverterWizard
 
                         System.IO.Stream inputStream = System.IO.File.OpenRead(strFile);
                         ZipInputStream zipFile = new ZipInputStream(inputStream);
-                        ZipEntry item = zipFile.GetNextEntry();
+                        ZipEntry item = new ZipEntry(string.Empty); // read the first entry in the loop, where a bad archive is marked
                         while (item != null && bStopSearch != true)
                         {
                             try
@@ -376,7 +376,7 @@ namespace OLMConverterWizard
 
                                 System.IO.Stream inputStream = System.IO.File.OpenRead(strOlmFile);
                                 ZipInputStream zipFile = new ZipInputStream(inputStream);
-                                ZipEntry item = zipFile.GetNextEntry();
+                                ZipEntry item = new ZipEntry(string.Empty); // read the first entry in the loop, where a bad archive is marked
                                 while (item != null && bStopSearch != true)
                                 {
                                     try

@@ -65,5 +65,31 @@ namespace OLMConverterWizard.Tests
                 Assert.Equal(new object[] { folder + "\\mac.olm" }, sources.ToArray());
             }
         }
+
+        [Fact]
+        public void TrialListsOneArchiveAndMarksOneThatIsNotAZip()
+        {
+            var files = new Dictionary<string, string>();
+            Olm.AddMessages(files, Olm.Inbox, Olm.Message("Hello", "a@b.example", new[] { "c@d.example" }, "Hi"));
+            string two = Olm.NewFolder();
+            Olm.Write(Path.Combine(two, "a.olm"), files);
+            Olm.Write(Path.Combine(two, "b.olm"), files);
+            string bad = Olm.NewFolder();
+            File.WriteAllText(Path.Combine(bad, "bad.olm"), "not a zip archive");
+
+            using (MainWindow window = Olm.Window())
+            {
+                var shown = new List<string>();
+                using (Olm.CloseMessageBoxes(shown))
+                    Assert.Single(Scan(window, two).Nodes[0].Nodes);
+                Assert.Single(shown);
+            }
+            using (MainWindow window = Olm.Window())
+            {
+                TreeNode node = Scan(window, bad).Nodes[0].Nodes["bad.olm"];
+                Assert.Equal(System.Drawing.Color.Red, node.ForeColor);
+                Assert.True(node.NodeFont.Bold);
+            }
+        }
     }
 }
