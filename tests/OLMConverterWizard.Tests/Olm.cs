@@ -162,9 +162,10 @@ namespace OLMConverterWizard.Tests
         }
 
         /// <summary>
-        /// Closes every message box the window's thread shows from now on, until disposed.
+        /// Closes every message box the window's thread shows from now on, until disposed, with the
+        /// button named <paramref name="answer"/> where it has one.
         /// </summary>
-        public static IDisposable CloseMessageBoxes(List<string> shown = null)
+        public static IDisposable CloseMessageBoxes(List<string> shown = null, string answer = null)
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -174,7 +175,10 @@ namespace OLMConverterWizard.Tests
                     {
                         if (shown != null)
                             shown.Add(string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)) + " " + form.Text);
-                        if (form.InvokeRequired)
+                        Button button = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == answer);
+                        if (button != null)
+                            button.PerformClick();
+                        else if (form.InvokeRequired)
                             form.BeginInvoke(new MethodInvoker(form.Close));
                         else
                             form.Close();

@@ -58,6 +58,30 @@ namespace OLMConverterWizard.Tests
         }
 
         [Fact]
+        public void ExistingPstIsOverwrittenOnlyWhenTheUserSaysYes()
+        {
+            Archive(out string olm);
+            string pstPath = Path.Combine(Olm.NewFolder(), "out.pst");
+            File.WriteAllText(pstPath, "first run");
+            using (MainWindow window = Olm.Window())
+            {
+                window.ListSelectedPath = Selected(olm, "Inbox");
+                window.Get<System.Collections.ArrayList>("srcMboxFiles").Add(olm);
+                window.Get<System.Windows.Forms.ComboBox>("cmbEmailType").SelectedIndex = 0;
+                window.Get<System.Windows.Forms.TextBox>("txtDirLocation").Text = pstPath;
+
+                using (Olm.CloseMessageBoxes(null, "No"))
+                    window.Call("ProcessFiles");
+                Assert.Equal("first run", File.ReadAllText(pstPath));
+
+                window.Get<System.Windows.Forms.TextBox>("txtDirLocation").Text = pstPath;
+                using (Olm.CloseMessageBoxes(null, "Yes"))
+                    window.Call("ProcessFiles");
+                Assert.Contains("Message: First", File.ReadAllText(pstPath));
+            }
+        }
+
+        [Fact]
         public void MboxFilePerFolderHoldsItsMessages()
         {
             Archive(out string olm);

@@ -63,13 +63,19 @@ namespace OLMConverterWizard.Tests
             using (MainWindow window = Ready(20, out string output))
             {
                 Label current = window.Get<Label>("cbaab51e0b32be8f7fdce5bb85393e937");
+                Button start = window.Get<Button>("btnStart");
                 current.TextChanged += (s, e) =>
                 {
                     if (current.Text.EndsWith(" - 2"))
-                        window.Set("isProcessCancelled", true);
+                        start.PerformClick();
                 };
-                using (Olm.CloseMessageBoxes())
+                window.Set("selectedOption", 4);
+                start.Text = Resources.MainWindow.BtnCancel;
+                var shown = new List<string>();
+                using (Olm.CloseMessageBoxes(shown, "Yes"))
                     window.Call("ProcessFiles");
+
+                Assert.Equal(2, shown.Count);
 
                 Assert.InRange(Regex(File.ReadAllText(InboxMbox(output))), 1, 2);
             }
