@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -79,6 +80,33 @@ namespace OLMConverterWizard.Tests
 
                 Assert.InRange(Regex(File.ReadAllText(InboxMbox(output))), 1, 2);
             }
+        }
+
+        [Fact]
+        public void Office365StartSignsInFirstThenRunsOnce()
+        {
+            string server = Olm.NewFolder();
+            System.Environment.SetEnvironmentVariable("OLMWIZARD_EXCHANGE_DIR", server);
+            foreach (string user in new[] { "", "ann@b.example" })
+            {
+                using (MainWindow window = Ready(2, out string output))
+                {
+                    window.Get<ComboBox>("cmbEmailType").SelectedIndex = 11;
+                    window.Get<TextBox>("c74a5c825bc1b01b89189c6428ea64481").Text = user;
+                    window.Get<TextBox>("cb2b7640e2f4ab77266035f1adb92a17f").Text = "secret";
+                    window.Set("selectedOption", 4);
+                    var shown = new List<string>();
+                    using (Olm.CloseMessageBoxes(shown))
+                    {
+                        window.Get<Button>("btnStart").PerformClick();
+                        for (int wait = 0; wait < 100 && (shown.Count == 0 || window.Get<Thread>("cancelProcess") != null); wait++)
+                            Olm.Pump(100);
+                    }
+                    Assert.Single(shown);
+                    Assert.Equal(Resources.MainWindow.BtnAddPST, window.Get<Button>("btnStart").Text);
+                }
+            }
+            Assert.Equal(2, Directory.GetFiles(server, "*.eml", SearchOption.AllDirectories).Length);
         }
     }
 }
