@@ -73,6 +73,9 @@ namespace OLMConverterWizard
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnCancelReg = new System.Windows.Forms.Button();
             this.linkLabel1 = new System.Windows.Forms.LinkLabel();
+            this.label1 = new System.Windows.Forms.Label();
+            this.label3 = new System.Windows.Forms.Label();
+            this.label4 = new System.Windows.Forms.Label();
             this.linkLabel2 = new System.Windows.Forms.LinkLabel();
             this.linkLabel3 = new System.Windows.Forms.LinkLabel();
             this.rtbHelp = new System.Windows.Forms.RichTextBox();
@@ -155,7 +158,7 @@ namespace OLMConverterWizard
             // tabsFrame
             //
             this.tabsFrame.Location = new System.Drawing.Point(8, 8);
-            this.tabsFrame.Size = new System.Drawing.Size(624, 400);
+            this.tabsFrame.Size = new System.Drawing.Size(624, 450);
             this.tabsFrame.Name = "tabsFrame";
             this.Controls.Add(this.tabsFrame);
             //
@@ -166,7 +169,7 @@ namespace OLMConverterWizard
             //
             // btnBack
             //
-            this.btnBack.Location = new System.Drawing.Point(366, 418);
+            this.btnBack.Location = new System.Drawing.Point(366, 468);
             this.btnBack.Size = new System.Drawing.Size(86, 26);
             this.btnBack.Name = "btnBack";
             this.btnBack.Text = Resources.MainWindow.BtnBackText;
@@ -175,7 +178,7 @@ namespace OLMConverterWizard
             //
             // btnStart
             //
-            this.btnStart.Location = new System.Drawing.Point(458, 418);
+            this.btnStart.Location = new System.Drawing.Point(458, 468);
             this.btnStart.Size = new System.Drawing.Size(86, 26);
             this.btnStart.Name = "btnStart";
             this.btnStart.Text = Resources.MainWindow.BtnNext;
@@ -184,7 +187,7 @@ namespace OLMConverterWizard
             //
             // btnCancel
             //
-            this.btnCancel.Location = new System.Drawing.Point(550, 418);
+            this.btnCancel.Location = new System.Drawing.Point(550, 468);
             this.btnCancel.Size = new System.Drawing.Size(82, 26);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Text = "Register";
@@ -192,7 +195,7 @@ namespace OLMConverterWizard
             //
             // btnCancelReg
             //
-            this.btnCancelReg.Location = new System.Drawing.Point(278, 418);
+            this.btnCancelReg.Location = new System.Drawing.Point(278, 468);
             this.btnCancelReg.Size = new System.Drawing.Size(82, 26);
             this.btnCancelReg.Name = "btnCancelReg";
             this.btnCancelReg.Text = "Buy";
@@ -201,7 +204,7 @@ namespace OLMConverterWizard
             //
             // linkLabel1
             //
-            this.linkLabel1.Location = new System.Drawing.Point(8, 424);
+            this.linkLabel1.Location = new System.Drawing.Point(8, 474);
             this.linkLabel1.Size = new System.Drawing.Size(40, 16);
             this.linkLabel1.Name = "linkLabel1";
             this.linkLabel1.Text = "Help";
@@ -210,7 +213,7 @@ namespace OLMConverterWizard
             //
             // linkLabel2
             //
-            this.linkLabel2.Location = new System.Drawing.Point(56, 424);
+            this.linkLabel2.Location = new System.Drawing.Point(56, 474);
             this.linkLabel2.Size = new System.Drawing.Size(40, 16);
             this.linkLabel2.Name = "linkLabel2";
             this.linkLabel2.Text = "Buy";
@@ -219,17 +222,44 @@ namespace OLMConverterWizard
             //
             // linkLabel3
             //
-            this.linkLabel3.Location = new System.Drawing.Point(104, 424);
+            this.linkLabel3.Location = new System.Drawing.Point(104, 474);
             this.linkLabel3.Size = new System.Drawing.Size(60, 16);
             this.linkLabel3.Name = "linkLabel3";
             this.linkLabel3.Text = "Website";
             this.linkLabel3.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelWebsite_LinkClicked);
             this.Controls.Add(this.linkLabel3);
             //
+            // label1
+            //
+            this.label1.Location = new System.Drawing.Point(172, 474);
+            this.label1.Size = new System.Drawing.Size(52, 16);
+            this.label1.Name = "label1";
+            this.label1.Text = "Read me";
+            this.label1.Click += new System.EventHandler(this.ReadMeLink_Click);
+            this.Controls.Add(this.label1);
+            //
+            // label3
+            //
+            this.label3.Location = new System.Drawing.Point(228, 474);
+            this.label3.Size = new System.Drawing.Size(50, 16);
+            this.label3.Name = "label3";
+            this.label3.Text = "Credits";
+            this.label3.Click += new System.EventHandler(this.Credit_Click);
+            this.Controls.Add(this.label3);
+            //
+            // label4
+            //
+            this.label4.Location = new System.Drawing.Point(282, 474);
+            this.label4.Size = new System.Drawing.Size(84, 16);
+            this.label4.Name = "label4";
+            this.label4.Text = "Aspose.Email";
+            this.label4.Click += new System.EventHandler(this.lblAspose_Click);
+            this.Controls.Add(this.label4);
+            //
             // rtbHelp
             //
             this.rtbHelp.Location = new System.Drawing.Point(6, 6);
-            this.rtbHelp.Size = new System.Drawing.Size(604, 360);
+            this.rtbHelp.Size = new System.Drawing.Size(604, 410);
             this.rtbHelp.Name = "rtbHelp";
             this.rtbHelp.ReadOnly = true;
             this.tabPage1.Controls.Add(this.rtbHelp);
@@ -292,8 +322,8 @@ namespace OLMConverterWizard
             //
             // tvFolderview
             //
-            this.tvFolderview.Location = new System.Drawing.Point(6, 6);
-            this.tvFolderview.Size = new System.Drawing.Size(604, 300);
+            this.tvFolderview.Location = new System.Drawing.Point(6, 76);
+            this.tvFolderview.Size = new System.Drawing.Size(604, 270);
             this.tvFolderview.Name = "tvFolderview";
             this.tvFolderview.CheckBoxes = true;
             this.tvFolderview.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.tvFolderList_AfterCheck);
@@ -301,7 +331,7 @@ namespace OLMConverterWizard
             //
             // groupBox1
             //
-            this.groupBox1.Location = new System.Drawing.Point(6, 312);
+            this.groupBox1.Location = new System.Drawing.Point(6, 352);
             this.groupBox1.Size = new System.Drawing.Size(604, 54);
             this.groupBox1.Name = "groupBox1";
             this.groupBox1.Text = "Scan";
@@ -342,8 +372,8 @@ namespace OLMConverterWizard
             //
             // panel1
             //
-            this.panel1.Location = new System.Drawing.Point(6, 6);
-            this.panel1.Size = new System.Drawing.Size(604, 362);
+            this.panel1.Location = new System.Drawing.Point(6, 76);
+            this.panel1.Size = new System.Drawing.Size(604, 270);
             this.panel1.Name = "panel1";
             this.tabPage1.Controls.Add(this.panel1);
             //
@@ -460,8 +490,8 @@ namespace OLMConverterWizard
             //
             // cbxIncludeCSV
             //
-            this.cbxIncludeCSV.Location = new System.Drawing.Point(456, 84);
-            this.cbxIncludeCSV.Size = new System.Drawing.Size(148, 20);
+            this.cbxIncludeCSV.Location = new System.Drawing.Point(208, 110);
+            this.cbxIncludeCSV.Size = new System.Drawing.Size(200, 20);
             this.cbxIncludeCSV.Name = "cbxIncludeCSV";
             this.cbxIncludeCSV.Text = "Contacts as messages";
             this.panel1.Controls.Add(this.cbxIncludeCSV);
@@ -476,7 +506,7 @@ namespace OLMConverterWizard
             //
             // label_OutlookVersion
             //
-            this.label_OutlookVersion.Location = new System.Drawing.Point(208, 113);
+            this.label_OutlookVersion.Location = new System.Drawing.Point(208, 173);
             this.label_OutlookVersion.Size = new System.Drawing.Size(96, 16);
             this.label_OutlookVersion.Name = "label_OutlookVersion";
             this.label_OutlookVersion.Text = "Outlook version:";
@@ -484,7 +514,7 @@ namespace OLMConverterWizard
             //
             // com_outlook_version
             //
-            this.com_outlook_version.Location = new System.Drawing.Point(308, 110);
+            this.com_outlook_version.Location = new System.Drawing.Point(308, 170);
             this.com_outlook_version.Size = new System.Drawing.Size(120, 21);
             this.com_outlook_version.Name = "com_outlook_version";
             this.com_outlook_version.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -626,8 +656,8 @@ namespace OLMConverterWizard
             //
             // panelProgress
             //
-            this.panelProgress.Location = new System.Drawing.Point(0, 250);
-            this.panelProgress.Size = new System.Drawing.Size(604, 100);
+            this.panelProgress.Location = new System.Drawing.Point(0, 204);
+            this.panelProgress.Size = new System.Drawing.Size(604, 64);
             this.panelProgress.Name = "panelProgress";
             this.panel1.Controls.Add(this.panelProgress);
             //
@@ -640,14 +670,14 @@ namespace OLMConverterWizard
             //
             // lblProgressStatus
             //
-            this.lblProgressStatus.Location = new System.Drawing.Point(0, 28);
+            this.lblProgressStatus.Location = new System.Drawing.Point(0, 26);
             this.lblProgressStatus.Size = new System.Drawing.Size(604, 16);
             this.lblProgressStatus.Name = "lblProgressStatus";
             this.panelProgress.Controls.Add(this.lblProgressStatus);
             //
             // cbaab51e0b32be8f7fdce5bb85393e937
             //
-            this.cbaab51e0b32be8f7fdce5bb85393e937.Location = new System.Drawing.Point(0, 52);
+            this.cbaab51e0b32be8f7fdce5bb85393e937.Location = new System.Drawing.Point(0, 46);
             this.cbaab51e0b32be8f7fdce5bb85393e937.Size = new System.Drawing.Size(604, 16);
             this.cbaab51e0b32be8f7fdce5bb85393e937.Name = "cbaab51e0b32be8f7fdce5bb85393e937";
             this.panelProgress.Controls.Add(this.cbaab51e0b32be8f7fdce5bb85393e937);
@@ -801,7 +831,7 @@ namespace OLMConverterWizard
             //
             // MainWindow
             //
-            this.ClientSize = new System.Drawing.Size(640, 452);
+            this.ClientSize = new System.Drawing.Size(640, 502);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.Name = "MainWindow";

@@ -108,5 +108,27 @@ namespace OLMConverterWizard.Tests
             }
             Assert.Equal(2, Directory.GetFiles(server, "*.eml", SearchOption.AllDirectories).Length);
         }
+
+        [Fact]
+        public void ClosingWaitsForTheRunAndAsksOtherwise()
+        {
+            using (MainWindow window = Olm.Window())
+            {
+                var run = new Thread(() => Thread.Sleep(3000));
+                run.Start();
+                window.Set("cancelProcess", run);
+                var shown = new List<string>();
+                using (Olm.CloseMessageBoxes(shown))
+                    window.Close();
+                Assert.True(window.Visible);
+
+                window.Set("cancelProcess", null);
+                using (Olm.CloseMessageBoxes(shown, "No"))
+                    window.Close();
+                Assert.True(window.Visible);
+                Assert.Equal(2, shown.Count);
+                run.Join();
+            }
+        }
     }
 }
