@@ -87,5 +87,24 @@ namespace OLMConverterWizard.Tests
             Assert.Contains("Third", File.ReadAllText(Directory.GetFiles(Path.Combine(messages, "Sent Items")).Single()));
             Assert.False(Directory.Exists(Path.Combine(messages, "Drafts")));
         }
+
+        [Fact]
+        public void TrialStopsAt25MessagesAFolder()
+        {
+            string folder = Olm.NewFolder();
+            string output = Olm.NewFolder();
+            var files = new Dictionary<string, string>();
+            Olm.AddMessages(files, Olm.Inbox, Enumerable.Range(1, 27)
+                .Select(i => Olm.Message("Message " + i, "ann@b.example", new[] { "bob@c.example" }, "Body")).ToArray());
+            string olm = Olm.Write(Path.Combine(folder, "mac.olm"), files);
+
+            using (MainWindow window = Olm.Window())
+            {
+                window.ListSelectedPath = new List<string> { olm + "\\Local\\com.microsoft.__Messages\\Inbox" };
+                window.ReadFolderStructure(2, null, output, olm, "");
+            }
+
+            Assert.Equal(25, Directory.GetFiles(Path.Combine(output, "Local", "com.microsoft.__Messages", "Inbox")).Length);
+        }
     }
 }
