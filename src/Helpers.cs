@@ -69,17 +69,64 @@ namespace OLMConverterWizard
     /// </summary>
     public class ContactsClass
     {
+        /// <summary>
+        /// The number of the contact.
+        /// </summary>
         public string SNo { get; set; }
+
+        /// <summary>
+        /// The full name.
+        /// </summary>
         public string FullName { get; set; }
+
+        /// <summary>
+        /// The company.
+        /// </summary>
         public string Company { get; set; }
+
+        /// <summary>
+        /// The e-mail addresses.
+        /// </summary>
         public string Email { get; set; }
+
+        /// <summary>
+        /// The job title.
+        /// </summary>
         public string JobTitle { get; set; }
+
+        /// <summary>
+        /// The web page.
+        /// </summary>
         public string WebPageAddress { get; set; }
+
+        /// <summary>
+        /// The business street.
+        /// </summary>
         public string BusinessAddress { get; set; }
+
+        /// <summary>
+        /// The business phones.
+        /// </summary>
         public string BusinessPhoneNo { get; set; }
+
+        /// <summary>
+        /// The home phones.
+        /// </summary>
         public string HomePhoneNo { get; set; }
+
+        /// <summary>
+        /// The business fax.
+        /// </summary>
         public string BusinessFaxNo { get; set; }
+
+        /// <summary>
+        /// The mobile phone.
+        /// </summary>
         public string MobilePhoneNo { get; set; }
+
+        /// <summary>
+        /// The home street.
+        /// </summary>
         public string HomeAddress { get; set; }
     }
 }
