@@ -231,7 +231,6 @@ namespace OLMConverterWizard
             { 26024, "END:VCALENDAR" },
             { 26051, "Calendar_" }, // per-event calendar file name prefix
             { 26070, "Calendar" }, // the one calendar file name
-            { 26095, "Message_" }, // message file name prefix
             { 27014, "0/0/00" }, // CSV format 1: empty Anniversary / Birthday, as Outlook writes it
             { 27027, "SMTP" }, // CSV format 1: E-mail Type
         };

@@ -74,7 +74,6 @@ namespace OLMConverterWizard.Tests
             string[] header = lines[0].Split(',').Select(v => v.Trim('"')).ToArray();
             string[] row = lines[1].Split(',').Select(v => v.Trim('"')).ToArray();
             Assert.Equal(header.Length, row.Length);
-            var ann = header.Zip(row, (h, v) => new { h, v }).ToDictionary(p => p.h + "#" + System.Array.IndexOf(header, p.h), p => p.v);
             string Value(string name) => row[System.Array.IndexOf(header, name)];
             Assert.Equal("Ann", Value("First Name"));
             Assert.Equal("Lee", Value("Last Name"));
