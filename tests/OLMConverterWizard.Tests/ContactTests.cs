@@ -82,5 +82,34 @@ namespace OLMConverterWizard.Tests
             Assert.Equal("555-0102", Value("Mobile Phone"));
             Assert.Equal("ann@acme.example", Value("E-mail Address"));
         }
+
+        [Fact]
+        public void CheckedArchiveStillExportsItsContactsAndCalendar()
+        {
+            string folder = Olm.NewFolder();
+            var files = new Dictionary<string, string>();
+            files["Local/Address Book/Contacts.xml"] = Olm.Xml("<contacts elementCount=\"3\">" + Full + NameOnly + MailOnly + "</contacts>");
+            files["Local/Calendar/Calendar.xml"] = Olm.Xml("<appointments elementCount=\"1\"><appointment><OPFCalendarEventCopySummary>Planning</OPFCalendarEventCopySummary>"
+                + "<OPFCalendarEventCopyStartTime>2024-01-15T10:00:00</OPFCalendarEventCopyStartTime><OPFCalendarEventCopyEndTime>2024-01-15T11:00:00</OPFCalendarEventCopyEndTime></appointment></appointments>");
+            Olm.AddMessages(files, Olm.Inbox, Olm.Message("Hello", "a@b.example", new[] { "c@d.example" }, "Hi"));
+            string olm = Olm.Write(Path.Combine(folder, "mac.olm"), files);
+            // As GetAllCheckedPaths gives them when the archive's node is checked: parents first.
+            var paths = new List<string> { olm, olm + "\\Local", olm + "\\Local\\Address Book", olm + "\\Local\\Calendar",
+                olm + "\\Local\\com.microsoft.__Messages", olm + "\\Local\\com.microsoft.__Messages\\Inbox" };
+
+            foreach (bool contactsOnly in new[] { true, false })
+                using (MainWindow window = Olm.Window())
+                {
+                    string output = Olm.NewFolder();
+                    window.ListSelectedPath = paths;
+                    window.Get<CheckBox>("chkContactsOnly").Checked = contactsOnly;
+                    window.Get<TextBox>("txtDirLocation").Text = output;
+                    window.ReadFolderStructure(2, null, output, olm, "");
+                    if (contactsOnly)
+                        Assert.Equal(3, Directory.GetFiles(output, "*.vcf").Length);
+                    else
+                        Assert.Contains("SUMMARY:Planning", File.ReadAllText(Path.Combine(output + "_Calendar", "Calendar.ics")));
+                }
+        }
     }
 }

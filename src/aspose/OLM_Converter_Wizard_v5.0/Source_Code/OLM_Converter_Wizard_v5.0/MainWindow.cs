@@ -98,7 +98,7 @@ namespace OLMConverterWizard
 								}
 								str = str.Replace(StringTable.Get(12807), StringTable.Get(1451));
 
-								for (int intCounter = 0; intCounter < this.ListSelectedPath.Count; intCounter++)
+								for (int intCounter = this.ListSelectedPath.Count - 1; intCounter >= 0; intCounter--)
 								{
 									string strPath1 = this.ListSelectedPath[intCounter];
 
