@@ -38,7 +38,6 @@ namespace OLMConverterWizard
         private System.Windows.Forms.Label lbl_OutlookCommands;
         private System.Windows.Forms.LinkLabel more_tp_options_linkLabel;
         private System.Windows.Forms.Button btn_preview;
-        private System.Windows.Forms.Button c65db5a5bc44919dca7ffcfd6b4b2ca92;
         private System.Windows.Forms.Button c2cc4478c3be07ab8750c957b44ef976c;
         private System.Windows.Forms.Panel panelProgress;
         private System.Windows.Forms.Label lblProgressStatus;
@@ -125,7 +124,6 @@ namespace OLMConverterWizard
             this.lbl_OutlookCommands = new System.Windows.Forms.Label();
             this.more_tp_options_linkLabel = new System.Windows.Forms.LinkLabel();
             this.btn_preview = new System.Windows.Forms.Button();
-            this.c65db5a5bc44919dca7ffcfd6b4b2ca92 = new System.Windows.Forms.Button();
             this.c2cc4478c3be07ab8750c957b44ef976c = new System.Windows.Forms.Button();
             this.panelProgress = new System.Windows.Forms.Panel();
             this.pbarProgress = new System.Windows.Forms.ProgressBar();
@@ -636,14 +634,6 @@ namespace OLMConverterWizard
             this.btn_preview.Name = "btn_preview";
             this.btn_preview.Visible = false;
             this.panel1.Controls.Add(this.btn_preview);
-            //
-            // c65db5a5bc44919dca7ffcfd6b4b2ca92
-            //
-            this.c65db5a5bc44919dca7ffcfd6b4b2ca92.Location = new System.Drawing.Point(400, 168);
-            this.c65db5a5bc44919dca7ffcfd6b4b2ca92.Size = new System.Drawing.Size(0, 0);
-            this.c65db5a5bc44919dca7ffcfd6b4b2ca92.Name = "c65db5a5bc44919dca7ffcfd6b4b2ca92";
-            this.c65db5a5bc44919dca7ffcfd6b4b2ca92.Visible = false;
-            this.panel1.Controls.Add(this.c65db5a5bc44919dca7ffcfd6b4b2ca92);
             //
             // c2cc4478c3be07ab8750c957b44ef976c
             //

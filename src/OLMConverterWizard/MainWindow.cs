@@ -220,7 +220,7 @@ namespace OLMConverterWizard
                         cce7d5944318d40e9b297c5c1185985cb.Enabled = true;
                         c9a21c9646540ddaf161f629c01d03733.Enabled = true;
                         txtDirLocation.Enabled = true;
-                        c65db5a5bc44919dca7ffcfd6b4b2ca92.Enabled = true;
+                        btnBrowseOutput.Enabled = true;
                     }
                     else
                     {
@@ -255,7 +255,7 @@ namespace OLMConverterWizard
                             ce3145bea359ee497a67130557d853774.Visible = false;
                             c763e12a2fe85938f792b8d10e825292a.Visible = false;
                             txtDirLocation.Visible = false;
-                            c65db5a5bc44919dca7ffcfd6b4b2ca92.Visible = false;
+                            btnBrowseOutput.Visible = false;
                             cdf10259b9543d07e6553eacd92067f4b.Visible = true;
                             c74a5c825bc1b01b89189c6428ea64481.Visible = true;
                             ce68cfeceeadcfda4d8b58bffd6adc4fd.Visible = true;
@@ -269,7 +269,7 @@ namespace OLMConverterWizard
                         cce7d5944318d40e9b297c5c1185985cb.Enabled = true;
                         c9a21c9646540ddaf161f629c01d03733.Enabled = true;
                         txtDirLocation.Enabled = true;
-                        c65db5a5bc44919dca7ffcfd6b4b2ca92.Enabled = true;
+                        btnBrowseOutput.Enabled = true;
 
                         c84f38f103739cec7b4a941add86b99e3 = 0;
                     }
@@ -347,7 +347,7 @@ namespace OLMConverterWizard
                     {
                         btnStart.Text = Resources.MainWindow.BtnCancel;
                         c2cc4478c3be07ab8750c957b44ef976c.Text = "Cancel";
-                        c65db5a5bc44919dca7ffcfd6b4b2ca92.Enabled = false;
+                        btnBrowseOutput.Enabled = false;
                         c74a5c825bc1b01b89189c6428ea64481.Enabled = false;
                         cb2b7640e2f4ab77266035f1adb92a17f.Enabled = false;
                     }

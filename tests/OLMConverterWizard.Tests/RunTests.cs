@@ -104,6 +104,7 @@ namespace OLMConverterWizard.Tests
                     }
                     Assert.Single(shown);
                     Assert.Equal(Resources.MainWindow.BtnAddPST, window.Get<Button>("btnStart").Text);
+                    Assert.True(window.Get<Button>("btnBrowseOutput").Enabled);
                 }
             }
             Assert.Equal(2, Directory.GetFiles(server, "*.eml", SearchOption.AllDirectories).Length);
