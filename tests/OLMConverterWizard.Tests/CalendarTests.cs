@@ -12,7 +12,7 @@ namespace OLMConverterWizard.Tests
     /// </summary>
     public class CalendarTests
     {
-        static string Event(string summary, string start, string end, string more = "")
+        internal static string Event(string summary, string start, string end, string more = "")
         {
             return "<appointment><OPFCalendarEventCopySummary>" + summary + "</OPFCalendarEventCopySummary>"
                 + "<OPFCalendarEventCopyStartTime>" + start + "</OPFCalendarEventCopyStartTime>"

@@ -89,8 +89,8 @@ namespace OLMConverterWizard.Tests
             string folder = Olm.NewFolder();
             var files = new Dictionary<string, string>();
             files["Local/Address Book/Contacts.xml"] = Olm.Xml("<contacts elementCount=\"3\">" + Full + NameOnly + MailOnly + "</contacts>");
-            files["Local/Calendar/Calendar.xml"] = Olm.Xml("<appointments elementCount=\"1\"><appointment><OPFCalendarEventCopySummary>Planning</OPFCalendarEventCopySummary>"
-                + "<OPFCalendarEventCopyStartTime>2024-01-15T10:00:00</OPFCalendarEventCopyStartTime><OPFCalendarEventCopyEndTime>2024-01-15T11:00:00</OPFCalendarEventCopyEndTime></appointment></appointments>");
+            files["Local/Calendar/Calendar.xml"] = Olm.Xml("<appointments elementCount=\"1\">"
+                + CalendarTests.Event("Planning", "2024-01-15T10:00:00", "2024-01-15T11:00:00") + "</appointments>");
             Olm.AddMessages(files, Olm.Inbox, Olm.Message("Hello", "a@b.example", new[] { "c@d.example" }, "Hi"));
             string olm = Olm.Write(Path.Combine(folder, "mac.olm"), files);
             // As GetAllCheckedPaths gives them when the archive's node is checked: parents first.
