@@ -602,7 +602,7 @@ namespace OLMConverterWizard
                         {
                             //Another thread uses this object, this object may be disposed hence 
                             //threadlock.
-                            if (cancelProcess != null)
+                            if (cancelProcess != null && cancelProcess.IsAlive)
                                 cancelProcess.Suspend();
 
                             DialogResult result = MessageBox.Show(Resources.MainWindow.MsgCancelProcess, strCommonForMsgBoxes, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -611,7 +611,7 @@ namespace OLMConverterWizard
                             else
                                 isProcessCancelled = false;
 
-                            if (cancelProcess != null)
+                            if (cancelProcess != null && cancelProcess.IsAlive)
                                 cancelProcess.Resume();
                         }
                         else

@@ -44,15 +44,15 @@ namespace OLMConverterWizard
     public static class TopMostMessageBox
     {
         /// <summary>
-        /// Shows the message above the other windows.
+        /// Shows the message above the other windows, with the given buttons.
         /// </summary>
-        public static DialogResult Show(string text, string caption)
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons = MessageBoxButtons.OK)
         {
             using (Form topMostForm = new Form())
             {
                 topMostForm.TopMost = true;
                 topMostForm.ShowInTaskbar = false;
-                return MessageBox.Show(topMostForm, text, caption);
+                return MessageBox.Show(topMostForm, text, caption, buttons);
             }
         }
     }

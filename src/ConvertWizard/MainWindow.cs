@@ -26,7 +26,8 @@ namespace OLMConverterWizard
             if (File.Exists("README.txt") == true)
             {
                 Process process = Process.Start("README.txt", strReadMeArguments);
-                process.WaitForExit();
+                if (process != null)
+                    process.WaitForExit();
 
                 bool RemIfCheck = WorkerRemoveIfSame();
                 WorkerPopulateList();
@@ -131,11 +132,14 @@ namespace OLMConverterWizard
                                 }
                                 catch
                                 {
-                                    tn.ForeColor = Color.Red;
-                                    tn1.ForeColor = Color.Red;
-                                    Font redFont = new Font(tvFolderview.Font, FontStyle.Bold);
-                                    tn1.NodeFont = redFont;
-                                    tn.NodeFont = redFont;
+                                    tvFolderview.Invoke(new MethodInvoker(delegate
+                                    {
+                                        tn.ForeColor = Color.Red;
+                                        tn1.ForeColor = Color.Red;
+                                        Font redFont = new Font(tvFolderview.Font, FontStyle.Bold);
+                                        tn1.NodeFont = redFont;
+                                        tn.NodeFont = redFont;
+                                    }));
                                     break;
                                 }
                             }
@@ -396,11 +400,14 @@ namespace OLMConverterWizard
                                         }
                                         catch
                                         {
-                                            this.tn.ForeColor = Color.Red;
-                                            tn11.ForeColor = Color.Red;
-                                            Font redFont = new Font(tvFolderview.Font, FontStyle.Bold);
-                                            tn11.NodeFont = redFont;
-                                            this.tn.NodeFont = redFont;
+                                            tvFolderview.Invoke(new MethodInvoker(delegate
+                                            {
+                                                this.tn.ForeColor = Color.Red;
+                                                tn11.ForeColor = Color.Red;
+                                                Font redFont = new Font(tvFolderview.Font, FontStyle.Bold);
+                                                tn11.NodeFont = redFont;
+                                                this.tn.NodeFont = redFont;
+                                            }));
                                             break;
                                         }
                                     }
@@ -591,7 +598,7 @@ namespace OLMConverterWizard
             int e1 = comboBox1.Items.Add("Junk Email");
             comboBox1.SelectedIndex = 0;
             DateTime d2 = DateTime.Now;
-            String sPath = d2.ToString("d");
+            String sPath = d2.ToString("d").Replace('/', '_');
             String strOutputPath;
             strOutputPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             strOutputPath += @"\OLM2MBOX_" + sPath;

@@ -18,10 +18,10 @@ namespace OLMConverterWizard
                     {
                         line = string.Concat(
                             new object[] { 
-                                line, quote, contact.NameInfo.GivenName, quote, 
-                                comma, quote, contact.NameInfo.MiddleName, quote, comma, quote, 
-                                contact.NameInfo.Surname, quote, comma, quote, 
-                                contact.NameInfo.Nickname, quote, comma
+                                line, quote, CsvValue(contact.NameInfo.GivenName), quote, 
+                                comma, quote, CsvValue(contact.NameInfo.MiddleName), quote, comma, quote, 
+                                CsvValue(contact.NameInfo.Surname), quote, comma, quote, 
+                                CsvValue(contact.NameInfo.Nickname), quote, comma
                              });
                     }
                     catch
@@ -33,7 +33,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.ElectronicAddresses.Email1.EmailAddress + quote + comma;
+                        line = line + quote + CsvValue(contact.ElectronicAddresses.Email1.EmailAddress) + quote + comma;
                     }
                     catch
                     {
@@ -65,7 +65,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.Telephones.HomeTelephoneNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.Telephones.HomeTelephoneNumber) + quote + comma;
                     }
                     catch
                     {
@@ -73,7 +73,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.Telephones.BusinessTelephoneNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.Telephones.BusinessTelephoneNumber) + quote + comma;
                     }
                     catch
                     {
@@ -81,7 +81,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.ElectronicAddresses.BusinessFax.FaxNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.ElectronicAddresses.BusinessFax.FaxNumber) + quote + comma;
                     }
                     catch
                     {
@@ -89,7 +89,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.Telephones.MobileTelephoneNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.Telephones.MobileTelephoneNumber) + quote + comma;
                     }
                     catch
                     {
@@ -97,39 +97,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.Telephones.OtherTelephoneNumber + quote + comma;
-                    }
-                    catch
-                    {
-                        line = line + quote + quote + comma;
-                    }
-                    try
-                    {
-                        line = line + quote + quote + comma;
-                    }
-                    catch
-                    {
-                        line = line + quote + quote + comma;
-                    }
-                    try
-                    {
-                        line = line + quote + contact.ElectronicAddresses.DefaultEmailAddress.EmailAddress + quote + comma;
-                    }
-                    catch
-                    {
-                        line = line + quote + quote + comma;
-                    }
-                    try
-                    {
-                        line = line + quote + contact.ElectronicAddresses.Email2.EmailAddress + quote + comma;
-                    }
-                    catch
-                    {
-                        line = line + quote + quote + comma;
-                    }
-                    try
-                    {
-                        line = line + quote + contact.ElectronicAddresses.Email3.EmailAddress + quote + comma;
+                        line = line + quote + CsvValue(contact.Telephones.OtherTelephoneNumber) + quote + comma;
                     }
                     catch
                     {
@@ -138,6 +106,38 @@ namespace OLMConverterWizard
                     try
                     {
                         line = line + quote + quote + comma;
+                    }
+                    catch
+                    {
+                        line = line + quote + quote + comma;
+                    }
+                    try
+                    {
+                        line = line + quote + CsvValue(contact.ElectronicAddresses.DefaultEmailAddress.EmailAddress) + quote + comma;
+                    }
+                    catch
+                    {
+                        line = line + quote + quote + comma;
+                    }
+                    try
+                    {
+                        line = line + quote + CsvValue(contact.ElectronicAddresses.Email2.EmailAddress) + quote + comma;
+                    }
+                    catch
+                    {
+                        line = line + quote + quote + comma;
+                    }
+                    try
+                    {
+                        line = line + quote + CsvValue(contact.ElectronicAddresses.Email3.EmailAddress) + quote + comma;
+                    }
+                    catch
+                    {
+                        line = line + quote + quote + comma;
+                    }
+                    try
+                    {
+                        line = line + quote + quote + comma;
                         line = line + quote + quote + comma;
                     }
                     catch
@@ -147,8 +147,8 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.ProfessionalInfo.Title + quote + comma;
-                        line = line + quote + contact.ProfessionalInfo.CompanyName + quote + comma;
+                        line = line + quote + CsvValue(contact.ProfessionalInfo.Title) + quote + comma;
+                        line = line + quote + CsvValue(contact.ProfessionalInfo.CompanyName) + quote + comma;
                     }
                     catch
                     {
@@ -157,11 +157,11 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.PhysicalAddresses.WorkAddress.Address + quote + comma;
-                        line = line + quote + contact.PhysicalAddresses.WorkAddress.City + quote + comma;
-                        line = line + quote + contact.PhysicalAddresses.WorkAddress.StateOrProvince + quote + comma;
-                        line = line + quote + contact.PhysicalAddresses.WorkAddress.PostalCode + quote + comma;
-                        line = line + quote + contact.PhysicalAddresses.WorkAddress.Country + quote + comma;
+                        line = line + quote + CsvValue(contact.PhysicalAddresses.WorkAddress.Address) + quote + comma;
+                        line = line + quote + CsvValue(contact.PhysicalAddresses.WorkAddress.City) + quote + comma;
+                        line = line + quote + CsvValue(contact.PhysicalAddresses.WorkAddress.StateOrProvince) + quote + comma;
+                        line = line + quote + CsvValue(contact.PhysicalAddresses.WorkAddress.PostalCode) + quote + comma;
+                        line = line + quote + CsvValue(contact.PhysicalAddresses.WorkAddress.Country) + quote + comma;
                     }
                     catch
                     {
@@ -173,11 +173,11 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.PhysicalAddresses.HomeAddress.Address + quote + comma;
-                        line = line + quote + contact.PhysicalAddresses.HomeAddress.City + quote + comma;
-                        line = line + quote + contact.PhysicalAddresses.HomeAddress.StateOrProvince + quote + comma;
-                        line = line + quote + contact.PhysicalAddresses.HomeAddress.PostalCode + quote + comma;
-                        line = line + quote + contact.PhysicalAddresses.HomeAddress.Country + quote + comma;
+                        line = line + quote + CsvValue(contact.PhysicalAddresses.HomeAddress.Address) + quote + comma;
+                        line = line + quote + CsvValue(contact.PhysicalAddresses.HomeAddress.City) + quote + comma;
+                        line = line + quote + CsvValue(contact.PhysicalAddresses.HomeAddress.StateOrProvince) + quote + comma;
+                        line = line + quote + CsvValue(contact.PhysicalAddresses.HomeAddress.PostalCode) + quote + comma;
+                        line = line + quote + CsvValue(contact.PhysicalAddresses.HomeAddress.Country) + quote + comma;
                     }
                     catch
                     {
@@ -217,11 +217,11 @@ namespace OLMConverterWizard
                     {
                         line = string.Concat(
                             new object[] { 
-                                line, quote, contact.NameInfo.GivenName, quote, 
-                                comma, quote, contact.NameInfo.Surname, quote, comma, quote, 
-                                contact.NameInfo.MiddleName, quote, comma, quote, 
-                                contact.NameInfo.DisplayName, quote, comma, quote, 
-                                contact.NameInfo.Nickname, quote, comma
+                                line, quote, CsvValue(contact.NameInfo.GivenName), quote, 
+                                comma, quote, CsvValue(contact.NameInfo.Surname), quote, comma, quote, 
+                                CsvValue(contact.NameInfo.MiddleName), quote, comma, quote, 
+                                CsvValue(contact.NameInfo.DisplayName), quote, comma, quote, 
+                                CsvValue(contact.NameInfo.Nickname), quote, comma
                              });
                     }
                     catch
@@ -234,7 +234,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.ElectronicAddresses.Email1.EmailAddress + quote + comma;
+                        line = line + quote + CsvValue(contact.ElectronicAddresses.Email1.EmailAddress) + quote + comma;
                     }
                     catch
                     {
@@ -244,11 +244,11 @@ namespace OLMConverterWizard
                     {
                         line = string.Concat(
                             new object[] { 
-                                line, quote, contact.PhysicalAddresses.HomeAddress.Street, quote, comma, quote, 
-                                contact.PhysicalAddresses.HomeAddress.City, quote, comma, quote, 
-                                contact.PhysicalAddresses.HomeAddress.PostalCode, quote, comma, quote, 
-                                contact.PhysicalAddresses.HomeAddress.StateOrProvince, quote, comma, quote, 
-                                contact.PhysicalAddresses.HomeAddress.Country, quote, comma
+                                line, quote, CsvValue(contact.PhysicalAddresses.HomeAddress.Street), quote, comma, quote, 
+                                CsvValue(contact.PhysicalAddresses.HomeAddress.City), quote, comma, quote, 
+                                CsvValue(contact.PhysicalAddresses.HomeAddress.PostalCode), quote, comma, quote, 
+                                CsvValue(contact.PhysicalAddresses.HomeAddress.StateOrProvince), quote, comma, quote, 
+                                CsvValue(contact.PhysicalAddresses.HomeAddress.Country), quote, comma
                              });
                     }
                     catch
@@ -261,7 +261,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.Telephones.HomeTelephoneNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.Telephones.HomeTelephoneNumber) + quote + comma;
                     }
                     catch
                     {
@@ -269,7 +269,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.ElectronicAddresses.HomeFax.FaxNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.ElectronicAddresses.HomeFax.FaxNumber) + quote + comma;
                     }
                     catch
                     {
@@ -277,7 +277,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.Telephones.MobileTelephoneNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.Telephones.MobileTelephoneNumber) + quote + comma;
                     }
                     catch
                     {
@@ -294,8 +294,8 @@ namespace OLMConverterWizard
                     try
                     {
                         line = string.Concat(new object[] { 
-                            line, quote, contact.PhysicalAddresses.WorkAddress.Street, quote, comma, quote, contact.PhysicalAddresses.WorkAddress.City, quote, comma, quote, contact.PhysicalAddresses.WorkAddress.PostalCode, quote, comma, 
-                            quote, contact.PhysicalAddresses.WorkAddress.StateOrProvince, quote, comma, quote, contact.PhysicalAddresses.WorkAddress.Country, quote, comma
+                            line, quote, CsvValue(contact.PhysicalAddresses.WorkAddress.Street), quote, comma, quote, CsvValue(contact.PhysicalAddresses.WorkAddress.City), quote, comma, quote, CsvValue(contact.PhysicalAddresses.WorkAddress.PostalCode), quote, comma, 
+                            quote, CsvValue(contact.PhysicalAddresses.WorkAddress.StateOrProvince), quote, comma, quote, CsvValue(contact.PhysicalAddresses.WorkAddress.Country), quote, comma
                          });
                     }
                     catch
@@ -316,7 +316,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.Telephones.BusinessTelephoneNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.Telephones.BusinessTelephoneNumber) + quote + comma;
                     }
                     catch
                     {
@@ -324,7 +324,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.ElectronicAddresses.BusinessFax.FaxNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.ElectronicAddresses.BusinessFax.FaxNumber) + quote + comma;
                     }
                     catch
                     {
@@ -332,7 +332,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.Telephones.PagerTelephoneNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.Telephones.PagerTelephoneNumber) + quote + comma;
                     }
                     catch
                     {
@@ -341,7 +341,7 @@ namespace OLMConverterWizard
                     try
                     {
                         line = string.Concat(new object[] { 
-                            line, quote, contact.ProfessionalInfo.CompanyName, quote, comma, quote, contact.ProfessionalInfo.Title, quote, comma, quote, contact.ProfessionalInfo.DepartmentName, quote, 
+                            line, quote, CsvValue(contact.ProfessionalInfo.CompanyName), quote, comma, quote, CsvValue(contact.ProfessionalInfo.Title), quote, comma, quote, CsvValue(contact.ProfessionalInfo.DepartmentName), quote, 
                             comma
                          });
                     }
@@ -354,7 +354,7 @@ namespace OLMConverterWizard
                     line = line + comma;
                     try
                     {
-                        line = line + quote + contact.PersonalInfo.Notes + quote + comma;
+                        line = line + quote + CsvValue(contact.PersonalInfo.Notes) + quote + comma;
                     }
                     catch
                     {
@@ -366,8 +366,8 @@ namespace OLMConverterWizard
                     try
                     {
                         line = string.Concat(new object[] { 
-                            line, quote, contact.NameInfo.GivenName, quote, comma, quote, contact.NameInfo.Surname, quote, comma, quote, contact.NameInfo.DisplayName, quote, 
-                            comma, quote, contact.NameInfo.Nickname, quote, comma
+                            line, quote, CsvValue(contact.NameInfo.GivenName), quote, comma, quote, CsvValue(contact.NameInfo.Surname), quote, comma, quote, CsvValue(contact.NameInfo.DisplayName), quote, 
+                            comma, quote, CsvValue(contact.NameInfo.Nickname), quote, comma
                          });
                     }
                     catch
@@ -379,7 +379,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.ElectronicAddresses.Email1.EmailAddress + quote + comma;
+                        line = line + quote + CsvValue(contact.ElectronicAddresses.Email1.EmailAddress) + quote + comma;
                     }
                     catch
                     {
@@ -387,33 +387,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.ElectronicAddresses.Email2.EmailAddress + quote + comma;
-                    }
-                    catch
-                    {
-                        line = line + quote + quote + comma;
-                    }
-                    try
-                    {
-                        line = line + quote + quote + comma;
-                    }
-                    catch
-                    {
-                        line = line + quote + quote + comma;
-                    }
-                    try
-                    {
-                        line = line + quote + contact.Telephones.BusinessTelephoneNumber + quote + comma;
-                        line = line + quote + contact.Telephones.HomeTelephoneNumber + quote + comma;
-                    }
-                    catch
-                    {
-                        line = line + quote + quote + comma;
-                        line = line + quote + quote + comma;
-                    }
-                    try
-                    {
-                        line = line + quote + contact.ElectronicAddresses.BusinessFax.FaxNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.ElectronicAddresses.Email2.EmailAddress) + quote + comma;
                     }
                     catch
                     {
@@ -429,7 +403,33 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.Telephones.MobileTelephoneNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.Telephones.BusinessTelephoneNumber) + quote + comma;
+                        line = line + quote + CsvValue(contact.Telephones.HomeTelephoneNumber) + quote + comma;
+                    }
+                    catch
+                    {
+                        line = line + quote + quote + comma;
+                        line = line + quote + quote + comma;
+                    }
+                    try
+                    {
+                        line = line + quote + CsvValue(contact.ElectronicAddresses.BusinessFax.FaxNumber) + quote + comma;
+                    }
+                    catch
+                    {
+                        line = line + quote + quote + comma;
+                    }
+                    try
+                    {
+                        line = line + quote + quote + comma;
+                    }
+                    catch
+                    {
+                        line = line + quote + quote + comma;
+                    }
+                    try
+                    {
+                        line = line + quote + CsvValue(contact.Telephones.MobileTelephoneNumber) + quote + comma;
                     }
                     catch
                     {
@@ -438,23 +438,8 @@ namespace OLMConverterWizard
                     try
                     {
                         line = string.Concat(new object[] { 
-                            line, quote, contact.PhysicalAddresses.HomeAddress.Address, quote, comma, quote, contact.PhysicalAddresses.HomeAddress.City, quote, comma, quote, contact.PhysicalAddresses.HomeAddress.StateOrProvince, quote, comma, 
-                            quote, contact.PhysicalAddresses.HomeAddress.PostalCode, quote, comma, quote, contact.PhysicalAddresses.HomeAddress.Country, quote, comma
-                         });
-                    }
-                    catch
-                    {
-                        line = line + quote + quote + comma;
-                        line = line + quote + quote + comma;
-                        line = line + quote + quote + comma;
-                        line = line + quote + quote + comma;
-                        line = line + quote + quote + comma;
-                    }
-                    try
-                    {
-                        line = string.Concat(new object[] { 
-                            line, quote, contact.PhysicalAddresses.WorkAddress.Address, quote, comma, quote, contact.PhysicalAddresses.WorkAddress.City, quote, comma, quote, contact.PhysicalAddresses.WorkAddress.StateOrProvince, quote, comma, 
-                            quote, contact.PhysicalAddresses.WorkAddress.PostalCode, quote, comma, quote, contact.PhysicalAddresses.WorkAddress.Country, quote, comma
+                            line, quote, CsvValue(contact.PhysicalAddresses.HomeAddress.Address), quote, comma, quote, CsvValue(contact.PhysicalAddresses.HomeAddress.City), quote, comma, quote, CsvValue(contact.PhysicalAddresses.HomeAddress.StateOrProvince), quote, comma, 
+                            quote, CsvValue(contact.PhysicalAddresses.HomeAddress.PostalCode), quote, comma, quote, CsvValue(contact.PhysicalAddresses.HomeAddress.Country), quote, comma
                          });
                     }
                     catch
@@ -468,7 +453,22 @@ namespace OLMConverterWizard
                     try
                     {
                         line = string.Concat(new object[] { 
-                            line, quote, contact.ProfessionalInfo.Title, quote, comma, quote, contact.ProfessionalInfo.DepartmentName, quote, comma, quote, contact.ProfessionalInfo.CompanyName, quote, 
+                            line, quote, CsvValue(contact.PhysicalAddresses.WorkAddress.Address), quote, comma, quote, CsvValue(contact.PhysicalAddresses.WorkAddress.City), quote, comma, quote, CsvValue(contact.PhysicalAddresses.WorkAddress.StateOrProvince), quote, comma, 
+                            quote, CsvValue(contact.PhysicalAddresses.WorkAddress.PostalCode), quote, comma, quote, CsvValue(contact.PhysicalAddresses.WorkAddress.Country), quote, comma
+                         });
+                    }
+                    catch
+                    {
+                        line = line + quote + quote + comma;
+                        line = line + quote + quote + comma;
+                        line = line + quote + quote + comma;
+                        line = line + quote + quote + comma;
+                        line = line + quote + quote + comma;
+                    }
+                    try
+                    {
+                        line = string.Concat(new object[] { 
+                            line, quote, CsvValue(contact.ProfessionalInfo.Title), quote, comma, quote, CsvValue(contact.ProfessionalInfo.DepartmentName), quote, comma, quote, CsvValue(contact.ProfessionalInfo.CompanyName), quote, 
                             comma
                          });
                     }
@@ -487,7 +487,7 @@ namespace OLMConverterWizard
                     line = line + comma;
                     try
                     {
-                        line = line + quote + contact.PersonalInfo.Notes + quote + comma;
+                        line = line + quote + CsvValue(contact.PersonalInfo.Notes) + quote + comma;
                     }
                     catch
                     {
@@ -500,9 +500,9 @@ namespace OLMConverterWizard
                     {
                         line = string.Concat(
                             new object[] { 
-                                line, quote, contact.NameInfo.DisplayNamePrefix, quote, comma, quote, contact.NameInfo.GivenName, quote, 
-                                comma, quote, contact.NameInfo.MiddleName, quote, comma, quote, contact.NameInfo.Surname, quote, 
-                                comma, quote, contact.NameInfo.Generation, quote, comma
+                                line, quote, CsvValue(contact.NameInfo.DisplayNamePrefix), quote, comma, quote, CsvValue(contact.NameInfo.GivenName), quote, 
+                                comma, quote, CsvValue(contact.NameInfo.MiddleName), quote, comma, quote, CsvValue(contact.NameInfo.Surname), quote, 
+                                comma, quote, CsvValue(contact.NameInfo.Generation), quote, comma
                              });
                     }
                     catch
@@ -516,7 +516,7 @@ namespace OLMConverterWizard
                     try
                     {
                         line = string.Concat(new object[] { 
-                            line, quote, contact.ProfessionalInfo.CompanyName, quote, comma, quote, contact.ProfessionalInfo.DepartmentName, quote, comma, quote, contact.ProfessionalInfo.Title, quote, 
+                            line, quote, CsvValue(contact.ProfessionalInfo.CompanyName), quote, comma, quote, CsvValue(contact.ProfessionalInfo.DepartmentName), quote, comma, quote, CsvValue(contact.ProfessionalInfo.Title), quote, 
                             comma
                          });
                     }
@@ -528,7 +528,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.PhysicalAddresses.WorkAddress.Street + quote + comma;
+                        line = line + quote + CsvValue(contact.PhysicalAddresses.WorkAddress.Street) + quote + comma;
                     }
                     catch
                     {
@@ -539,8 +539,8 @@ namespace OLMConverterWizard
                     try
                     {
                         line = string.Concat(new object[] { 
-                            line, quote, contact.PhysicalAddresses.WorkAddress.City, quote, comma, quote, contact.PhysicalAddresses.WorkAddress.StateOrProvince, quote, comma, quote, contact.PhysicalAddresses.WorkAddress.PostalCode, 
-                            quote, comma, quote, contact.PhysicalAddresses.WorkAddress.Country, quote, comma
+                            line, quote, CsvValue(contact.PhysicalAddresses.WorkAddress.City), quote, comma, quote, CsvValue(contact.PhysicalAddresses.WorkAddress.StateOrProvince), quote, comma, quote, CsvValue(contact.PhysicalAddresses.WorkAddress.PostalCode), 
+                            quote, comma, quote, CsvValue(contact.PhysicalAddresses.WorkAddress.Country), quote, comma
                          });
                     }
                     catch
@@ -552,7 +552,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.PhysicalAddresses.HomeAddress.Street + quote + comma;
+                        line = line + quote + CsvValue(contact.PhysicalAddresses.HomeAddress.Street) + quote + comma;
                     }
                     catch
                     {
@@ -563,8 +563,8 @@ namespace OLMConverterWizard
                     try
                     {
                         line = string.Concat(new object[] { 
-                            line, quote, contact.PhysicalAddresses.HomeAddress.City, quote, comma, quote, contact.PhysicalAddresses.HomeAddress.StateOrProvince, quote, comma, quote, contact.PhysicalAddresses.HomeAddress.PostalCode, 
-                            quote, comma, quote, contact.PhysicalAddresses.HomeAddress.Country, quote, comma
+                            line, quote, CsvValue(contact.PhysicalAddresses.HomeAddress.City), quote, comma, quote, CsvValue(contact.PhysicalAddresses.HomeAddress.StateOrProvince), quote, comma, quote, CsvValue(contact.PhysicalAddresses.HomeAddress.PostalCode), 
+                            quote, comma, quote, CsvValue(contact.PhysicalAddresses.HomeAddress.Country), quote, comma
                          });
                     }
                     catch
@@ -584,7 +584,7 @@ namespace OLMConverterWizard
                     line = line + comma;
                     try
                     {
-                        line = line + quote + contact.ElectronicAddresses.BusinessFax.FaxNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.ElectronicAddresses.BusinessFax.FaxNumber) + quote + comma;
                     }
                     catch
                     {
@@ -592,7 +592,7 @@ namespace OLMConverterWizard
                     }
                     try
                     {
-                        line = line + quote + contact.Telephones.BusinessTelephoneNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.Telephones.BusinessTelephoneNumber) + quote + comma;
                     }
                     catch
                     {
@@ -605,7 +605,7 @@ namespace OLMConverterWizard
                     line = line + comma;
                     try
                     {
-                        line = line + quote + contact.Telephones.HomeTelephoneNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.Telephones.HomeTelephoneNumber) + quote + comma;
                     }
                     catch
                     {
@@ -615,7 +615,7 @@ namespace OLMConverterWizard
                     line = line + comma;
                     try
                     {
-                        line = line + quote + contact.Telephones.MobileTelephoneNumber + quote + comma;
+                        line = line + quote + CsvValue(contact.Telephones.MobileTelephoneNumber) + quote + comma;
                     }
                     catch
                     {
@@ -639,7 +639,7 @@ namespace OLMConverterWizard
                     line = line + comma;
                     try
                     {
-                        line = line + quote + contact.ElectronicAddresses.Email1.EmailAddress + quote + comma;
+                        line = line + quote + CsvValue(contact.ElectronicAddresses.Email1.EmailAddress) + quote + comma;
                     }
                     catch
                     {
@@ -655,7 +655,7 @@ namespace OLMConverterWizard
                     line = line + comma;
                     try
                     {
-                        line = string.Concat(new object[] { line, quote, contact.PersonalInfo.Gender, quote, comma });
+                        line = string.Concat(new object[] { line, quote, CsvValue(contact.PersonalInfo.Gender), quote, comma });
                     }
                     catch
                     {
@@ -673,7 +673,7 @@ namespace OLMConverterWizard
                     line = line + comma;
                     try
                     {
-                        line = line + quote + contact.PersonalInfo.Notes + quote + comma;
+                        line = line + quote + CsvValue(contact.PersonalInfo.Notes) + quote + comma;
                     }
                     catch
                     {
@@ -685,6 +685,14 @@ namespace OLMConverterWizard
             {
             }
             return line;
+        }
+
+        /// <summary>
+        /// A value as it stands between the quotes of a CSV field: its quotes doubled.
+        /// </summary>
+        private static string CsvValue(string value)
+        {
+            return value == null ? string.Empty : value.Replace("\"", "\"\"");
         }
     }
 }

@@ -316,6 +316,7 @@ namespace OLMConverterWizard
                 }
                 catch
                 {
+                    Client = null;
                     if (Client == null)
                     {
                         MessageBox.Show("Unable to connect to the mailbox.", strCommonForMsgBoxes, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -471,7 +472,7 @@ namespace OLMConverterWizard
                     DateTime Now = DateTime.Now;
                     NewDir = Now.ToString("MM_dd_yyyy_HHmmss");
                     string NewFileStructure = string.Empty;
-                    NewFileStructure = "PSTConverter_" + "ExportedData\\PSTConverter_" + NewDir;
+                    NewFileStructure = "ExportedData\\PSTConverter_" + NewDir;
                     cf8d44c12a49b8de3463008bfe92a0cfe.FileName = NewFileStructure;
                     txtDirLocation.Text = txtDirLocation.Text + "\\" + NewFileStructure;
                 }

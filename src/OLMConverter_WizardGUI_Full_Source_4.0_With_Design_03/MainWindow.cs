@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
+using System.Security;
 using Aspose.Email;
 using Aspose.Email.Mapi;
 using System.Diagnostics;
@@ -67,6 +68,7 @@ namespace OLMConverterWizard
                     if (msg.BodyType == BodyContentType.Html) strMsgBodyContent = msg.BodyHtml;
                     else strMsgBodyContent = msg.Body;
 
+                    strMsgBodyContent = strMsgBodyContent.Replace("&", "&amp;");
                     strMsgBodyContent = strMsgBodyContent.Replace("<", "&lt;");
                     strMsgBodyContent = strMsgBodyContent.Replace(">", "&gt;");
 
@@ -96,8 +98,8 @@ namespace OLMConverterWizard
                         string email = eml.CC[i].Address;
 
                         strNodeInfo = strNodeInfo + "<plainEmailListItem>";
-                        strNodeInfo = strNodeInfo + String.Format("<email>{0}</email>", email);
-                        strNodeInfo = strNodeInfo + String.Format("<name>{0}</name>", name);
+                        strNodeInfo = strNodeInfo + String.Format("<email>{0}</email>", SecurityElement.Escape(email));
+                        strNodeInfo = strNodeInfo + String.Format("<name>{0}</name>", SecurityElement.Escape(name));
                         strNodeInfo = strNodeInfo + "</plainEmailListItem>";
                     }
 
@@ -135,8 +137,8 @@ namespace OLMConverterWizard
                         string email = eml.From[i].Address;
 
                         strNodeInfo = strNodeInfo + "<plainEmailListItem>";
-                        strNodeInfo = strNodeInfo + String.Format("<email>{0}</email>", email);
-                        strNodeInfo = strNodeInfo + String.Format("<name>{0}</name>", name);
+                        strNodeInfo = strNodeInfo + String.Format("<email>{0}</email>", SecurityElement.Escape(email));
+                        strNodeInfo = strNodeInfo + String.Format("<name>{0}</name>", SecurityElement.Escape(name));
                         strNodeInfo = strNodeInfo + "</plainEmailListItem>";
                     }
                     strNodeInfo = strNodeInfo + strTokenEndFrom;
@@ -165,8 +167,8 @@ namespace OLMConverterWizard
                         string email = eml.To[i].Address;
 
                         strNodeInfo = strNodeInfo + "<plainEmailListItem>";
-                        strNodeInfo = strNodeInfo + String.Format("<email>{0}</email>", email);
-                        strNodeInfo = strNodeInfo + String.Format("<name>{0}</name>", name);
+                        strNodeInfo = strNodeInfo + String.Format("<email>{0}</email>", SecurityElement.Escape(email));
+                        strNodeInfo = strNodeInfo + String.Format("<name>{0}</name>", SecurityElement.Escape(name));
                         strNodeInfo = strNodeInfo + "</plainEmailListItem>";
                     }
                     strNodeInfo = strNodeInfo + strTokenEndTo;
@@ -189,7 +191,7 @@ namespace OLMConverterWizard
 
                     //Replace the new information
                     strNodeInfo = "";
-                    strNodeInfo = strTokenStartSubject + msg.Subject + strTokenEndSubject;
+                    strNodeInfo = strTokenStartSubject + SecurityElement.Escape(msg.Subject) + strTokenEndSubject;
                     strMsgContent = strMsgContent.Insert(strTokenStart, strNodeInfo);
                 }
                 catch { }
@@ -323,18 +325,20 @@ namespace OLMConverterWizard
                 }
 
                 //Compress to archieve
+                bool bArchived = false;
                 try
                 {
                     //Create a zip file.
                     DateTime sysDate = DateTime.Now;
 
-                    string currentDateTime = sysDate.ToString("yyyyMMddmmss");
+                    string currentDateTime = sysDate.ToString("yyyyMMddHHmmss");
 
                     string strArchieve;
                     strArchieve = @"Outlook_MDF_" + currentDateTime + ".zip";
 
                     string strTargetArchieve = txtDirLocation.Text.ToString() + @"\" + strArchieve;
                     compressDirectory(txtDirLocation.Text.ToString(), strTargetArchieve);
+                    bArchived = true;
                 }
                 catch
                 {
@@ -346,7 +350,8 @@ namespace OLMConverterWizard
                     {
                         Increment(-2);
                         string strTargetDir = txtDirLocation.Text.ToString() + @"\" + "outlook_sql_mdf";
-                        Directory.Delete(strTargetDir, true);
+                        if (bArchived)
+                            Directory.Delete(strTargetDir, true);
                     }
                     catch
                     {
@@ -364,7 +369,7 @@ namespace OLMConverterWizard
                 string strShowResultPath = txtDirLocation.Text;
 
                 CompleteProgress();
-                TopMostMessageBox.Show(strMessage, strCommonForMsgBoxes);
+                DialogResult viewResult = TopMostMessageBox.Show(strMessage, strCommonForMsgBoxes, MessageBoxButtons.YesNo);
 
                 //Read current backup selection
                 if (backupSelected == true)
@@ -374,7 +379,7 @@ namespace OLMConverterWizard
                 }
 
                 //Launch the destination directory.
-                if (Directory.Exists(strShowResultPath))
+                if (viewResult == DialogResult.Yes && Directory.Exists(strShowResultPath))
                 {
                     Process process = Process.Start("explorer", "\"" + strShowResultPath + "\"");
                 }

@@ -690,7 +690,7 @@ namespace OLMConverterWizard
 
             try
             {
-                if (messageBody.Substring(0, 1) == "<")
+                if (messageHtmlBody.Length > 0)
                     msg.HtmlBody = messageHtmlBody;
                 else
                     msg.Body = messageBody;
@@ -704,21 +704,27 @@ namespace OLMConverterWizard
                 if (dateSent.Length > 0)
                 {
                     TimeZone local = TimeZone.CurrentTimeZone;
-                    TimeZoneInfo tz = TimeZoneInfo.FindSystemTimeZoneById(local.StandardName);
+                    TimeZoneInfo tz = TimeZoneInfo.Local;
                     DateTime datesent = TimeZoneInfo.ConvertTimeFromUtc(Convert.ToDateTime(dateSent), tz);
                     msg.Date = datesent;
                 }
                 else
                 {
                     TimeZone local = TimeZone.CurrentTimeZone;
-                    TimeZoneInfo tz = TimeZoneInfo.FindSystemTimeZoneById(local.StandardName);
+                    TimeZoneInfo tz = TimeZoneInfo.Local;
                     DateTime datesent = TimeZoneInfo.ConvertTimeFromUtc(Convert.ToDateTime(emailDate), tz);
                     msg.Date = datesent;
                 }
             }
             catch
             {
-                msg.Date = Convert.ToDateTime(emailDate);
+                try
+                {
+                    msg.Date = Convert.ToDateTime(emailDate);
+                }
+                catch
+                {
+                }
             }
 
             try

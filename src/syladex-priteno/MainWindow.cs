@@ -59,7 +59,7 @@ namespace OLMConverterWizard
 
                         if (body.Length > 0)
                         {
-                            body = body.Replace("&", "&amp;");
+                            body = body.Replace("]]>", "]]]]><![CDATA[>");
 
                             toBegin = "<NOTE>";
 
@@ -83,7 +83,7 @@ namespace OLMConverterWizard
 
 
 
-                            replString = toBegin + "<![CDATA[" + body + toend;
+                            replString = toBegin + "<![CDATA[" + body + "]]>" + toend;
 
                             text_ = text_.Insert(startIndex, replString);
                         }
@@ -95,7 +95,7 @@ namespace OLMConverterWizard
 
                         if (body.Length > 0)
                         {
-                            body = body.Replace("&", "&amp;");
+                            body = body.Replace("]]>", "]]]]><![CDATA[>");
 
                             toBegin = "<BODY>";
 
@@ -117,7 +117,7 @@ namespace OLMConverterWizard
 
 
 
-                            replString = toBegin + "<![CDATA[" + body + toend;
+                            replString = toBegin + "<![CDATA[" + body + "]]>" + toend;
 
                             text_ = text_.Insert(startIndex, replString);
 
@@ -140,7 +140,7 @@ namespace OLMConverterWizard
 
                     if (city.Length > 0)
                     {
-                        city = city.Replace("&", "&amp;");
+                        city = city.Replace("]]>", "]]]]><![CDATA[>");
 
                         string toBegin = "<LOCALITY>";
 
@@ -156,7 +156,7 @@ namespace OLMConverterWizard
 
                         string replString = string.Empty;
 
-                        replString = toBegin + "<![CDATA[" + city + toend;
+                        replString = toBegin + "<![CDATA[" + city + "]]>" + toend;
 
                         text_ = text_.Insert(startIndex, replString);
                     }
@@ -171,7 +171,7 @@ namespace OLMConverterWizard
 
                     if (companyname.Length > 0)
                     {
-                        companyname = companyname.Replace("&", "&amp;");
+                        companyname = companyname.Replace("]]>", "]]]]><![CDATA[>");
 
                         string toBegin = "<ORG>";
 
@@ -187,7 +187,7 @@ namespace OLMConverterWizard
 
                         string replString = string.Empty;
 
-                        replString = toBegin + "<![CDATA[" + companyname + toend;
+                        replString = toBegin + "<![CDATA[" + companyname + "]]>" + toend;
 
                         text_ = text_.Insert(startIndex, replString);
                     }
@@ -203,11 +203,11 @@ namespace OLMConverterWizard
 
                     if (country.Length > 0)
                     {
-                        country = country.Replace("&", "&amp;");
+                        country = country.Replace("]]>", "]]]]><![CDATA[>");
 
-                        string toBegin = "<REGION>";
+                        string toBegin = "<COUNTRY>";
 
-                        string toend = "</REGION>";
+                        string toend = "</COUNTRY>";
 
                         int startIndex = text_.IndexOf(toBegin, 0);
 
@@ -219,7 +219,7 @@ namespace OLMConverterWizard
 
                         string replString = string.Empty;
 
-                        replString = toBegin + "<![CDATA[" + country + toend;
+                        replString = toBegin + "<![CDATA[" + country + "]]>" + toend;
 
                         text_ = text_.Insert(startIndex, replString);
                     }
@@ -235,7 +235,7 @@ namespace OLMConverterWizard
                     if (fax.Length > 0)
                     {
 
-                        fax = fax.Replace("&", "&amp;");
+                        fax = fax.Replace("]]>", "]]]]><![CDATA[>");
 
                         string toBegin = "<BUSINESSFAX>";
 
@@ -251,7 +251,7 @@ namespace OLMConverterWizard
 
                         string replString = string.Empty;
 
-                        replString = toBegin + "<![CDATA[" + fax + toend;
+                        replString = toBegin + "<![CDATA[" + fax + "]]>" + toend;
 
                         text_ = text_.Insert(startIndex, replString);
                     }
@@ -267,11 +267,11 @@ namespace OLMConverterWizard
                     if (department.Length > 0)
                     {
 
-                        department = department.Replace("&", "&amp;");
+                        department = department.Replace("]]>", "]]]]><![CDATA[>");
 
-                        string toBegin = "<ORG>";
+                        string toBegin = "<DEPARTMENT>";
 
-                        string toend = "</ORG>";
+                        string toend = "</DEPARTMENT>";
 
                         int startIndex = text_.IndexOf(toBegin, 0);
 
@@ -283,7 +283,7 @@ namespace OLMConverterWizard
 
                         string replString = string.Empty;
 
-                        replString = toBegin + "<![CDATA[" + department + toend;
+                        replString = toBegin + "<![CDATA[" + department + "]]>" + toend;
 
                         text_ = text_.Insert(startIndex, replString);
                     }
@@ -300,7 +300,7 @@ namespace OLMConverterWizard
                     {
 
 
-                        phoneNumber = phoneNumber.Replace("&", "&amp;");
+                        phoneNumber = phoneNumber.Replace("]]>", "]]]]><![CDATA[>");
 
                         string toBegin = "<BUSINESSTELEPHONENUMBER>";
 
@@ -316,7 +316,7 @@ namespace OLMConverterWizard
 
                         string replString = string.Empty;
 
-                        replString = toBegin + "<![CDATA[" + phoneNumber + toend;
+                        replString = toBegin + "<![CDATA[" + phoneNumber + "]]>" + toend;
 
                         text_ = text_.Insert(startIndex, replString);
                     }
@@ -332,7 +332,7 @@ namespace OLMConverterWizard
                     if (state.Length > 0)
                     {
 
-                        state = state.Replace("&", "&amp;");
+                        state = state.Replace("]]>", "]]]]><![CDATA[>");
 
                         string toBegin = "<REGION>";
 
@@ -348,7 +348,7 @@ namespace OLMConverterWizard
 
                         string replString = string.Empty;
 
-                        replString = toBegin + "<![CDATA[" + state + toend;
+                        replString = toBegin + "<![CDATA[" + state + "]]>" + toend;
 
                         text_ = text_.Insert(startIndex, replString);
                     }
@@ -364,7 +364,7 @@ namespace OLMConverterWizard
                     if (street.Length > 0)
                     {
 
-                        street = street.Replace("&", "&amp;");
+                        street = street.Replace("]]>", "]]]]><![CDATA[>");
 
                         string toBegin = "<BUSINESSADR>";
 
@@ -380,7 +380,7 @@ namespace OLMConverterWizard
 
                         string replString = string.Empty;
 
-                        replString = toBegin + "<![CDATA[" + street + toend;
+                        replString = toBegin + "<![CDATA[" + street + "]]>" + toend;
 
                         text_ = text_.Insert(startIndex, replString);
                     }
@@ -396,7 +396,7 @@ namespace OLMConverterWizard
                     if (title.Length > 0)
                     {
 
-                        title = title.Replace("&", "&amp;");
+                        title = title.Replace("]]>", "]]]]><![CDATA[>");
 
                         string toBegin = "<JOBTITLE>";
 
@@ -412,7 +412,7 @@ namespace OLMConverterWizard
 
                         string replString = string.Empty;
 
-                        replString = toBegin + "<![CDATA[" + title + toend;
+                        replString = toBegin + "<![CDATA[" + title + "]]>" + toend;
 
                         text_ = text_.Insert(startIndex, replString);
                     }
@@ -470,7 +470,7 @@ namespace OLMConverterWizard
 
                     if (givenName.Length > 0)
                     {
-                        givenName = givenName.Replace("&", "&amp;");
+                        givenName = givenName.Replace("]]>", "]]]]><![CDATA[>");
 
                         string toBegin = "<FIRSTNAME>";
 
@@ -486,7 +486,7 @@ namespace OLMConverterWizard
 
                         string replString = string.Empty;
 
-                        replString = toBegin + "<![CDATA[" + givenName + toend;
+                        replString = toBegin + "<![CDATA[" + givenName + "]]>" + toend;
 
                         text_ = text_.Insert(startIndex, replString);
 
@@ -505,7 +505,7 @@ namespace OLMConverterWizard
                     if (homefax.Length > 0)
                     {
 
-                        homefax = homefax.Replace("&", "&amp;");
+                        homefax = homefax.Replace("]]>", "]]]]><![CDATA[>");
 
                         string toBegin = "<HOMEFAX>";
 
@@ -521,7 +521,7 @@ namespace OLMConverterWizard
 
                         string replString = string.Empty;
 
-                        replString = toBegin + "<![CDATA[" + homefax + toend;
+                        replString = toBegin + "<![CDATA[" + homefax + "]]>" + toend;
 
                         text_ = text_.Insert(startIndex, replString);
                     }
@@ -538,7 +538,7 @@ namespace OLMConverterWizard
                     if (hometelephone.Length > 0)
                     {
 
-                        hometelephone = hometelephone.Replace("&", "&amp;");
+                        hometelephone = hometelephone.Replace("]]>", "]]]]><![CDATA[>");
 
                         string toBegin = "<HOMETELEPHONENUMBER>";
 
@@ -554,7 +554,7 @@ namespace OLMConverterWizard
 
                         string replString = string.Empty;
 
-                        replString = toBegin + "<![CDATA[" + hometelephone + toend;
+                        replString = toBegin + "<![CDATA[" + hometelephone + "]]>" + toend;
 
                         text_ = text_.Insert(startIndex, replString);
                     }
@@ -574,7 +574,7 @@ namespace OLMConverterWizard
                     {
 
 
-                        lastname = lastname.Replace("&", "&amp;");
+                        lastname = lastname.Replace("]]>", "]]]]><![CDATA[>");
 
                         string toBegin = "<LASTNAME>";
 
@@ -590,7 +590,7 @@ namespace OLMConverterWizard
 
                         string replString = string.Empty;
 
-                        replString = toBegin + "<![CDATA[" + lastname + toend;
+                        replString = toBegin + "<![CDATA[" + lastname + "]]>" + toend;
 
                         text_ = text_.Insert(startIndex, replString);
                     }

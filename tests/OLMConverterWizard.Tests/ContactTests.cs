@@ -28,7 +28,7 @@ namespace OLMConverterWizard.Tests
         const string MailOnly = "<contact><OPFContactCopyEmailAddressList><contactEmailAddress OPFContactEmailAddressAddress=\"cy@d.example\" OPFContactEmailAddressType=\"0\"/></OPFContactCopyEmailAddressList>"
             + "<OPFContactCopyNotesPlain>-</OPFContactCopyNotesPlain></contact>";
 
-        static string Export(int format)
+        static string Export(int format, bool asMessages = false)
         {
             string folder = Olm.NewFolder();
             string output = Olm.NewFolder();
@@ -39,6 +39,8 @@ namespace OLMConverterWizard.Tests
             {
                 window.ListSelectedPath = new List<string> { olm + "\\Local\\Address Book" };
                 window.Get<CheckBox>("chkContactsOnly").Checked = true;
+                window.Get<CheckBox>("cbxIncludeCSV").Checked = asMessages;
+                window.Get<TextBox>("txtDirLocation").Text = output;
                 window.Get<ComboBox>("com_Contacts").SelectedIndex = format;
                 window.ReadFolderStructure(2, null, output, olm, "");
             }
@@ -81,6 +83,17 @@ namespace OLMConverterWizard.Tests
             Assert.Equal("Springfield", Value("Business City"));
             Assert.Equal("555-0102", Value("Mobile Phone"));
             Assert.Equal("ann@acme.example", Value("E-mail Address"));
+            Assert.Contains("\"Likes tea & \"\"cake\"\"\"", lines[1]);
+        }
+
+        [Fact]
+        public void ContactsAsMessagesKeepEveryField()
+        {
+            string records = File.ReadAllText(Path.Combine(Export(0, asMessages: true), "outlook_sql.mdf"));
+            Assert.Contains("<ORG><![CDATA[Acme]]></ORG>", records);
+            Assert.Contains("<DEPARTMENT><![CDATA[Sales]]></DEPARTMENT>", records);
+            Assert.Contains("<REGION><![CDATA[IL]]></REGION>", records);
+            Assert.Contains("<COUNTRY><![CDATA[USA]]></COUNTRY>", records);
         }
 
         [Fact]

@@ -61,13 +61,25 @@ namespace OLMConverterWizard.Tests
         }
 
         [Fact]
+        public void MessageWithoutTimesIsStillConverted()
+        {
+            string work = Olm.NewFolder();
+            string item = Path.Combine(work, "item.xml");
+            File.WriteAllText(item, Olm.Message("Draft", "ann@b.example", new[] { "bob@c.example" }, "Not sent", sent: ""));
+            string eml = Path.Combine(work, "item.eml");
+            using (var window = new MainWindow())
+                window.Call("ConvertMessage", item, eml);
+            Assert.Equal("Draft", MimeMessage.Load(eml).Subject);
+        }
+
+        [Fact]
         public void MessageFilesFollowTheArchiveFolders()
         {
             string folder = Olm.NewFolder();
             string output = Olm.NewFolder();
             var files = new Dictionary<string, string>();
             Olm.AddMessages(files, Olm.Inbox,
-                Olm.Message("First", "ann@b.example|Ann Lee", new[] { "bob@c.example" }, "One"),
+                Olm.Message("First", "ann@b.example|Ann Lee", new[] { "bob@c.example" }, "One & more"),
                 Olm.Message("Second", "cy@c.example", new[] { "bob@c.example" }, "Two", cc: new[] { "dee@c.example" }));
             Olm.AddMessages(files, Olm.Sent, Olm.Message("Third", "bob@c.example", new[] { "ann@b.example" }, "Three"));
             Olm.AddMessages(files, "Local/com.microsoft.__Messages/Drafts", Olm.Message("Not picked", "bob@c.example", new[] { "ann@b.example" }, "-"));
@@ -84,6 +96,8 @@ namespace OLMConverterWizard.Tests
             Assert.Equal(2, inbox.Length);
             Assert.Contains(inbox, text => text.Contains("First") && text.Contains("ann@b.example") && text.Contains("Ann Lee") && text.Contains("bob@c.example") && text.Contains("One"));
             Assert.Contains(inbox, text => text.Contains("Second") && text.Contains("dee@c.example") && text.Contains("Two"));
+            foreach (string text in inbox)
+                new System.Xml.XmlDocument().LoadXml(text);
             Assert.Contains("Third", File.ReadAllText(Directory.GetFiles(Path.Combine(messages, "Sent Items")).Single()));
             Assert.False(Directory.Exists(Path.Combine(messages, "Drafts")));
         }

@@ -77,7 +77,14 @@ namespace OLMConverterWizard
         /// <param name="e"></param>
         private void btnBrowseOutput_Click(object sender, EventArgs e)
         {
-            LoadBaseFolder(sender, e);
+            try
+            {
+                LoadBaseFolder(sender, e);
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message, strCommonForMsgBoxes, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            }
         }
         #endregion
 
@@ -583,8 +590,8 @@ namespace OLMConverterWizard
                     com_outlook_version.Visible = false;
                     label_OutlookVersion.Visible = false;
                     string defaultPath =
-                        Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                    defaultPath += "\\Local\\Temp";
+                        Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+                    defaultPath += "\\Temp";
                     bool exists = System.IO.Directory.Exists(defaultPath);
                     if (exists == false)
                     {

@@ -100,6 +100,7 @@ namespace OLMConverterWizard
 			value = value.Replace('/', '_');
 			value = value.Replace('\t', '_');
 			value = value.Replace('\n', '_');
+			value = value.Replace('\r', '_');
 			return value;
 		}
 	}

@@ -633,9 +633,10 @@ namespace OLMConverterWizard
 											}
 											else
 											{
+												FileStream objReadStream = null;
 												try
 												{
-													FileStream objReadStream = new FileStream(mboxFilePath, FileMode.Open, FileAccess.Read);
+													objReadStream = new FileStream(mboxFilePath, FileMode.Open, FileAccess.Read);
 													MboxrdStorageReader objMboxReader = new MboxrdStorageReader(objReadStream, false);
 													totalItemExist = objMboxReader.GetTotalItemsCount();
 													if (objReadStream != null)
@@ -651,6 +652,8 @@ namespace OLMConverterWizard
 												}
 												catch
 												{
+													if (objReadStream != null)
+														objReadStream.Close();
 												}
 
 												objMboxStream = new FileStream(mboxFilePath, FileMode.Append, FileAccess.Write);
@@ -743,9 +746,10 @@ namespace OLMConverterWizard
 										{
 										}
 
+										FileStream objReadStream = null;
 										try
 										{
-											FileStream objReadStream = new FileStream(strMboxFilePath, FileMode.Open, FileAccess.Read);
+											objReadStream = new FileStream(strMboxFilePath, FileMode.Open, FileAccess.Read);
 											MboxrdStorageReader objMboxReader = new MboxrdStorageReader(objReadStream, false);
 											totalItemExist = objMboxReader.GetTotalItemsCount();
 											if (objReadStream != null)
@@ -761,6 +765,8 @@ namespace OLMConverterWizard
 										}
 										catch
 										{
+											if (objReadStream != null)
+												objReadStream.Close();
 										}
 
 										objMboxStream = new FileStream(strMboxFilePath, FileMode.Append, FileAccess.Write);
@@ -819,6 +825,7 @@ namespace OLMConverterWizard
 													string strAttachmentName = zipEntry.Name.Substring(iNamePos + 1);
 													strAttachmentName = strAttachmentName.Replace('<', '_');
 													strAttachmentName = strAttachmentName.Replace('>', '_');
+													strAttachmentName = strAttachmentName.Replace('\\', '_');
 
 													string strAttachmentPath = strDataFilePath + StringTable.Get(1451) + strAttachmentName;
 													if (File.Exists(strAttachmentPath))
@@ -889,7 +896,10 @@ namespace OLMConverterWizard
 											{
 												ConvertMessage(strItemFile, strEmlFile);
 												if (this.bSkipCurrentItem)
+												{
+													zipEntry = zipInputStream.GetNextEntry();
 													continue;
+												}
 											}
 											else
 											{
@@ -912,6 +922,7 @@ namespace OLMConverterWizard
 
 												if (File.Exists(strEmlFile))
 												{
+													XmlTextReader objXmlReader = null;
 													try
 													{
 														string strOtherPhone = string.Empty;
@@ -947,7 +958,7 @@ namespace OLMConverterWizard
 														string strBirthday = string.Empty;
 														string strCharSet = string.Empty;
 
-														XmlTextReader objXmlReader = new XmlTextReader(strEmlFile);
+														objXmlReader = new XmlTextReader(strEmlFile);
 														objXmlReader.XmlResolver = null;
 														string strCurrentTag = string.Empty;
 														bool blStopReading = false;
@@ -1763,7 +1774,7 @@ namespace OLMConverterWizard
 																						{
 																							sb.Append(StringTable.Get(17327));
 																							sb.Append(StringTable.Get(17505));
-																							sb.Append(arrContactRows[iRow, 0] + arrContactRows[iRow, 1]);
+																							sb.Append(arrContactRows[iRow, 0] + System.Net.WebUtility.HtmlEncode(arrContactRows[iRow, 1]));
 																							sb.Append(StringTable.Get(17563));
 																							sb.Append(StringTable.Get(17494));
 																						}
@@ -1933,6 +1944,8 @@ namespace OLMConverterWizard
 													}
 													catch
 													{
+														if (objXmlReader != null)
+															objXmlReader.Close();
 													}
 												}
 												#endregion
@@ -2417,6 +2430,7 @@ namespace OLMConverterWizard
 							}
 						}
 					}
+					zipFile.Close();
 					fileStream.Close();
 				}
 				catch
