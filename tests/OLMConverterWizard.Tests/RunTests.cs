@@ -111,6 +111,27 @@ namespace OLMConverterWizard.Tests
         }
 
         [Fact]
+        public void FailedSignInDropsTheEarlierClient()
+        {
+            string server = Olm.NewFolder();
+            using (MainWindow window = Olm.Window())
+            {
+                window.Client = Aspose.Email.Clients.Exchange.WebService.EWSClient.GetEWSClient("https://outlook.office365.com/EWS/Exchange.asmx",
+                    new System.Net.NetworkCredential("ann@b.example", "secret"));
+                // The mailbox store can't be reached now: its folder is a file.
+                File.WriteAllText(Path.Combine(server, "down"), "");
+                System.Environment.SetEnvironmentVariable("OLMWIZARD_EXCHANGE_DIR", Path.Combine(server, "down"));
+                window.Get<TextBox>("c74a5c825bc1b01b89189c6428ea64481").Text = "bob@c.example";
+                window.Get<TextBox>("cb2b7640e2f4ab77266035f1adb92a17f").Text = "secret";
+                var shown = new List<string>();
+                using (Olm.CloseMessageBoxes(shown))
+                    window.Call("Office365Option");
+                Assert.Null(window.Client);
+                Assert.Single(shown);
+            }
+        }
+
+        [Fact]
         public void ClosingWaitsForTheRunAndAsksOtherwise()
         {
             using (MainWindow window = Olm.Window())
