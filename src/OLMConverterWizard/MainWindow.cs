@@ -317,12 +317,9 @@ namespace OLMConverterWizard
                 catch
                 {
                     Client = null;
-                    if (Client == null)
-                    {
-                        MessageBox.Show("Unable to connect to the mailbox.", strCommonForMsgBoxes, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                        StartMe();
-                        return;
-                    }
+                    MessageBox.Show("Unable to connect to the mailbox.", strCommonForMsgBoxes, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    StartMe();
+                    return;
                 }
 
                 StartConversion();

@@ -703,14 +703,12 @@ namespace OLMConverterWizard
             {
                 if (dateSent.Length > 0)
                 {
-                    TimeZone local = TimeZone.CurrentTimeZone;
                     TimeZoneInfo tz = TimeZoneInfo.Local;
                     DateTime datesent = TimeZoneInfo.ConvertTimeFromUtc(Convert.ToDateTime(dateSent), tz);
                     msg.Date = datesent;
                 }
                 else
                 {
-                    TimeZone local = TimeZone.CurrentTimeZone;
                     TimeZoneInfo tz = TimeZoneInfo.Local;
                     DateTime datesent = TimeZoneInfo.ConvertTimeFromUtc(Convert.ToDateTime(emailDate), tz);
                     msg.Date = datesent;
