@@ -251,6 +251,11 @@ namespace OLMConverterWizard
             }
             catch (Exception exception)
             {
+                if (pstStorage != null)
+                {
+                    pstStorage.Dispose();
+                    pstStorage = null;
+                }
                 MessageBox.Show(exception.Message, strCommonForMsgBoxes);
             }
             StartMe();

@@ -161,7 +161,13 @@ namespace OLMConverterWizard
                         strOlmFile = strFile.ToString().Substring(iFound + 1);
                     }
 
-                    String[] folderFiles = Directory.GetFiles(strFile, "*.*", SearchOption.AllDirectories);
+                    String[] folderFiles = new String[0];
+                    try
+                    {
+                        folderFiles = Directory.GetFiles(strFile, "*.*", SearchOption.AllDirectories);
+                    }
+                    catch
+                    { }
                     if (folderFiles.Length > 0)
                     {
                         bool bOlmFileExist = false;
@@ -425,7 +431,8 @@ namespace OLMConverterWizard
             }
             catch (System.Exception ex)
             {
-
+                TopMostMessageBox.Show(ex.Message, strCommonForMsgBoxes);
+                WorkerDisableControols();
             }
         }
         #endregion

@@ -210,7 +210,7 @@ namespace OLMConverterWizard
 
                     //Replace the new information
                     strNodeInfo = "";
-                    string strSentOn = msg.DeliveryTime.Year.ToString() + "-" + msg.DeliveryTime.Month.ToString() + "-" + msg.DeliveryTime.Day.ToString() + "T" + msg.DeliveryTime.Hour.ToString() + ":" + msg.DeliveryTime.Minute.ToString() + ":" + msg.DeliveryTime.Second.ToString();
+                    string strSentOn = msg.DeliveryTime.ToString("s");
                     strNodeInfo = strTokenStartSentOn + strSentOn + strTokenEndSentOn;
                     strMsgContent = strMsgContent.Insert(strTokenStart, strNodeInfo);
                 }
@@ -230,7 +230,7 @@ namespace OLMConverterWizard
 
                     //Replace the new information
                     strNodeInfo = "";
-                    string strSentOn = msg.DeliveryTime.Year.ToString() + "-" + msg.DeliveryTime.Month.ToString() + "-" + msg.DeliveryTime.Day.ToString() + "T" + msg.DeliveryTime.Hour.ToString() + ":" + msg.DeliveryTime.Minute.ToString() + ":" + msg.DeliveryTime.Second.ToString();
+                    string strSentOn = msg.DeliveryTime.ToString("s");
                     strNodeInfo = strTokenStartSentOn + strSentOn + strTokenEndSentOn;
                     strMsgContent = strMsgContent.Insert(strTokenStart, strNodeInfo);
                 }
@@ -250,7 +250,7 @@ namespace OLMConverterWizard
 
                     //Replace the new information
                     strNodeInfo = "";
-                    string strSentOn = msg.DeliveryTime.Year.ToString() + "-" + msg.DeliveryTime.Month.ToString() + "-" + msg.DeliveryTime.Day.ToString() + "T" + msg.DeliveryTime.Hour.ToString() + ":" + msg.DeliveryTime.Minute.ToString() + ":" + msg.DeliveryTime.Second.ToString();
+                    string strSentOn = msg.DeliveryTime.ToString("s");
                     strNodeInfo = strTokenStartSentOn + strSentOn + strTokenEndSentOn;
                     strMsgContent = strMsgContent.Insert(strTokenStart, strNodeInfo);
                 }

@@ -96,7 +96,7 @@ namespace OLMConverterWizard
 
                                                         if (toEmails.Length > 0)
                                                         {
-                                                            toEmails += "\n\n";
+                                                            toEmails += ", ";
                                                         }
                                                         if (Seconds.Length > 0)
                                                         {
@@ -173,7 +173,7 @@ namespace OLMConverterWizard
 
                                                         if (bccEmails.Length > 0)
                                                         {
-                                                            bccEmails += "\n\n";
+                                                            bccEmails += ", ";
                                                         }
                                                         if (Seconds.Length > 0)
                                                         {
@@ -250,7 +250,7 @@ namespace OLMConverterWizard
 
                                                         if (ccEmails.Length > 0)
                                                         {
-                                                            ccEmails += "\n\n";
+                                                            ccEmails += ", ";
                                                         }
                                                         if (Seconds.Length > 0)
                                                         {

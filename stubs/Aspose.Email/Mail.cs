@@ -292,7 +292,7 @@ namespace Aspose.Email
         /// <summary>Appends an address.</summary>
         public void Add(MailAddress address) { if (address != null) Items.Add(address); }
 
-        /// <summary>Parses a list separated by ',', ';' or line breaks; empty and unparsable entries are skipped
+        /// <summary>Parses a list separated by ',' or ';'; empty and unparsable entries are skipped
         /// (FormatException when a non-empty text holds no address at all).</summary>
         public static implicit operator MailAddressCollection(string s)
         {
@@ -307,7 +307,7 @@ namespace Aspose.Email
         /// <summary>The addresses joined with ", ".</summary>
         public override string ToString() => string.Join(", ", Items.Select(a => a.ToString()));
 
-        // Splits on ',', ';', CR and LF outside quotes and angle brackets.
+        // Splits on ',' and ';' outside quotes and angle brackets.
         private static IEnumerable<string> SplitList(string s)
         {
             var sb = new StringBuilder();
@@ -319,7 +319,7 @@ namespace Aspose.Email
                 if (c == '"' && !angle) quoted = !quoted;
                 else if (c == '<' && !quoted) angle = true;
                 else if (c == '>' && !quoted) angle = false;
-                else if (!quoted && !angle && (c == ',' || c == ';' || c == '\n' || c == '\r'))
+                else if (!quoted && !angle && (c == ',' || c == ';'))
                 {
                     if (sb.ToString().Trim().Length > 0) yield return sb.ToString().Trim();
                     sb.Clear();

@@ -97,7 +97,10 @@ namespace OLMConverterWizard.Tests
             Assert.Contains(inbox, text => text.Contains("First") && text.Contains("ann@b.example") && text.Contains("Ann Lee") && text.Contains("bob@c.example") && text.Contains("One"));
             Assert.Contains(inbox, text => text.Contains("Second") && text.Contains("dee@c.example") && text.Contains("Two"));
             foreach (string text in inbox)
+            {
                 new System.Xml.XmlDocument().LoadXml(text);
+                Assert.Matches(@"<SentOn [^>]*>\d{4}-\d\d-\d\dT\d\d:\d\d:\d\d</SentOn>", text);
+            }
             Assert.Contains("Third", File.ReadAllText(Directory.GetFiles(Path.Combine(messages, "Sent Items")).Single()));
             Assert.False(Directory.Exists(Path.Combine(messages, "Drafts")));
         }

@@ -91,5 +91,20 @@ namespace OLMConverterWizard.Tests
                 Assert.True(node.NodeFont.Bold);
             }
         }
+
+        [Fact]
+        public void ChosenArchiveThatCannotBeOpenedIsShownAndTheTreeIsReady()
+        {
+            string folder = Olm.NewFolder();
+            using (MainWindow window = Olm.Window())
+            {
+                window.Set("bTxtBrowse", true);
+                window.Get<OpenFileDialog>("openFileDialog1").FileName = Path.Combine(folder, "gone.olm");
+                var shown = new List<string>();
+                using (Olm.CloseMessageBoxes(shown))
+                    Assert.True(Scan(window, folder).Nodes[0].IsExpanded);
+                Assert.Single(shown);
+            }
+        }
     }
 }

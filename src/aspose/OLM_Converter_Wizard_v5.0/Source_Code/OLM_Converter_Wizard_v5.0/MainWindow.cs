@@ -1403,6 +1403,7 @@ namespace OLMConverterWizard
 																					string strTempVcf = c8ceee5a43ebf4268f509121fde0d811c + StringTable.Get(16780) + StringTable.Get(13825);
 																					if (File.Exists(strTempVcf))
 																						File.Delete(strTempVcf);
+																					strVCard += StringTable.Get(16509);
 																					File.WriteAllBytes(strTempVcf, Encoding.UTF8.GetBytes(strVCard));
 
 																					if (File.Exists(strTempVcf))
