@@ -21,7 +21,7 @@ namespace OLMConverterWizard
             using (BinaryWriter writer = new BinaryWriter(fs1))
             {
                 string matchExpression = "<vCard SchemaVersion=\"2.0\" >";
-                matchExpression = matchExpression + c84f38f103739cec7b4a941add86b99e3 + "<N>" + "</N>";
+                matchExpression = matchExpression + iContactCount + "<N>" + "</N>";
                 writer.Write(Encoding.UTF8.GetBytes(matchExpression));
                 while (true)
                 {
@@ -607,14 +607,14 @@ namespace OLMConverterWizard
                     {
                         File.WriteAllBytes(pstPath, Encoding.UTF8.GetBytes(text_));
 
-                        c84f38f103739cec7b4a941add86b99e3++;
+                        iContactCount++;
                     }
 
                     else
                     {
                         File.AppendAllText(pstPath, text_);
 
-                        c84f38f103739cec7b4a941add86b99e3++;
+                        iContactCount++;
                     }
 
                 }

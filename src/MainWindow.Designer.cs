@@ -8,14 +8,14 @@ namespace OLMConverterWizard
         private System.Windows.Forms.Button cmdRefresh;
         private System.Windows.Forms.PictureBox pictureBox13;
         private System.Windows.Forms.ComboBox cmbEmailType;
-        private System.Windows.Forms.ComboBox c92ad6ca637077dc3eb44dbe260114aec;
+        private System.Windows.Forms.ComboBox cmbFileNaming;
         private System.Windows.Forms.ComboBox com_Contacts;
         private System.Windows.Forms.Label lbl_TPMsg;
         private System.Windows.Forms.TextBox txtDirLocation;
         private System.Windows.Forms.Button btnBrowseOutput;
         private System.Windows.Forms.CheckBox ge_chkCreatePstFolder;
-        private System.Windows.Forms.CheckBox cce7d5944318d40e9b297c5c1185985cb;
-        private System.Windows.Forms.CheckBox c9a21c9646540ddaf161f629c01d03733;
+        private System.Windows.Forms.CheckBox chkDatedFolder;
+        private System.Windows.Forms.CheckBox chkDatedFolderHidden;
         private System.Windows.Forms.CheckBox chkContactsOnly;
         private System.Windows.Forms.CheckBox chkCalendarOnly;
         private System.Windows.Forms.CheckBox chkSingleContactFile;
@@ -23,25 +23,25 @@ namespace OLMConverterWizard
         private System.Windows.Forms.CheckBox cbxRemoveChars;
         private System.Windows.Forms.Label label_OutlookVersion;
         private System.Windows.Forms.ComboBox com_outlook_version;
-        private System.Windows.Forms.Label cdf10259b9543d07e6553eacd92067f4b;
-        private System.Windows.Forms.TextBox c74a5c825bc1b01b89189c6428ea64481;
-        private System.Windows.Forms.Label ce68cfeceeadcfda4d8b58bffd6adc4fd;
-        private System.Windows.Forms.TextBox cb2b7640e2f4ab77266035f1adb92a17f;
-        private System.Windows.Forms.Label c1b64bf5eb2a1bf520d546ade43a4b985;
-        private System.Windows.Forms.ComboBox cf6113c073cc5da6951873a0339da273c;
-        private System.Windows.Forms.Label c64bc6ae351ac32878b21edfe8122eb89;
-        private System.Windows.Forms.Label ce3145bea359ee497a67130557d853774;
-        private System.Windows.Forms.Label c763e12a2fe85938f792b8d10e825292a;
-        private System.Windows.Forms.Label c4710243bed6819e6de58e64f0415d534;
+        private System.Windows.Forms.Label lblUserName;
+        private System.Windows.Forms.TextBox txtUserName;
+        private System.Windows.Forms.Label lblPassword;
+        private System.Windows.Forms.TextBox txtPassword;
+        private System.Windows.Forms.Label lblItems;
+        private System.Windows.Forms.ComboBox cmbItems;
+        private System.Windows.Forms.Label lblItemsNote;
+        private System.Windows.Forms.Label lblDestination;
+        private System.Windows.Forms.Label lblDestinationNote;
+        private System.Windows.Forms.Label lblDatedFolder;
         private System.Windows.Forms.Label lbl_ConsolidatePst;
         private System.Windows.Forms.Label lbl_SeparatePst;
         private System.Windows.Forms.Label lbl_OutlookCommands;
         private System.Windows.Forms.LinkLabel more_tp_options_linkLabel;
         private System.Windows.Forms.Button btn_preview;
-        private System.Windows.Forms.Button c2cc4478c3be07ab8750c957b44ef976c;
+        private System.Windows.Forms.Button btnCvt_ImportOLM;
         private System.Windows.Forms.Panel panelProgress;
         private System.Windows.Forms.Label lblProgressStatus;
-        private System.Windows.Forms.Label cbaab51e0b32be8f7fdce5bb85393e937;
+        private System.Windows.Forms.Label lblCurrentFile;
         private System.Windows.Forms.PictureBox pictureBox10;
         private System.Windows.Forms.ComboBox cboFolderType;
         private System.Windows.Forms.CheckBox myepoche;
@@ -52,8 +52,6 @@ namespace OLMConverterWizard
         private System.Windows.Forms.CheckBox checBx1;
         private System.Windows.Forms.ComboBox cmbDel;
         private System.Windows.Forms.OpenFileDialog fileopenDialog;
-        private System.Windows.Forms.FolderBrowserDialog c79ed35216569266a4c7b1858a6711263;
-        private System.Windows.Forms.SaveFileDialog cf8d44c12a49b8de3463008bfe92a0cfe;
 
         #endregion Controls
 
@@ -93,15 +91,15 @@ namespace OLMConverterWizard
             this.pictureBox13 = new System.Windows.Forms.PictureBox();
             this.panel1 = new System.Windows.Forms.Panel();
             this.cmbEmailType = new System.Windows.Forms.ComboBox();
-            this.c92ad6ca637077dc3eb44dbe260114aec = new System.Windows.Forms.ComboBox();
+            this.cmbFileNaming = new System.Windows.Forms.ComboBox();
             this.com_Contacts = new System.Windows.Forms.ComboBox();
             this.lbl_TPMsg = new System.Windows.Forms.Label();
             this.txtDirLocation = new System.Windows.Forms.TextBox();
             this.btnBrowseOutput = new System.Windows.Forms.Button();
             this.checkBox2 = new System.Windows.Forms.CheckBox();
             this.ge_chkCreatePstFolder = new System.Windows.Forms.CheckBox();
-            this.cce7d5944318d40e9b297c5c1185985cb = new System.Windows.Forms.CheckBox();
-            this.c9a21c9646540ddaf161f629c01d03733 = new System.Windows.Forms.CheckBox();
+            this.chkDatedFolder = new System.Windows.Forms.CheckBox();
+            this.chkDatedFolderHidden = new System.Windows.Forms.CheckBox();
             this.chkContactsOnly = new System.Windows.Forms.CheckBox();
             this.chkCalendarOnly = new System.Windows.Forms.CheckBox();
             this.chkSingleContactFile = new System.Windows.Forms.CheckBox();
@@ -109,26 +107,26 @@ namespace OLMConverterWizard
             this.cbxRemoveChars = new System.Windows.Forms.CheckBox();
             this.label_OutlookVersion = new System.Windows.Forms.Label();
             this.com_outlook_version = new System.Windows.Forms.ComboBox();
-            this.cdf10259b9543d07e6553eacd92067f4b = new System.Windows.Forms.Label();
-            this.c74a5c825bc1b01b89189c6428ea64481 = new System.Windows.Forms.TextBox();
-            this.ce68cfeceeadcfda4d8b58bffd6adc4fd = new System.Windows.Forms.Label();
-            this.cb2b7640e2f4ab77266035f1adb92a17f = new System.Windows.Forms.TextBox();
-            this.c1b64bf5eb2a1bf520d546ade43a4b985 = new System.Windows.Forms.Label();
-            this.cf6113c073cc5da6951873a0339da273c = new System.Windows.Forms.ComboBox();
-            this.c64bc6ae351ac32878b21edfe8122eb89 = new System.Windows.Forms.Label();
-            this.ce3145bea359ee497a67130557d853774 = new System.Windows.Forms.Label();
-            this.c763e12a2fe85938f792b8d10e825292a = new System.Windows.Forms.Label();
-            this.c4710243bed6819e6de58e64f0415d534 = new System.Windows.Forms.Label();
+            this.lblUserName = new System.Windows.Forms.Label();
+            this.txtUserName = new System.Windows.Forms.TextBox();
+            this.lblPassword = new System.Windows.Forms.Label();
+            this.txtPassword = new System.Windows.Forms.TextBox();
+            this.lblItems = new System.Windows.Forms.Label();
+            this.cmbItems = new System.Windows.Forms.ComboBox();
+            this.lblItemsNote = new System.Windows.Forms.Label();
+            this.lblDestination = new System.Windows.Forms.Label();
+            this.lblDestinationNote = new System.Windows.Forms.Label();
+            this.lblDatedFolder = new System.Windows.Forms.Label();
             this.lbl_ConsolidatePst = new System.Windows.Forms.Label();
             this.lbl_SeparatePst = new System.Windows.Forms.Label();
             this.lbl_OutlookCommands = new System.Windows.Forms.Label();
             this.more_tp_options_linkLabel = new System.Windows.Forms.LinkLabel();
             this.btn_preview = new System.Windows.Forms.Button();
-            this.c2cc4478c3be07ab8750c957b44ef976c = new System.Windows.Forms.Button();
+            this.btnCvt_ImportOLM = new System.Windows.Forms.Button();
             this.panelProgress = new System.Windows.Forms.Panel();
             this.pbarProgress = new System.Windows.Forms.ProgressBar();
             this.lblProgressStatus = new System.Windows.Forms.Label();
-            this.cbaab51e0b32be8f7fdce5bb85393e937 = new System.Windows.Forms.Label();
+            this.lblCurrentFile = new System.Windows.Forms.Label();
             this.textBox1 = new System.Windows.Forms.TextBox();
             this.textBox2 = new System.Windows.Forms.TextBox();
             this.label11 = new System.Windows.Forms.Label();
@@ -147,8 +145,8 @@ namespace OLMConverterWizard
             this.cmbDel = new System.Windows.Forms.ComboBox();
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
             this.fileopenDialog = new System.Windows.Forms.OpenFileDialog();
-            this.c79ed35216569266a4c7b1858a6711263 = new System.Windows.Forms.FolderBrowserDialog();
-            this.cf8d44c12a49b8de3463008bfe92a0cfe = new System.Windows.Forms.SaveFileDialog();
+            this.folderBrowserDialog1 = new System.Windows.Forms.FolderBrowserDialog();
+            this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
             this.backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
             this.backgroundWorker2 = new System.ComponentModel.BackgroundWorker();
             this.SuspendLayout();
@@ -385,14 +383,14 @@ namespace OLMConverterWizard
             this.cmbEmailType.SelectedIndexChanged += new System.EventHandler(this.cmbEmailType_SelectedIndexChanged);
             this.panel1.Controls.Add(this.cmbEmailType);
             //
-            // c92ad6ca637077dc3eb44dbe260114aec
+            // cmbFileNaming
             //
-            this.c92ad6ca637077dc3eb44dbe260114aec.Location = new System.Drawing.Point(208, 0);
-            this.c92ad6ca637077dc3eb44dbe260114aec.Size = new System.Drawing.Size(200, 21);
-            this.c92ad6ca637077dc3eb44dbe260114aec.Name = "c92ad6ca637077dc3eb44dbe260114aec";
-            this.c92ad6ca637077dc3eb44dbe260114aec.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.c92ad6ca637077dc3eb44dbe260114aec.Items.AddRange(new object[] { "Subject_Day-Month-Year", "Sender_Subject_Year-Month-Day", "Sender_Subject_Day-Month-Year", "Day-Month-Year_Sender_Subject", "Year-Month-Day Hour_Min_Sec_Sender_Subject", "Year-Month-Day-HourMin", "Sender_Year-Month-Day-HourMin", "Month-Day-Year_Subject_Sender", "Year-Month-Day_Sender_Subject", "Number" });
-            this.panel1.Controls.Add(this.c92ad6ca637077dc3eb44dbe260114aec);
+            this.cmbFileNaming.Location = new System.Drawing.Point(208, 0);
+            this.cmbFileNaming.Size = new System.Drawing.Size(200, 21);
+            this.cmbFileNaming.Name = "cmbFileNaming";
+            this.cmbFileNaming.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbFileNaming.Items.AddRange(new object[] { "Subject_Day-Month-Year", "Sender_Subject_Year-Month-Day", "Sender_Subject_Day-Month-Year", "Day-Month-Year_Sender_Subject", "Year-Month-Day Hour_Min_Sec_Sender_Subject", "Year-Month-Day-HourMin", "Sender_Year-Month-Day-HourMin", "Month-Day-Year_Subject_Sender", "Year-Month-Day_Sender_Subject", "Number" });
+            this.panel1.Controls.Add(this.cmbFileNaming);
             //
             // com_Contacts
             //
@@ -445,22 +443,22 @@ namespace OLMConverterWizard
             this.ge_chkCreatePstFolder.Text = "One PST file a day";
             this.panel1.Controls.Add(this.ge_chkCreatePstFolder);
             //
-            // cce7d5944318d40e9b297c5c1185985cb
+            // chkDatedFolder
             //
-            this.cce7d5944318d40e9b297c5c1185985cb.Location = new System.Drawing.Point(416, 58);
-            this.cce7d5944318d40e9b297c5c1185985cb.Size = new System.Drawing.Size(188, 20);
-            this.cce7d5944318d40e9b297c5c1185985cb.Name = "cce7d5944318d40e9b297c5c1185985cb";
-            this.cce7d5944318d40e9b297c5c1185985cb.Text = "Save in a new dated folder";
-            this.panel1.Controls.Add(this.cce7d5944318d40e9b297c5c1185985cb);
+            this.chkDatedFolder.Location = new System.Drawing.Point(416, 58);
+            this.chkDatedFolder.Size = new System.Drawing.Size(188, 20);
+            this.chkDatedFolder.Name = "chkDatedFolder";
+            this.chkDatedFolder.Text = "Save in a new dated folder";
+            this.panel1.Controls.Add(this.chkDatedFolder);
             //
-            // c9a21c9646540ddaf161f629c01d03733
+            // chkDatedFolderHidden
             //
-            this.c9a21c9646540ddaf161f629c01d03733.Location = new System.Drawing.Point(416, 58);
-            this.c9a21c9646540ddaf161f629c01d03733.Size = new System.Drawing.Size(188, 20);
-            this.c9a21c9646540ddaf161f629c01d03733.Name = "c9a21c9646540ddaf161f629c01d03733";
-            this.c9a21c9646540ddaf161f629c01d03733.Text = "Save in a new dated folder";
-            this.c9a21c9646540ddaf161f629c01d03733.Visible = false;
-            this.panel1.Controls.Add(this.c9a21c9646540ddaf161f629c01d03733);
+            this.chkDatedFolderHidden.Location = new System.Drawing.Point(416, 58);
+            this.chkDatedFolderHidden.Size = new System.Drawing.Size(188, 20);
+            this.chkDatedFolderHidden.Name = "chkDatedFolderHidden";
+            this.chkDatedFolderHidden.Text = "Save in a new dated folder";
+            this.chkDatedFolderHidden.Visible = false;
+            this.panel1.Controls.Add(this.chkDatedFolderHidden);
             //
             // chkContactsOnly
             //
@@ -520,81 +518,81 @@ namespace OLMConverterWizard
             this.com_outlook_version.SelectedIndexChanged += new System.EventHandler(this.com_outlook_version_SelectedIndexChanged);
             this.panel1.Controls.Add(this.com_outlook_version);
             //
-            // cdf10259b9543d07e6553eacd92067f4b
+            // lblUserName
             //
-            this.cdf10259b9543d07e6553eacd92067f4b.Location = new System.Drawing.Point(0, 143);
-            this.cdf10259b9543d07e6553eacd92067f4b.Size = new System.Drawing.Size(130, 16);
-            this.cdf10259b9543d07e6553eacd92067f4b.Name = "cdf10259b9543d07e6553eacd92067f4b";
-            this.cdf10259b9543d07e6553eacd92067f4b.Text = "Office 365 user name:";
-            this.panel1.Controls.Add(this.cdf10259b9543d07e6553eacd92067f4b);
+            this.lblUserName.Location = new System.Drawing.Point(0, 143);
+            this.lblUserName.Size = new System.Drawing.Size(130, 16);
+            this.lblUserName.Name = "lblUserName";
+            this.lblUserName.Text = "Office 365 user name:";
+            this.panel1.Controls.Add(this.lblUserName);
             //
-            // c74a5c825bc1b01b89189c6428ea64481
+            // txtUserName
             //
-            this.c74a5c825bc1b01b89189c6428ea64481.Location = new System.Drawing.Point(134, 140);
-            this.c74a5c825bc1b01b89189c6428ea64481.Size = new System.Drawing.Size(170, 20);
-            this.c74a5c825bc1b01b89189c6428ea64481.Name = "c74a5c825bc1b01b89189c6428ea64481";
-            this.panel1.Controls.Add(this.c74a5c825bc1b01b89189c6428ea64481);
+            this.txtUserName.Location = new System.Drawing.Point(134, 140);
+            this.txtUserName.Size = new System.Drawing.Size(170, 20);
+            this.txtUserName.Name = "txtUserName";
+            this.panel1.Controls.Add(this.txtUserName);
             //
-            // ce68cfeceeadcfda4d8b58bffd6adc4fd
+            // lblPassword
             //
-            this.ce68cfeceeadcfda4d8b58bffd6adc4fd.Location = new System.Drawing.Point(312, 143);
-            this.ce68cfeceeadcfda4d8b58bffd6adc4fd.Size = new System.Drawing.Size(70, 16);
-            this.ce68cfeceeadcfda4d8b58bffd6adc4fd.Name = "ce68cfeceeadcfda4d8b58bffd6adc4fd";
-            this.ce68cfeceeadcfda4d8b58bffd6adc4fd.Text = "Password:";
-            this.panel1.Controls.Add(this.ce68cfeceeadcfda4d8b58bffd6adc4fd);
+            this.lblPassword.Location = new System.Drawing.Point(312, 143);
+            this.lblPassword.Size = new System.Drawing.Size(70, 16);
+            this.lblPassword.Name = "lblPassword";
+            this.lblPassword.Text = "Password:";
+            this.panel1.Controls.Add(this.lblPassword);
             //
-            // cb2b7640e2f4ab77266035f1adb92a17f
+            // txtPassword
             //
-            this.cb2b7640e2f4ab77266035f1adb92a17f.Location = new System.Drawing.Point(386, 140);
-            this.cb2b7640e2f4ab77266035f1adb92a17f.Size = new System.Drawing.Size(170, 20);
-            this.cb2b7640e2f4ab77266035f1adb92a17f.Name = "cb2b7640e2f4ab77266035f1adb92a17f";
-            this.cb2b7640e2f4ab77266035f1adb92a17f.PasswordChar = '*';
-            this.panel1.Controls.Add(this.cb2b7640e2f4ab77266035f1adb92a17f);
+            this.txtPassword.Location = new System.Drawing.Point(386, 140);
+            this.txtPassword.Size = new System.Drawing.Size(170, 20);
+            this.txtPassword.Name = "txtPassword";
+            this.txtPassword.PasswordChar = '*';
+            this.panel1.Controls.Add(this.txtPassword);
             //
-            // c1b64bf5eb2a1bf520d546ade43a4b985
+            // lblItems
             //
-            this.c1b64bf5eb2a1bf520d546ade43a4b985.Location = new System.Drawing.Point(0, 173);
-            this.c1b64bf5eb2a1bf520d546ade43a4b985.Size = new System.Drawing.Size(60, 16);
-            this.c1b64bf5eb2a1bf520d546ade43a4b985.Name = "c1b64bf5eb2a1bf520d546ade43a4b985";
-            this.c1b64bf5eb2a1bf520d546ade43a4b985.Text = "Items:";
-            this.panel1.Controls.Add(this.c1b64bf5eb2a1bf520d546ade43a4b985);
+            this.lblItems.Location = new System.Drawing.Point(0, 173);
+            this.lblItems.Size = new System.Drawing.Size(60, 16);
+            this.lblItems.Name = "lblItems";
+            this.lblItems.Text = "Items:";
+            this.panel1.Controls.Add(this.lblItems);
             //
-            // cf6113c073cc5da6951873a0339da273c
+            // cmbItems
             //
-            this.cf6113c073cc5da6951873a0339da273c.Location = new System.Drawing.Point(64, 170);
-            this.cf6113c073cc5da6951873a0339da273c.Size = new System.Drawing.Size(140, 21);
-            this.cf6113c073cc5da6951873a0339da273c.Name = "cf6113c073cc5da6951873a0339da273c";
-            this.cf6113c073cc5da6951873a0339da273c.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cf6113c073cc5da6951873a0339da273c.Items.AddRange(new object[] { "All items" });
-            this.panel1.Controls.Add(this.cf6113c073cc5da6951873a0339da273c);
+            this.cmbItems.Location = new System.Drawing.Point(64, 170);
+            this.cmbItems.Size = new System.Drawing.Size(140, 21);
+            this.cmbItems.Name = "cmbItems";
+            this.cmbItems.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbItems.Items.AddRange(new object[] { "All items" });
+            this.panel1.Controls.Add(this.cmbItems);
             //
-            // c64bc6ae351ac32878b21edfe8122eb89
+            // lblItemsNote
             //
-            this.c64bc6ae351ac32878b21edfe8122eb89.Location = new System.Drawing.Point(208, 173);
-            this.c64bc6ae351ac32878b21edfe8122eb89.Size = new System.Drawing.Size(0, 16);
-            this.c64bc6ae351ac32878b21edfe8122eb89.Name = "c64bc6ae351ac32878b21edfe8122eb89";
-            this.panel1.Controls.Add(this.c64bc6ae351ac32878b21edfe8122eb89);
+            this.lblItemsNote.Location = new System.Drawing.Point(208, 173);
+            this.lblItemsNote.Size = new System.Drawing.Size(0, 16);
+            this.lblItemsNote.Name = "lblItemsNote";
+            this.panel1.Controls.Add(this.lblItemsNote);
             //
-            // ce3145bea359ee497a67130557d853774
+            // lblDestination
             //
-            this.ce3145bea359ee497a67130557d853774.Location = new System.Drawing.Point(208, 173);
-            this.ce3145bea359ee497a67130557d853774.Size = new System.Drawing.Size(0, 16);
-            this.ce3145bea359ee497a67130557d853774.Name = "ce3145bea359ee497a67130557d853774";
-            this.panel1.Controls.Add(this.ce3145bea359ee497a67130557d853774);
+            this.lblDestination.Location = new System.Drawing.Point(208, 173);
+            this.lblDestination.Size = new System.Drawing.Size(0, 16);
+            this.lblDestination.Name = "lblDestination";
+            this.panel1.Controls.Add(this.lblDestination);
             //
-            // c763e12a2fe85938f792b8d10e825292a
+            // lblDestinationNote
             //
-            this.c763e12a2fe85938f792b8d10e825292a.Location = new System.Drawing.Point(208, 173);
-            this.c763e12a2fe85938f792b8d10e825292a.Size = new System.Drawing.Size(0, 16);
-            this.c763e12a2fe85938f792b8d10e825292a.Name = "c763e12a2fe85938f792b8d10e825292a";
-            this.panel1.Controls.Add(this.c763e12a2fe85938f792b8d10e825292a);
+            this.lblDestinationNote.Location = new System.Drawing.Point(208, 173);
+            this.lblDestinationNote.Size = new System.Drawing.Size(0, 16);
+            this.lblDestinationNote.Name = "lblDestinationNote";
+            this.panel1.Controls.Add(this.lblDestinationNote);
             //
-            // c4710243bed6819e6de58e64f0415d534
+            // lblDatedFolder
             //
-            this.c4710243bed6819e6de58e64f0415d534.Location = new System.Drawing.Point(208, 173);
-            this.c4710243bed6819e6de58e64f0415d534.Size = new System.Drawing.Size(0, 16);
-            this.c4710243bed6819e6de58e64f0415d534.Name = "c4710243bed6819e6de58e64f0415d534";
-            this.panel1.Controls.Add(this.c4710243bed6819e6de58e64f0415d534);
+            this.lblDatedFolder.Location = new System.Drawing.Point(208, 173);
+            this.lblDatedFolder.Size = new System.Drawing.Size(0, 16);
+            this.lblDatedFolder.Name = "lblDatedFolder";
+            this.panel1.Controls.Add(this.lblDatedFolder);
             //
             // lbl_ConsolidatePst
             //
@@ -635,14 +633,14 @@ namespace OLMConverterWizard
             this.btn_preview.Visible = false;
             this.panel1.Controls.Add(this.btn_preview);
             //
-            // c2cc4478c3be07ab8750c957b44ef976c
+            // btnCvt_ImportOLM
             //
-            this.c2cc4478c3be07ab8750c957b44ef976c.Location = new System.Drawing.Point(516, 166);
-            this.c2cc4478c3be07ab8750c957b44ef976c.Size = new System.Drawing.Size(88, 26);
-            this.c2cc4478c3be07ab8750c957b44ef976c.Name = "c2cc4478c3be07ab8750c957b44ef976c";
-            this.c2cc4478c3be07ab8750c957b44ef976c.Text = "Convert";
-            this.c2cc4478c3be07ab8750c957b44ef976c.Click += new System.EventHandler(this.btnCvt_ImportOLM_Click);
-            this.panel1.Controls.Add(this.c2cc4478c3be07ab8750c957b44ef976c);
+            this.btnCvt_ImportOLM.Location = new System.Drawing.Point(516, 166);
+            this.btnCvt_ImportOLM.Size = new System.Drawing.Size(88, 26);
+            this.btnCvt_ImportOLM.Name = "btnCvt_ImportOLM";
+            this.btnCvt_ImportOLM.Text = "Convert";
+            this.btnCvt_ImportOLM.Click += new System.EventHandler(this.btnCvt_ImportOLM_Click);
+            this.panel1.Controls.Add(this.btnCvt_ImportOLM);
             //
             // panelProgress
             //
@@ -665,12 +663,12 @@ namespace OLMConverterWizard
             this.lblProgressStatus.Name = "lblProgressStatus";
             this.panelProgress.Controls.Add(this.lblProgressStatus);
             //
-            // cbaab51e0b32be8f7fdce5bb85393e937
+            // lblCurrentFile
             //
-            this.cbaab51e0b32be8f7fdce5bb85393e937.Location = new System.Drawing.Point(0, 46);
-            this.cbaab51e0b32be8f7fdce5bb85393e937.Size = new System.Drawing.Size(604, 16);
-            this.cbaab51e0b32be8f7fdce5bb85393e937.Name = "cbaab51e0b32be8f7fdce5bb85393e937";
-            this.panelProgress.Controls.Add(this.cbaab51e0b32be8f7fdce5bb85393e937);
+            this.lblCurrentFile.Location = new System.Drawing.Point(0, 46);
+            this.lblCurrentFile.Size = new System.Drawing.Size(604, 16);
+            this.lblCurrentFile.Name = "lblCurrentFile";
+            this.panelProgress.Controls.Add(this.lblCurrentFile);
             //
             // textBox1
             //

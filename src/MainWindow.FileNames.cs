@@ -51,7 +51,7 @@ namespace OLMConverterWizard
 			string separator = StringTable.Get(1448);
 			string dateSeparator = StringTable.Get(11210);
 			string timeSeparator = StringTable.Get(11213);
-			switch (c1093b832068bc425163473bd52558805)
+			switch (iFileNameFormat)
 			{
 			case 0:
 				fileName = string.Concat(new string[] { subject, separator, day, dateSeparator, month, dateSeparator, year });

@@ -39,7 +39,7 @@ namespace OLMConverterWizard
 				bool blIsOPFFile = false, blIsCalendarOPFFile = false;
 				int iItemsCounter = 0;
 				int iConvertedCount = 0;
-				string strDataFilePath = c8ceee5a43ebf4268f509121fde0d811c + StringTable.Get(1419);
+				string strDataFilePath = TMP_PATH + StringTable.Get(1419);
 				outputFolderPath = strDataFilePath;
 
 				#region Code to remove datavalue folder if already exist
@@ -916,7 +916,7 @@ namespace OLMConverterWizard
 											{
 												#region contacts
 
-												string strVcfFile = c8ceee5a43ebf4268f509121fde0d811c + StringTable.Get(13810) + StringTable.Get(13825);
+												string strVcfFile = TMP_PATH + StringTable.Get(13810) + StringTable.Get(13825);
 												if (File.Exists(strVcfFile))
 													File.Delete(strVcfFile);
 
@@ -1400,7 +1400,7 @@ namespace OLMConverterWizard
 																					string strVCard = strVCardData.Substring(iVCardBegin, iVCardEnd - iVCardBegin);
 																					strVCardData = strVCardData.Remove(0, iVCardEnd);
 
-																					string strTempVcf = c8ceee5a43ebf4268f509121fde0d811c + StringTable.Get(16780) + StringTable.Get(13825);
+																					string strTempVcf = TMP_PATH + StringTable.Get(16780) + StringTable.Get(13825);
 																					if (File.Exists(strTempVcf))
 																						File.Delete(strTempVcf);
 																					strVCard += StringTable.Get(16509);
@@ -1705,7 +1705,7 @@ namespace OLMConverterWizard
 																						contactObj.MobilePhoneNo = mobiePhone;
 																						contactObj.HomeAddress = homeAddress;
 
-																						String strContactPathForWriting = c8ceee5a43ebf4268f509121fde0d811c;
+																						String strContactPathForWriting = TMP_PATH;
 																						strContactPathForWriting = strContactPathForWriting + StringTable.Get(16820) + StringTable.Get(16835);
 
 																						if ((File.Exists(strContactPathForWriting)) == true)
@@ -1732,7 +1732,7 @@ namespace OLMConverterWizard
 																								MapiAttachment objAttachment = objMSGConverMapi.Attachments[0];
 																								if (!this.bSkipCurrentItem)
 																								{
-																									strContactAttachedFilePath = c8ceee5a43ebf4268f509121fde0d811c;
+																									strContactAttachedFilePath = TMP_PATH;
 																									strContactAttachedFilePath += objAttachment.LongFileName;
 																									if (File.Exists(strContactAttachedFilePath) == true)
 																									{
@@ -1849,7 +1849,7 @@ namespace OLMConverterWizard
 																					string strVCard = strVCardData.Substring(iVCardBegin, iVCardEnd - iVCardBegin);
 																					strVCardData = strVCardData.Remove(0, iVCardEnd);
 
-																					string strTempVcf = c8ceee5a43ebf4268f509121fde0d811c + StringTable.Get(16780) + StringTable.Get(13825);
+																					string strTempVcf = TMP_PATH + StringTable.Get(16780) + StringTable.Get(13825);
 																					if (File.Exists(strTempVcf))
 																						File.Delete(strTempVcf);
 
@@ -1957,7 +1957,7 @@ namespace OLMConverterWizard
 
 												try
 												{
-													string strIcsFile = c8ceee5a43ebf4268f509121fde0d811c + StringTable.Get(23896) + StringTable.Get(23927);
+													string strIcsFile = TMP_PATH + StringTable.Get(23896) + StringTable.Get(23927);
 													if (File.Exists(strIcsFile))
 														File.Delete(strIcsFile);
 

@@ -128,36 +128,34 @@ namespace OLMConverterWizard
         /// <summary>
         /// The work folder under the temp folder.
         /// </summary>
-        string c8ceee5a43ebf4268f509121fde0d811c = string.Empty;
-
-        bool c030bf62bb164324fb62ae1ccdc235b39 = false;
+        string TMP_PATH = string.Empty;
 
         /// <summary>
         /// The file naming choice.
         /// </summary>
-        int c1093b832068bc425163473bd52558805 = 0;
+        int iFileNameFormat = 0;
 
         /// <summary>
         /// Whether an existing PST file is overwritten.
         /// </summary>
-        bool c1e4130bfaf90d8c22b4603f8d57f7fb1 = false;
+        bool bOverwriteExistingPst = false;
 
-        int c52ca158611c0f16c8be16b0262410cbc = 0;
+        int iErrorCount = 0;
 
         /// <summary>
         /// How many contacts were written.
         /// </summary>
-        int c84f38f103739cec7b4a941add86b99e3 = 0;
+        int iContactCount = 0;
 
         /// <summary>
         /// The node of this machine's source folder.
         /// </summary>
-        TreeNode c966a021284a9a5782e5d62d9ad03beb5;
+        TreeNode tvLocalDir;
 
         /// <summary>
         /// "File" when the output is a file rather than a folder.
         /// </summary>
-        string cc623479d3a76e2eb235bac5b62b4378f = string.Empty;
+        string strOutputKind = string.Empty;
 
         /// <summary>
         /// Trial: 25 items a folder.
@@ -191,7 +189,7 @@ namespace OLMConverterWizard
             try
             {
                 isProcessCancelled = false;
-                c1093b832068bc425163473bd52558805 = c92ad6ca637077dc3eb44dbe260114aec.SelectedIndex;
+                iFileNameFormat = cmbFileNaming.SelectedIndex;
                 UpdateProgress(-1);
 
                 if (currentEmailType == 11 && Client == null)
@@ -215,10 +213,10 @@ namespace OLMConverterWizard
                         {
                             this.Invoke(new MethodInvoker(delegate
                             {
-                                c2cc4478c3be07ab8750c957b44ef976c.Text = "Convert";
+                                btnCvt_ImportOLM.Text = "Convert";
                                 btnCvt_ImportOLM_Click(this, EventArgs.Empty);
                             }));
-                            if (!c1e4130bfaf90d8c22b4603f8d57f7fb1)
+                            if (!bOverwriteExistingPst)
                             {
                                 TopMostMessageBox.Show("The PST file exists and was left as it was.", strCommonForMsgBoxes);
                                 StartMe();
@@ -356,7 +354,7 @@ namespace OLMConverterWizard
         private void ShowLocalDirTree()
         {
             tvFolderview.Nodes.Clear();
-            tvFolderview.Nodes.Add(c966a021284a9a5782e5d62d9ad03beb5);
+            tvFolderview.Nodes.Add(tvLocalDir);
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace OLMConverterWizard
 
         private void btnCvt_ImportOLM_Click(object sender, EventArgs e)
         {
-            if (c2cc4478c3be07ab8750c957b44ef976c.Text == "Convert")
+            if (btnCvt_ImportOLM.Text == "Convert")
             {
                 if (cancelProcess != null)
                 {
@@ -41,11 +41,11 @@ namespace OLMConverterWizard
                 DialogResult results = MessageBox.Show(msg, strCommonForMsgBoxes, buttons, MessageBoxIcon.Question);
                 if (results == DialogResult.Yes)
                 {
-                    c1e4130bfaf90d8c22b4603f8d57f7fb1 = true;
+                    bOverwriteExistingPst = true;
                 }
                 else
                 {
-                    c1e4130bfaf90d8c22b4603f8d57f7fb1 = false;
+                    bOverwriteExistingPst = false;
                 }
                 if (cancelProcess != null)
                 {
@@ -73,8 +73,8 @@ namespace OLMConverterWizard
                     DialogResult cancelResults = MessageBox.Show(cancelMsg, strCommonForMsgBoxes, cancelButtons, MessageBoxIcon.Question);
                     if (cancelResults == DialogResult.Yes)
                     {
-                        c52ca158611c0f16c8be16b0262410cbc--;
-                        rerrorThread(c52ca158611c0f16c8be16b0262410cbc);
+                        iErrorCount--;
+                        rerrorThread(iErrorCount);
                     }
                 }
             }
@@ -87,14 +87,14 @@ namespace OLMConverterWizard
 
         private void GetLocalDir()
         {
-            c966a021284a9a5782e5d62d9ad03beb5 = new TreeNode(Environment.MachineName, 0, 0);
+            tvLocalDir = new TreeNode(Environment.MachineName, 0, 0);
             TreeNode curNode = new TreeNode(txtboxSourcePath.Text, 2, 2)
             {
                 Tag = txtboxSourcePath.Text,
                 Text = txtboxSourcePath.Text
             };
             curNode.Nodes.Add("");
-            c966a021284a9a5782e5d62d9ad03beb5.Nodes.Add(curNode);
+            tvLocalDir.Nodes.Add(curNode);
             Invoke(new MethodInvoker(ShowLocalDirTree));
         }
 
@@ -122,26 +122,26 @@ namespace OLMConverterWizard
 
         private void MainWindow_Load(object sender, EventArgs e)
         {
-            c8ceee5a43ebf4268f509121fde0d811c = System.IO.Path.GetTempPath();
+            TMP_PATH = System.IO.Path.GetTempPath();
             try
             {
                 string strYMDHMS;
                 strYMDHMS = DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss");
-                c8ceee5a43ebf4268f509121fde0d811c = c8ceee5a43ebf4268f509121fde0d811c + "OLM_MBOX_" + @"\PST_Temp_File" + strYMDHMS;
+                TMP_PATH = TMP_PATH + "OLM_MBOX_" + @"\PST_Temp_File" + strYMDHMS;
                 try
                 {
-                    if (!Directory.Exists(c8ceee5a43ebf4268f509121fde0d811c))
+                    if (!Directory.Exists(TMP_PATH))
                     {
-                        DirectoryInfo PSTtmpPath = Directory.CreateDirectory(c8ceee5a43ebf4268f509121fde0d811c);
+                        DirectoryInfo PSTtmpPath = Directory.CreateDirectory(TMP_PATH);
                     }
                     else
                     {
-                        System.IO.Directory.Delete(c8ceee5a43ebf4268f509121fde0d811c, true);
-                        DirectoryInfo PSTtmpPath = Directory.CreateDirectory(c8ceee5a43ebf4268f509121fde0d811c);
+                        System.IO.Directory.Delete(TMP_PATH, true);
+                        DirectoryInfo PSTtmpPath = Directory.CreateDirectory(TMP_PATH);
                     }
                 }
                 catch { }
-                c8ceee5a43ebf4268f509121fde0d811c = c8ceee5a43ebf4268f509121fde0d811c + "\\";
+                TMP_PATH = TMP_PATH + "\\";
             }
             catch { }
 

@@ -452,7 +452,7 @@ namespace OLMConverterWizard
                         //Remove the source directory
                         try
                         {
-                            Directory.Delete(c8ceee5a43ebf4268f509121fde0d811c, true);
+                            Directory.Delete(TMP_PATH, true);
                         }
                         catch
                         {

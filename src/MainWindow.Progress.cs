@@ -128,7 +128,7 @@ namespace OLMConverterWizard
             {
                 if (this.panelProgress.InvokeRequired == false)
                 {
-                    cbaab51e0b32be8f7fdce5bb85393e937.Visible = true;
+                    lblCurrentFile.Visible = true;
                 }
                 else
                 {
@@ -142,7 +142,7 @@ namespace OLMConverterWizard
 
             try
             {
-                if (this.cbaab51e0b32be8f7fdce5bb85393e937.InvokeRequired == true)
+                if (this.lblCurrentFile.InvokeRequired == true)
                 {
                     ShowUpdate p = new ShowUpdate(PerformUpdate);
                     this.Invoke(p, new object[] { fileName });
@@ -158,7 +158,7 @@ namespace OLMConverterWizard
                             NameOfFile = "...\\" + NameOfFile;
                         }
 
-                        cbaab51e0b32be8f7fdce5bb85393e937.Text = NameOfFile;
+                        lblCurrentFile.Text = NameOfFile;
                     }
                 }
             }
@@ -206,19 +206,18 @@ namespace OLMConverterWizard
                     btnStart.Enabled = true;
                     pbarProgress.Visible = false;
                     lblProgressStatus.Visible = false;
-                    cbaab51e0b32be8f7fdce5bb85393e937.Visible = false;
+                    lblCurrentFile.Visible = false;
 
                     btnStart.Text = "Start";
-                    c2cc4478c3be07ab8750c957b44ef976c.Text = "Exit";
-                    c030bf62bb164324fb62ae1ccdc235b39 = false;
-                    c1e4130bfaf90d8c22b4603f8d57f7fb1 = false;
+                    btnCvt_ImportOLM.Text = "Exit";
+                    bOverwriteExistingPst = false;
 
                     cmbEmailType.Enabled = true;
-                    if ((cce7d5944318d40e9b297c5c1185985cb.Checked == true || c9a21c9646540ddaf161f629c01d03733.Checked == true))
+                    if ((chkDatedFolder.Checked == true || chkDatedFolderHidden.Checked == true))
                     {
-                        c4710243bed6819e6de58e64f0415d534.Enabled = true;
-                        cce7d5944318d40e9b297c5c1185985cb.Enabled = true;
-                        c9a21c9646540ddaf161f629c01d03733.Enabled = true;
+                        lblDatedFolder.Enabled = true;
+                        chkDatedFolder.Enabled = true;
+                        chkDatedFolderHidden.Enabled = true;
                         txtDirLocation.Enabled = true;
                         btnBrowseOutput.Enabled = true;
                     }
@@ -226,52 +225,52 @@ namespace OLMConverterWizard
                     {
                         if (currentEmailType == 0 || currentEmailType == 5 || currentEmailType == 12)
                         {
-                            cf6113c073cc5da6951873a0339da273c.Visible = false;
-                            c1b64bf5eb2a1bf520d546ade43a4b985.Visible = false;
-                            c64bc6ae351ac32878b21edfe8122eb89.Visible = false;
+                            cmbItems.Visible = false;
+                            lblItems.Visible = false;
+                            lblItemsNote.Visible = false;
                         }
                         else
                         {
-                            cf6113c073cc5da6951873a0339da273c.Visible = true;
-                            c64bc6ae351ac32878b21edfe8122eb89.Visible = true;
-                            cf6113c073cc5da6951873a0339da273c.Enabled = true;
-                            c1b64bf5eb2a1bf520d546ade43a4b985.Visible = true;
+                            cmbItems.Visible = true;
+                            lblItemsNote.Visible = true;
+                            cmbItems.Enabled = true;
+                            lblItems.Visible = true;
                             
                         }
 
                         if (currentEmailType == 2)
                         {
-                            c64bc6ae351ac32878b21edfe8122eb89.Visible = false;
-                            c1b64bf5eb2a1bf520d546ade43a4b985.Visible = false;
-                            cf6113c073cc5da6951873a0339da273c.Visible = false;
+                            lblItemsNote.Visible = false;
+                            lblItems.Visible = false;
+                            cmbItems.Visible = false;
                         }
                         if (currentEmailType == 11)
                         {
                             Client = null;
                             
-                            cc623479d3a76e2eb235bac5b62b4378f = "";
-                            cf6113c073cc5da6951873a0339da273c.Visible = false;
-                            c64bc6ae351ac32878b21edfe8122eb89.Visible = false;
-                            ce3145bea359ee497a67130557d853774.Visible = false;
-                            c763e12a2fe85938f792b8d10e825292a.Visible = false;
+                            strOutputKind = "";
+                            cmbItems.Visible = false;
+                            lblItemsNote.Visible = false;
+                            lblDestination.Visible = false;
+                            lblDestinationNote.Visible = false;
                             txtDirLocation.Visible = false;
                             btnBrowseOutput.Visible = false;
-                            cdf10259b9543d07e6553eacd92067f4b.Visible = true;
-                            c74a5c825bc1b01b89189c6428ea64481.Visible = true;
-                            ce68cfeceeadcfda4d8b58bffd6adc4fd.Visible = true;
-                            cb2b7640e2f4ab77266035f1adb92a17f.Visible = true;
-                            c74a5c825bc1b01b89189c6428ea64481.Enabled = true;
-                            cb2b7640e2f4ab77266035f1adb92a17f.Enabled = true;
-                            c1b64bf5eb2a1bf520d546ade43a4b985.Visible = false;
+                            lblUserName.Visible = true;
+                            txtUserName.Visible = true;
+                            lblPassword.Visible = true;
+                            txtPassword.Visible = true;
+                            txtUserName.Enabled = true;
+                            txtPassword.Enabled = true;
+                            lblItems.Visible = false;
                         }
 
-                        c4710243bed6819e6de58e64f0415d534.Enabled = true;
-                        cce7d5944318d40e9b297c5c1185985cb.Enabled = true;
-                        c9a21c9646540ddaf161f629c01d03733.Enabled = true;
+                        lblDatedFolder.Enabled = true;
+                        chkDatedFolder.Enabled = true;
+                        chkDatedFolderHidden.Enabled = true;
                         txtDirLocation.Enabled = true;
                         btnBrowseOutput.Enabled = true;
 
-                        c84f38f103739cec7b4a941add86b99e3 = 0;
+                        iContactCount = 0;
                     }
                 }
                 else
@@ -293,7 +292,7 @@ namespace OLMConverterWizard
         {
             try
             {
-                if (c74a5c825bc1b01b89189c6428ea64481.Text.Trim() == string.Empty || cb2b7640e2f4ab77266035f1adb92a17f.Text.Trim() == string.Empty)
+                if (txtUserName.Text.Trim() == string.Empty || txtPassword.Text.Trim() == string.Empty)
                 {
                     MessageBox.Show("Please enter the user name and password.", strCommonForMsgBoxes, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     StartMe();
@@ -303,10 +302,10 @@ namespace OLMConverterWizard
                 try
                 {
                     UpdateProgress(-1);
-                    NetworkCredential credential = new NetworkCredential(c74a5c825bc1b01b89189c6428ea64481.Text, cb2b7640e2f4ab77266035f1adb92a17f.Text, "");
+                    NetworkCredential credential = new NetworkCredential(txtUserName.Text, txtPassword.Text, "");
                     Client = EWSClient.GetEWSClient("https://outlook.office365.com/EWS/Exchange.asmx", credential);
                     Client.UseSlashAsFolderSeparator = true;
-                    mailboxInfo = Client.GetMailboxInfo(c74a5c825bc1b01b89189c6428ea64481.Text);
+                    mailboxInfo = Client.GetMailboxInfo(txtUserName.Text);
                     if (Client == null)
                     {
                         MessageBox.Show("Unable to connect to the mailbox.", strCommonForMsgBoxes, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -344,10 +343,10 @@ namespace OLMConverterWizard
                     if (cancelProcess != null)
                     {
                         btnStart.Text = Resources.MainWindow.BtnCancel;
-                        c2cc4478c3be07ab8750c957b44ef976c.Text = "Cancel";
+                        btnCvt_ImportOLM.Text = "Cancel";
                         btnBrowseOutput.Enabled = false;
-                        c74a5c825bc1b01b89189c6428ea64481.Enabled = false;
-                        cb2b7640e2f4ab77266035f1adb92a17f.Enabled = false;
+                        txtUserName.Enabled = false;
+                        txtPassword.Enabled = false;
                     }
                     cancelProcess.Start();
                 }
@@ -380,39 +379,39 @@ namespace OLMConverterWizard
 
         private void LoadBaseFolder(object sender, EventArgs e)
         {
-            if (cce7d5944318d40e9b297c5c1185985cb.Checked == true || c9a21c9646540ddaf161f629c01d03733.Checked == true)
+            if (chkDatedFolder.Checked == true || chkDatedFolderHidden.Checked == true)
             {
                 txtDirLocation.Text = "";
-                c79ed35216569266a4c7b1858a6711263.SelectedPath = "";
-                if (c79ed35216569266a4c7b1858a6711263.ShowDialog() == DialogResult.OK)
+                folderBrowserDialog1.SelectedPath = "";
+                if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
                 {
 
                     DateTime Now = DateTime.Now;
                     string NewDir = Now.ToString("MM_dd_yyyy_HHmmss");
 
-                    string DirName = c79ed35216569266a4c7b1858a6711263.SelectedPath;
+                    string DirName = folderBrowserDialog1.SelectedPath;
                     DirName = DirName + "\\" + NewDir;
 
                     DirectoryInfo Dir = Directory.CreateDirectory(DirName);
                     txtDirLocation.Text = DirName;
-                    cc623479d3a76e2eb235bac5b62b4378f = "";
+                    strOutputKind = "";
                 }
             }
             else
             {
                 if (currentEmailType != 0 && currentEmailType != 12)
                 {
-                    if (c79ed35216569266a4c7b1858a6711263.ShowDialog() == DialogResult.OK)
+                    if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
                     {
                         DateTime Now = DateTime.Now;
                         string NewDir = Now.ToString("MM_dd_yyyy_HHmmss");
 
-                        string DirName = c79ed35216569266a4c7b1858a6711263.SelectedPath;
+                        string DirName = folderBrowserDialog1.SelectedPath;
                         DirName = DirName + "\\" + NewDir;
 
                         DirectoryInfo Dir = Directory.CreateDirectory(DirName);
                         txtDirLocation.Text = DirName;
-                        cc623479d3a76e2eb235bac5b62b4378f = "";
+                        strOutputKind = "";
                     }
             
                 }
@@ -421,24 +420,24 @@ namespace OLMConverterWizard
                 {
                     DateTime Now = DateTime.Now;
                     string NewFileName = "ExportedData\\PSTConverter_"+Now.ToString("MM_dd_yyyy_HHmmss");
-                    cf8d44c12a49b8de3463008bfe92a0cfe.FileName = NewFileName;
-                    cf8d44c12a49b8de3463008bfe92a0cfe.Filter = "All files (*.*)|*.*";
-                    if (cf8d44c12a49b8de3463008bfe92a0cfe.ShowDialog() == DialogResult.OK)
+                    saveFileDialog1.FileName = NewFileName;
+                    saveFileDialog1.Filter = "All files (*.*)|*.*";
+                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
-                        txtDirLocation.Text = cf8d44c12a49b8de3463008bfe92a0cfe.FileName;
-                        cc623479d3a76e2eb235bac5b62b4378f = "File";
+                        txtDirLocation.Text = saveFileDialog1.FileName;
+                        strOutputKind = "File";
                     }
                 }
                 else if (currentEmailType == 0)
                 {
                     DateTime Now = DateTime.Now;
                     string NewDir = "ExportedData\\PSTConverter_"+Now.ToString("MM_dd_yyyy_HHmmss");
-                    cf8d44c12a49b8de3463008bfe92a0cfe.FileName = NewDir;
-                    if (cf8d44c12a49b8de3463008bfe92a0cfe.ShowDialog() == DialogResult.OK)
+                    saveFileDialog1.FileName = NewDir;
+                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
-                        txtDirLocation.Text = cf8d44c12a49b8de3463008bfe92a0cfe.FileName;
-                        cc623479d3a76e2eb235bac5b62b4378f = "File";
-                        cf8d44c12a49b8de3463008bfe92a0cfe.FileName = NewDir;
+                        txtDirLocation.Text = saveFileDialog1.FileName;
+                        strOutputKind = "File";
+                        saveFileDialog1.FileName = NewDir;
                     }
                 }
             }
@@ -451,18 +450,18 @@ namespace OLMConverterWizard
         {
             try
             {
-                c92ad6ca637077dc3eb44dbe260114aec.SelectedIndex = 0;
-                c1093b832068bc425163473bd52558805 = 0;
-                cf6113c073cc5da6951873a0339da273c.SelectedIndex = 0;
+                cmbFileNaming.SelectedIndex = 0;
+                iFileNameFormat = 0;
+                cmbItems.SelectedIndex = 0;
                 cmbEmailType.SelectedIndex = 2;
                 currentEmailType = 2;
          
-                cf6113c073cc5da6951873a0339da273c.Enabled = false;
-                cf6113c073cc5da6951873a0339da273c.Visible = false;
+                cmbItems.Enabled = false;
+                cmbItems.Visible = false;
                 txtDirLocation.Text = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                cf8d44c12a49b8de3463008bfe92a0cfe.InitialDirectory = txtDirLocation.Text;
+                saveFileDialog1.InitialDirectory = txtDirLocation.Text;
                 
-                cc623479d3a76e2eb235bac5b62b4378f = "";
+                strOutputKind = "";
 
                 {
                     string NewDir;
@@ -470,7 +469,7 @@ namespace OLMConverterWizard
                     NewDir = Now.ToString("MM_dd_yyyy_HHmmss");
                     string NewFileStructure = string.Empty;
                     NewFileStructure = "ExportedData\\PSTConverter_" + NewDir;
-                    cf8d44c12a49b8de3463008bfe92a0cfe.FileName = NewFileStructure;
+                    saveFileDialog1.FileName = NewFileStructure;
                     txtDirLocation.Text = txtDirLocation.Text + "\\" + NewFileStructure;
                 }
 

@@ -71,7 +71,7 @@ namespace OLMConverterWizard
         {
             try
             {
-                string s = c8ceee5a43ebf4268f509121fde0d811c;
+                string s = TMP_PATH;
 
                 s += "\\attachments";
                 string strFile = string.Empty;
@@ -300,7 +300,7 @@ namespace OLMConverterWizard
         {
             #region Create Support Directories
 
-            string s = c8ceee5a43ebf4268f509121fde0d811c;
+            string s = TMP_PATH;
             s += "\\attachments";
 
             try

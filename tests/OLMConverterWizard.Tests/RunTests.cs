@@ -63,7 +63,7 @@ namespace OLMConverterWizard.Tests
         {
             using (MainWindow window = Ready(20, out string output))
             {
-                Label current = window.Get<Label>("cbaab51e0b32be8f7fdce5bb85393e937");
+                Label current = window.Get<Label>("lblCurrentFile");
                 Button start = window.Get<Button>("btnStart");
                 current.TextChanged += (s, e) =>
                 {
@@ -92,8 +92,8 @@ namespace OLMConverterWizard.Tests
                 using (MainWindow window = Ready(2, out string output))
                 {
                     window.Get<ComboBox>("cmbEmailType").SelectedIndex = 11;
-                    window.Get<TextBox>("c74a5c825bc1b01b89189c6428ea64481").Text = user;
-                    window.Get<TextBox>("cb2b7640e2f4ab77266035f1adb92a17f").Text = "secret";
+                    window.Get<TextBox>("txtUserName").Text = user;
+                    window.Get<TextBox>("txtPassword").Text = "secret";
                     window.Set("selectedOption", 4);
                     var shown = new List<string>();
                     using (Olm.CloseMessageBoxes(shown))
@@ -121,8 +121,8 @@ namespace OLMConverterWizard.Tests
                 // The mailbox store can't be reached now: its folder is a file.
                 File.WriteAllText(Path.Combine(server, "down"), "");
                 System.Environment.SetEnvironmentVariable("OLMWIZARD_EXCHANGE_DIR", Path.Combine(server, "down"));
-                window.Get<TextBox>("c74a5c825bc1b01b89189c6428ea64481").Text = "bob@c.example";
-                window.Get<TextBox>("cb2b7640e2f4ab77266035f1adb92a17f").Text = "secret";
+                window.Get<TextBox>("txtUserName").Text = "bob@c.example";
+                window.Get<TextBox>("txtPassword").Text = "secret";
                 var shown = new List<string>();
                 using (Olm.CloseMessageBoxes(shown))
                     window.Call("Office365Option");
