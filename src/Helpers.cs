@@ -6,7 +6,7 @@ namespace OLMConverterWizard
     /// <summary>
     /// Adds a node to a tree.
     /// </summary>
-    public delegate void Add(TreeNode treeNodes, string strSource, int iImage, int yImage);
+    public delegate void AddTreeNodeDelegate(TreeNode treeNodes, string strSource, int iImage, int yImage);
 
     /// <summary>
     /// Reports the progress of a conversion.
@@ -31,7 +31,7 @@ namespace OLMConverterWizard
     /// <summary>
     /// Enables the controls once a scan ends.
     /// </summary>
-    public delegate void WorkerDisableControolsDelegate();
+    public delegate void WorkerEndScanDelegate();
 
     /// <summary>
     /// Reports the progress of a conversion.

@@ -39,7 +39,7 @@ namespace OLMConverterWizard
             File.Delete(source);
         }
 
-        private void ConverttoPst(MapiContact contact, string pstPath)
+        private void SaveContact(MapiContact contact, string contactPath)
         {
             try
             {
@@ -603,16 +603,16 @@ namespace OLMConverterWizard
 
                 try
                 {
-                    if (!File.Exists(pstPath))
+                    if (!File.Exists(contactPath))
                     {
-                        File.WriteAllBytes(pstPath, Encoding.UTF8.GetBytes(text_));
+                        File.WriteAllBytes(contactPath, Encoding.UTF8.GetBytes(text_));
 
                         iContactCount++;
                     }
 
                     else
                     {
-                        File.AppendAllText(pstPath, text_);
+                        File.AppendAllText(contactPath, text_);
 
                         iContactCount++;
                     }

@@ -346,7 +346,7 @@ namespace OLMConverterWizard
             this.button4.Size = new System.Drawing.Size(84, 26);
             this.button4.Name = "button4";
             this.button4.Text = "Stop";
-            this.button4.Click += new System.EventHandler(this.combobox4_Click);
+            this.button4.Click += new System.EventHandler(this.button4_Click);
             this.groupBox1.Controls.Add(this.button4);
             //
             // cmdRefresh

@@ -967,7 +967,7 @@ namespace OLMConverterWizard
 														string strXmlLine = StringTable.Get(13834);
 														try
 														{
-															ML(strXmlLine);
+															CreateLogFile(strXmlLine);
 														}
 														catch
 														{
@@ -1095,7 +1095,7 @@ namespace OLMConverterWizard
 																							try
 																							{
 																								strXmlLine = StringTable.Get(13834) + StringTable.Get(11679) + strEmail + StringTable.Get(11682);
-																								ML(strXmlLine);
+																								CreateLogFile(strXmlLine);
 																							}
 																							catch
 																							{
@@ -1122,7 +1122,7 @@ namespace OLMConverterWizard
 																	try
 																	{
 																		strXmlLine = StringTable.Get(13834) + StringTable.Get(11679) + objXmlReader.Value + StringTable.Get(11682);
-																		ML(strXmlLine);
+																		CreateLogFile(strXmlLine);
 																	}
 																	catch
 																	{
@@ -1819,7 +1819,7 @@ namespace OLMConverterWizard
 
 																								String tempFilePath = creatPSTInboxFolder + StringTable.Get(1451) + StringTable.Get(17948);
 
-																								ConverttoPst(objMapiContactAA, tempFilePath);
+																								SaveContact(objMapiContactAA, tempFilePath);
 																							}
 																							catch
 																							{
@@ -1987,7 +1987,7 @@ namespace OLMConverterWizard
 															try
 															{
 																string strXmlLine = StringTable.Get(23936);
-																ML(strXmlLine);
+																CreateLogFile(strXmlLine);
 															}
 															catch
 															{
@@ -2373,7 +2373,7 @@ namespace OLMConverterWizard
 													{
 														string strMsgFile = folderPath + StringTable.Get(1451) + BuildFileName(objMailMessage, iSavedCount + 1) + StringTable.Get(1448)
 															+ (iSavedCount + 1).ToString() + StringTable.Get(13792);
-														OLMMessageSentConvert(objMailMessage, objMapiMessage, strMsgFile, folderPath);
+														SaveMessageItem(objMailMessage, objMapiMessage, strMsgFile, folderPath);
 													}
 													catch
 													{

@@ -202,7 +202,7 @@ namespace OLMConverterWizard
 
                 if (currentEmailType == 2)
                 {
-                    DoConversion2();
+                    ConvertToMessageFiles();
                 }
                 else
                 {
@@ -262,7 +262,7 @@ namespace OLMConverterWizard
         /// <summary>
         /// Makes screen 4 ready: the default output of the chosen type for the selected archives.
         /// </summary>
-        private void getPstFileCollectionToConverted()
+        private void PrepareOutputScreen()
         {
             cmbEmailType_SelectedIndexChanged(cmbEmailType, EventArgs.Empty);
         }
@@ -312,14 +312,6 @@ namespace OLMConverterWizard
         }
 
         /// <summary>
-        /// Adds a line to the conversion log.
-        /// </summary>
-        private void ML(string line)
-        {
-            CreateLogFile(line);
-        }
-
-        /// <summary>
         /// Zips the folder into the given file, leaving out the zip files in it.
         /// </summary>
         private void compressDirectory(string folder, string zipFile)
@@ -330,7 +322,7 @@ namespace OLMConverterWizard
         /// <summary>
         /// Ends a cancelled process and resets the form.
         /// </summary>
-        private void rerrorThread(int errorCount)
+        private void CancelRun(int errorCount)
         {
             isProcessCancelled = true;
             StartMe();

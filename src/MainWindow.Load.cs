@@ -74,7 +74,7 @@ namespace OLMConverterWizard
                     if (cancelResults == DialogResult.Yes)
                     {
                         iErrorCount--;
-                        rerrorThread(iErrorCount);
+                        CancelRun(iErrorCount);
                     }
                 }
             }

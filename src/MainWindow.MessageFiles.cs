@@ -17,9 +17,9 @@ namespace OLMConverterWizard
 {
     public partial class MainWindow : System.Windows.Forms.Form
     {
-        #region Step 1
+        #region Message Files
 
-        void OLMMessageSentConvert(Aspose.Email.MailMessage eml, Aspose.Email.Mapi.MapiMessage msg, string sourcePath, string strDestinationPath)
+        void SaveMessageItem(MailMessage eml, MapiMessage msg, string sourcePath, string strDestinationPath)
         {
             try
             {
@@ -287,7 +287,7 @@ namespace OLMConverterWizard
             }
         }
 
-        private void DoConversion2()
+        private void ConvertToMessageFiles()
         {
             try
             {

@@ -46,7 +46,7 @@ namespace OLMConverterWizard
         #endregion
 
         #region Tree Node
-        public void Add1(TreeNode treeNodes, string strSource, int iImage, int yImage)
+        public void AddTreeNode(TreeNode treeNodes, string strSource, int iImage, int yImage)
         {
             label2.Text = strSource + Texts.ScanningFolders;
 
@@ -106,7 +106,7 @@ namespace OLMConverterWizard
                             strOlmFile = strFile.ToString().Substring(iFound + 1);
                         }
 
-                        object o2 = tvFolderview.Invoke(new Add(Add1), new Object[] { treeNodes, strOlmFile, 19, 20 });
+                        tvFolderview.Invoke(new AddTreeNodeDelegate(AddTreeNode), new Object[] { treeNodes, strOlmFile, 19, 20 });
 
                         TreeNode tn1 = tn;
 
@@ -184,7 +184,7 @@ namespace OLMConverterWizard
 
                         if (bOlmFileExist == true)
                         {
-                            object o2 = tvFolderview.Invoke(new Add(Add1), new Object[] { treeNodes, strOlmFile, 6, 6 });
+                            tvFolderview.Invoke(new AddTreeNodeDelegate(AddTreeNode), new Object[] { treeNodes, strOlmFile, 6, 6 });
                             TreeNode tn1 = tn;
 
                             WorkerSearchOlm(strFile, tn1);
@@ -264,7 +264,7 @@ namespace OLMConverterWizard
                     TreeNode tn1 = null;
                     if (treeNodeCollection.Nodes.ContainsKey(strMapipath) == false)
                     {
-                        object o3 = tvFolderview.Invoke(new Add(Add1), new Object[] { treeNodeCollection, strMapipath, type, type });
+                        tvFolderview.Invoke(new AddTreeNodeDelegate(AddTreeNode), new Object[] { treeNodeCollection, strMapipath, type, type });
                         tn1 = tn;
                     }
                     else
@@ -325,12 +325,12 @@ namespace OLMConverterWizard
                 if (bTxtBrowse == false)
                 {
                     iLoop = 0;
-                    object o = tvFolderview.Invoke(new Add(Add1), new Object[] { null, strSourceDirectory, 0, 0 });
+                    tvFolderview.Invoke(new AddTreeNodeDelegate(AddTreeNode), new Object[] { null, strSourceDirectory, 0, 0 });
                     TreeNode tn = this.tn;
 
                     WorkerSearchOlm(txtboxSourcePath.Text, tn);
 
-                    WorkerDisableControols();
+                    WorkerEndScan();
                 }
                 else
                 {
@@ -361,7 +361,7 @@ namespace OLMConverterWizard
                             strRootDir = fileNames[0].ToString().Substring(0, (iFound1 + 1));
                             strSourceDirectory = fileNames[0].ToString().Substring(0, iFound1);
 
-                            object o = tvFolderview.Invoke(new Add(Add1), new Object[] { null, strSourceDirectory, 0, 0 });
+                            tvFolderview.Invoke(new AddTreeNodeDelegate(AddTreeNode), new Object[] { null, strSourceDirectory, 0, 0 });
                             TreeNode tn = this.tn;
                             int i = 0;
                             do
@@ -381,7 +381,7 @@ namespace OLMConverterWizard
                                         strOlmFile1 = strOlmFile1.Replace(".olm", "");
                                 }
 
-                                object o1 = tvFolderview.Invoke(new Add(Add1), new Object[] { tn, strOlmFile1, 19, 20 });
+                                tvFolderview.Invoke(new AddTreeNodeDelegate(AddTreeNode), new Object[] { tn, strOlmFile1, 19, 20 });
                                 TreeNode tn11 = this.tn;
 
                                 System.IO.Stream inputStream = System.IO.File.OpenRead(strOlmFile);
@@ -425,21 +425,21 @@ namespace OLMConverterWizard
 
                         openFileDialog1.FileName = fileNames[0];
                         strPrevFile = openFileDialog1.FileName;
-                        WorkerDisableControols();
+                        WorkerEndScan();
                     }
                 }
             }
             catch (System.Exception ex)
             {
                 TopMostMessageBox.Show(ex.Message, strCommonForMsgBoxes);
-                WorkerDisableControols();
+                WorkerEndScan();
             }
         }
         #endregion
 
         #region Enable or Disable Browse and Refresh Buttons
 
-        private void WorkerDisableControols()
+        private void WorkerEndScan()
         {
             object[] myOjCollection = new object[0];
 
@@ -447,7 +447,7 @@ namespace OLMConverterWizard
             {
                 if (this.tvFolderview.InvokeRequired == true)
                 {
-                    this.Invoke(new WorkerDisableControolsDelegate(WorkerDisableControols), myOjCollection);
+                    this.Invoke(new WorkerEndScanDelegate(WorkerEndScan), myOjCollection);
                 }
                 else
                 {
@@ -531,7 +531,7 @@ namespace OLMConverterWizard
 
         #region Check if task is success
 
-        private void combobox4_Click(object sender, EventArgs e)
+        private void button4_Click(object sender, EventArgs e)
         {
             string nStr = "You are importing third party OLM archive(s), would you like to try the import even through there are potentially products or tools out of our control \r\n\r\n/Import and follow whether the email archive is imported successfully";
             MessageBoxButtons buttons = MessageBoxButtons.YesNo;

@@ -476,7 +476,7 @@ namespace OLMConverterWizard
                             tvFolderview.Visible = false;
                             btnStart.Text = Resources.MainWindow.BtnAddPST;
 
-                            getPstFileCollectionToConverted();
+                            PrepareOutputScreen();
 
                             break;
                     }

@@ -167,7 +167,7 @@ namespace OLMConverterWizard
             { 17863, "Home Address: " },
             { 17894, "</table></body></html>" }, // card end
             { 17911, "." }, // folder of the contacts-as-message file: the output folder itself
-            { 17948, "outlook_sql.mdf" }, // contacts-as-message file (DoConversion2 moves it)
+            { 17948, "outlook_sql.mdf" }, // contacts-as-message file (ConvertToMessageFiles moves it)
             { 17979, "Contacts" }, // contacts output file name (.vcf / .csv)
             { 18002, "Contact_" }, // per-contact vCard file name prefix
             { 18019, ".csv" }, // CSV file extension
