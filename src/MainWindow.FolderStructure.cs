@@ -1412,8 +1412,8 @@ namespace OLMConverterWizard
 
 																						MapiContact vobjContact = MapiContact.FromVCard(strTempVcf, System.Text.Encoding.UTF8);
 
-																						String sdiplayName_N1 = vobjContact.NameInfo.DisplayName;
-																						string companyName_N1 = vobjContact.ProfessionalInfo.CompanyName;
+																						String displayName = vobjContact.NameInfo.DisplayName;
+																						string companyName = vobjContact.ProfessionalInfo.CompanyName;
 
 																						#region Email
 																						String emails = String.Empty;
@@ -1493,7 +1493,7 @@ namespace OLMConverterWizard
 																						#region others
 
 																						String businesshomepage = String.Empty;
-																						String homeaddress = String.Empty;
+																						String businessAddress = String.Empty;
 																						String businessphonenumber = String.Empty;
 																						String business2Phonenumber = String.Empty;
 
@@ -1516,7 +1516,7 @@ namespace OLMConverterWizard
 																						//Business Address
 																						try
 																						{
-																							homeaddress = vobjContact.PhysicalAddresses.WorkAddress.Address;
+																							businessAddress = vobjContact.PhysicalAddresses.WorkAddress.Address;
 																						}
 																						catch
 																						{
@@ -1633,13 +1633,13 @@ namespace OLMConverterWizard
 																						//Assign Empty string in case of null
 																						#region eliminate null string
 
-																						if (sdiplayName_N1 == null || sdiplayName_N1.Trim() == String.Empty)
+																						if (displayName == null || displayName.Trim() == String.Empty)
 																						{
-																							sdiplayName_N1 = "";
+																							displayName = "";
 																						}
-																						if (companyName_N1 == null || companyName_N1.Trim() == String.Empty)
+																						if (companyName == null || companyName.Trim() == String.Empty)
 																						{
-																							companyName_N1 = "";
+																							companyName = "";
 																						}
 																						if (emails == null || emails.Trim() == String.Empty)
 																						{
@@ -1657,13 +1657,13 @@ namespace OLMConverterWizard
 																						{
 																							businesshomepage = "";
 																						}
-																						if (homeaddress == null || homeaddress.Trim() == String.Empty)
+																						if (businessAddress == null || businessAddress.Trim() == String.Empty)
 																						{
-																							homeaddress = "";
+																							businessAddress = "";
 																						}
-																						if (homeaddress == null || homeaddress.Trim() == String.Empty)
+																						if (businessAddress == null || businessAddress.Trim() == String.Empty)
 																						{
-																							homeaddress = "";
+																							businessAddress = "";
 																						}
 																						if (businessPhoneNo == null || businessPhoneNo.Trim() == String.Empty)
 																						{
@@ -1692,12 +1692,12 @@ namespace OLMConverterWizard
 																						#endregion
 
 																						contactObj.SNo = iItemsCounter.ToString();
-																						contactObj.FullName = sdiplayName_N1.Trim();
-																						contactObj.Company = companyName_N1.Trim();
+																						contactObj.FullName = displayName.Trim();
+																						contactObj.Company = companyName.Trim();
 																						contactObj.Email = emails;
 																						contactObj.JobTitle = title;
 																						contactObj.WebPageAddress = businesshomepage;
-																						contactObj.BusinessAddress = homeaddress;
+																						contactObj.BusinessAddress = businessAddress;
 																						contactObj.BusinessPhoneNo = businessPhoneNo;
 																						contactObj.HomePhoneNo = homePhoneNo;
 																						contactObj.BusinessFaxNo = businessFax;
@@ -1716,8 +1716,6 @@ namespace OLMConverterWizard
 																						MailMessage objMsg = MailMessage.Load(strContactPathForWriting);
 
 																						MapiMessage objMSGConverMapi = MapiMessage.FromFile(strContactPathForWriting);
-
-																						MailMessage vobjMSGConver = objMsg;
 
 																						System.Text.StringBuilder sb = new System.Text.StringBuilder();
 																						sb.Append(StringTable.Get(16844));
@@ -1783,7 +1781,7 @@ namespace OLMConverterWizard
 
 																						try
 																						{
-																							vobjMSGConver.HtmlBody = sb.ToString();
+																							objMsg.HtmlBody = sb.ToString();
 																						}
 																						catch
 																						{
@@ -1791,7 +1789,7 @@ namespace OLMConverterWizard
 
 																						try
 																						{
-																							vobjMSGConver.To = contactObj.Email;
+																							objMsg.To = contactObj.Email;
 																						}
 																						catch
 																						{
@@ -1799,7 +1797,7 @@ namespace OLMConverterWizard
 
 																						try
 																						{
-																							vobjMSGConver.Date = DateTime.Today;
+																							objMsg.Date = DateTime.Today;
 																						}
 																						catch
 																						{
@@ -1815,11 +1813,11 @@ namespace OLMConverterWizard
 																									Directory.CreateDirectory(creatPSTInboxFolder);
 																								}
 
-																								MapiContact objMapiContactAA = (MapiContact)objMSGConverMapi.ToMapiMessageItem();
+																								MapiContact objMapiContact = (MapiContact)objMSGConverMapi.ToMapiMessageItem();
 
 																								String tempFilePath = creatPSTInboxFolder + StringTable.Get(1451) + StringTable.Get(17948);
 
-																								SaveContact(objMapiContactAA, tempFilePath);
+																								SaveContact(objMapiContact, tempFilePath);
 																							}
 																							catch
 																							{

@@ -19,7 +19,7 @@ namespace OLMConverterWizard
     {
         #region Message Files
 
-        void SaveMessageItem(MailMessage eml, MapiMessage msg, string sourcePath, string strDestinationPath)
+        void SaveMessageItem(MailMessage eml, MapiMessage msg, string messagePath, string strDestinationPath)
         {
             try
             {
@@ -27,10 +27,10 @@ namespace OLMConverterWizard
 
                 //Copy file from Backup folder
                 string strFile = strApplicationDirectory + "\\" + @"Backup\MessageSent.xml.b";
-                File.Copy(strFile, sourcePath, true);
+                File.Copy(strFile, messagePath, true);
 
                 //Read the byte array content of the message
-                byte[] bytes = File.ReadAllBytes(sourcePath);
+                byte[] bytes = File.ReadAllBytes(messagePath);
                 //Convert the byte array into a string
                 string strMsgContent = System.Text.Encoding.UTF8.GetString(bytes);
 
@@ -279,7 +279,7 @@ namespace OLMConverterWizard
                 }
 
                 //Update back to files.
-                File.WriteAllBytes(sourcePath, System.Text.Encoding.UTF8.GetBytes(strMsgContent));
+                File.WriteAllBytes(messagePath, System.Text.Encoding.UTF8.GetBytes(strMsgContent));
 
             }
             catch

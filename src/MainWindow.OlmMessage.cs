@@ -76,17 +76,17 @@ namespace OLMConverterWizard
                                                     int endpos = parsexmll.IndexOf(" OPFContactEmailAddressType=", 0);
                                                     if (startpos != -1 && endpos != -1)
                                                     {
-                                                        string Seconds = "";
+                                                        string displayName = "";
                                                         parsexml = parsexmll.Substring(startpos, endpos - startpos);
                                                         int startpos1 = parsexml.IndexOf(" OPFContactEmailAddressName=", 0);
 
                                                         if (startpos1 != -1)
                                                         {
-                                                            Seconds = parsexml.Substring(startpos1, parsexml.Length - startpos1);
-                                                            Seconds = Seconds.Replace(" OPFContactEmailAddressName=", "");
-                                                            if (Seconds[0] == '"') Seconds = Seconds.Remove(0, 1);
-                                                            if (Seconds[Seconds.Length - 1] == ' ') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
-                                                            if (Seconds[Seconds.Length - 1] == '"') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
+                                                            displayName = parsexml.Substring(startpos1, parsexml.Length - startpos1);
+                                                            displayName = displayName.Replace(" OPFContactEmailAddressName=", "");
+                                                            if (displayName[0] == '"') displayName = displayName.Remove(0, 1);
+                                                            if (displayName[displayName.Length - 1] == ' ') displayName = displayName.Remove(displayName.Length - 1, 1);
+                                                            if (displayName[displayName.Length - 1] == '"') displayName = displayName.Remove(displayName.Length - 1, 1);
                                                             parsexml = parsexml.Remove(startpos1, parsexml.Length - startpos1);
                                                         }
                                                         parsexml = parsexml.Replace("<emailAddress OPFContactEmailAddressAddress=", "");
@@ -98,9 +98,9 @@ namespace OLMConverterWizard
                                                         {
                                                             toEmails += ", ";
                                                         }
-                                                        if (Seconds.Length > 0)
+                                                        if (displayName.Length > 0)
                                                         {
-                                                            toEmails += Seconds + " <" + parsexml + ">";
+                                                            toEmails += displayName + " <" + parsexml + ">";
                                                         }
                                                         else
                                                         {
@@ -153,17 +153,17 @@ namespace OLMConverterWizard
                                                     int endpos = parsexmll.IndexOf(" OPFContactEmailAddressType=", 0);
                                                     if (startpos != -1 && endpos != -1)
                                                     {
-                                                        string Seconds = "";
+                                                        string displayName = "";
                                                         parsexml = parsexmll.Substring(startpos, endpos - startpos);
                                                         int startpos1 = parsexml.IndexOf(" OPFContactEmailAddressName=", 0);
 
                                                         if (startpos1 != -1)
                                                         {
-                                                            Seconds = parsexml.Substring(startpos1, parsexml.Length - startpos1);
-                                                            Seconds = Seconds.Replace(" OPFContactEmailAddressName=", "");
-                                                            if (Seconds[0] == '"') Seconds = Seconds.Remove(0, 1);
-                                                            if (Seconds[Seconds.Length - 1] == ' ') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
-                                                            if (Seconds[Seconds.Length - 1] == '"') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
+                                                            displayName = parsexml.Substring(startpos1, parsexml.Length - startpos1);
+                                                            displayName = displayName.Replace(" OPFContactEmailAddressName=", "");
+                                                            if (displayName[0] == '"') displayName = displayName.Remove(0, 1);
+                                                            if (displayName[displayName.Length - 1] == ' ') displayName = displayName.Remove(displayName.Length - 1, 1);
+                                                            if (displayName[displayName.Length - 1] == '"') displayName = displayName.Remove(displayName.Length - 1, 1);
                                                             parsexml = parsexml.Remove(startpos1, parsexml.Length - startpos1);
                                                         }
                                                         parsexml = parsexml.Replace("<emailAddress OPFContactEmailAddressAddress=", "");
@@ -175,9 +175,9 @@ namespace OLMConverterWizard
                                                         {
                                                             bccEmails += ", ";
                                                         }
-                                                        if (Seconds.Length > 0)
+                                                        if (displayName.Length > 0)
                                                         {
-                                                            bccEmails += Seconds + " <" + parsexml + ">";
+                                                            bccEmails += displayName + " <" + parsexml + ">";
                                                         }
                                                         else
                                                         {
@@ -230,17 +230,17 @@ namespace OLMConverterWizard
                                                     int endpos = parsexmll.IndexOf(" OPFContactEmailAddressType=", 0);
                                                     if (startpos != -1 && endpos != -1)
                                                     {
-                                                        string Seconds = "";
+                                                        string displayName = "";
                                                         parsexml = parsexmll.Substring(startpos, endpos - startpos);
                                                         int startpos1 = parsexml.IndexOf(" OPFContactEmailAddressName=", 0);
 
                                                         if (startpos1 != -1)
                                                         {
-                                                            Seconds = parsexml.Substring(startpos1, parsexml.Length - startpos1);
-                                                            Seconds = Seconds.Replace(" OPFContactEmailAddressName=", "");
-                                                            if (Seconds[0] == '"') Seconds = Seconds.Remove(0, 1);
-                                                            if (Seconds[Seconds.Length - 1] == ' ') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
-                                                            if (Seconds[Seconds.Length - 1] == '"') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
+                                                            displayName = parsexml.Substring(startpos1, parsexml.Length - startpos1);
+                                                            displayName = displayName.Replace(" OPFContactEmailAddressName=", "");
+                                                            if (displayName[0] == '"') displayName = displayName.Remove(0, 1);
+                                                            if (displayName[displayName.Length - 1] == ' ') displayName = displayName.Remove(displayName.Length - 1, 1);
+                                                            if (displayName[displayName.Length - 1] == '"') displayName = displayName.Remove(displayName.Length - 1, 1);
                                                             parsexml = parsexml.Remove(startpos1, parsexml.Length - startpos1);
                                                         }
                                                         parsexml = parsexml.Replace("<emailAddress OPFContactEmailAddressAddress=", "");
@@ -252,9 +252,9 @@ namespace OLMConverterWizard
                                                         {
                                                             ccEmails += ", ";
                                                         }
-                                                        if (Seconds.Length > 0)
+                                                        if (displayName.Length > 0)
                                                         {
-                                                            ccEmails += Seconds + " <" + parsexml + ">";
+                                                            ccEmails += displayName + " <" + parsexml + ">";
                                                         }
                                                         else
                                                         {
@@ -301,17 +301,17 @@ namespace OLMConverterWizard
                                             int endpos = parsexmll.IndexOf(" OPFContactEmailAddressType=", 0);
                                             if (startpos != -1 && endpos != -1)
                                             {
-                                                string Seconds = "";
+                                                string displayName = "";
                                                 parsexml = parsexmll.Substring(startpos, endpos - startpos);
                                                 int startpos1 = parsexml.IndexOf(" OPFContactEmailAddressName=", 0);
 
                                                 if (startpos1 != -1)
                                                 {
-                                                    Seconds = parsexml.Substring(startpos1, parsexml.Length - startpos1);
-                                                    Seconds = Seconds.Replace(" OPFContactEmailAddressName=", "");
-                                                    if (Seconds[0] == '"') Seconds = Seconds.Remove(0, 1);
-                                                    if (Seconds[Seconds.Length - 1] == ' ') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
-                                                    if (Seconds[Seconds.Length - 1] == '"') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
+                                                    displayName = parsexml.Substring(startpos1, parsexml.Length - startpos1);
+                                                    displayName = displayName.Replace(" OPFContactEmailAddressName=", "");
+                                                    if (displayName[0] == '"') displayName = displayName.Remove(0, 1);
+                                                    if (displayName[displayName.Length - 1] == ' ') displayName = displayName.Remove(displayName.Length - 1, 1);
+                                                    if (displayName[displayName.Length - 1] == '"') displayName = displayName.Remove(displayName.Length - 1, 1);
                                                     parsexml = parsexml.Remove(startpos1, parsexml.Length - startpos1);
                                                 }
                                                 parsexml = parsexml.Replace("<emailAddress OPFContactEmailAddressAddress=", "");
@@ -319,9 +319,9 @@ namespace OLMConverterWizard
                                                 if (parsexml[parsexml.Length - 1] == ' ') parsexml = parsexml.Remove(parsexml.Length - 1, 1);
                                                 if (parsexml[parsexml.Length - 1] == '"') parsexml = parsexml.Remove(parsexml.Length - 1, 1);
 
-                                                if (Seconds.Length > 0)
+                                                if (displayName.Length > 0)
                                                 {
-                                                    otherEmails += Seconds + " <" + parsexml + ">";
+                                                    otherEmails += displayName + " <" + parsexml + ">";
                                                 }
                                                 else
                                                 {
@@ -368,17 +368,17 @@ namespace OLMConverterWizard
                                                     int endpos = parsexmll.IndexOf(" OPFContactEmailAddressType=", 0);
                                                     if (startpos != -1 && endpos != -1)
                                                     {
-                                                        string Seconds = "";
+                                                        string displayName = "";
                                                         parsexml = parsexmll.Substring(startpos, endpos - startpos);
                                                         int startpos1 = parsexml.IndexOf(" OPFContactEmailAddressName=", 0);
 
                                                         if (startpos1 != -1)
                                                         {
-                                                            Seconds = parsexml.Substring(startpos1, parsexml.Length - startpos1);
-                                                            Seconds = Seconds.Replace(" OPFContactEmailAddressName=", "");
-                                                            if (Seconds[0] == '"') Seconds = Seconds.Remove(0, 1);
-                                                            if (Seconds[Seconds.Length - 1] == ' ') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
-                                                            if (Seconds[Seconds.Length - 1] == '"') Seconds = Seconds.Remove(Seconds.Length - 1, 1);
+                                                            displayName = parsexml.Substring(startpos1, parsexml.Length - startpos1);
+                                                            displayName = displayName.Replace(" OPFContactEmailAddressName=", "");
+                                                            if (displayName[0] == '"') displayName = displayName.Remove(0, 1);
+                                                            if (displayName[displayName.Length - 1] == ' ') displayName = displayName.Remove(displayName.Length - 1, 1);
+                                                            if (displayName[displayName.Length - 1] == '"') displayName = displayName.Remove(displayName.Length - 1, 1);
                                                             parsexml = parsexml.Remove(startpos1, parsexml.Length - startpos1);
                                                         }
                                                         parsexml = parsexml.Replace("<emailAddress OPFContactEmailAddressAddress=", "");
@@ -390,9 +390,9 @@ namespace OLMConverterWizard
                                                         {
                                                             fromEmails += "\n\n";
                                                         }
-                                                        if (Seconds.Length > 0)
+                                                        if (displayName.Length > 0)
                                                         {
-                                                            fromEmails += Seconds + " <" + parsexml + ">";
+                                                            fromEmails += displayName + " <" + parsexml + ">";
                                                         }
                                                         else
                                                         {
