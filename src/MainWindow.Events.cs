@@ -416,7 +416,7 @@ namespace OLMConverterWizard
         private void linkLabelHelp_LinkClicked(object sender,
             LinkLabelLinkClickedEventArgs e)
         {
-            Process process = Process.Start(new ProcessStartInfo
+            Process.Start(new ProcessStartInfo
                 ("http://www.vendor.example/page1"));
         }
 
@@ -428,7 +428,7 @@ namespace OLMConverterWizard
         private void linkLabelBuy_LinkClicked(object sender,
             LinkLabelLinkClickedEventArgs e)
         {
-            Process process = Process.Start(new ProcessStartInfo
+            Process.Start(new ProcessStartInfo
                 ("http://www.vendor.example/page2"));
         }
 
@@ -440,7 +440,7 @@ namespace OLMConverterWizard
         private void linkLabelWebsite_LinkClicked(object sender,
             LinkLabelLinkClickedEventArgs e)
         {
-            Process process = Process.Start(new ProcessStartInfo
+            Process.Start(new ProcessStartInfo
                 ("http://www.vendor.example/page3"));
         }
         #endregion
@@ -597,7 +597,7 @@ namespace OLMConverterWizard
                     {
                         String ol = "Please verify OLMAttachmentremover Has permission to Write File at location";
                         MessageBoxButtons abut = MessageBoxButtons.OK;
-                        DialogResult ad = MessageBox.Show(ol, strCommonForMsgBoxes, abut, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(ol, strCommonForMsgBoxes, abut, MessageBoxIcon.Exclamation);
                         break;
                     }
                     else
@@ -627,8 +627,7 @@ namespace OLMConverterWizard
                         {
                             String ol = "$OLm file not found(Check in 'LOCAL\\TEMP' )";
                             MessageBoxButtons abut = MessageBoxButtons.OK;
-                            DialogResult ad =
-                                MessageBox.Show(ol, strCommonForMsgBoxes, abut, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(ol, strCommonForMsgBoxes, abut, MessageBoxIcon.Exclamation);
                         }
                         break;
                     }
@@ -668,7 +667,7 @@ namespace OLMConverterWizard
                     }
                     if (checkBox2.Checked)
                     {
-                        int queryposition = strSourceDirectory.ToString().
+                        int queryposition = strSourceDirectory.
                             LastIndexOf('\\');
                         if (queryposition != -1)
                         {

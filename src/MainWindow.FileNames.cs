@@ -18,9 +18,9 @@ namespace OLMConverterWizard
 			string second = string.Empty;
 			try
 			{
-				if (message.Subject.ToString().Length > 0)
+				if (message.Subject.Length > 0)
 				{
-					subject = ReplaceInvalidChars(message.Subject.ToString());
+					subject = ReplaceInvalidChars(message.Subject);
 				}
 			}
 			catch
@@ -28,9 +28,9 @@ namespace OLMConverterWizard
 			}
 			try
 			{
-				if (((object)message.From).ToString().Length > 0)
+				if (message.From.ToString().Length > 0)
 				{
-					sender = ReplaceInvalidChars(((object)message.From).ToString());
+					sender = ReplaceInvalidChars(message.From.ToString());
 				}
 			}
 			catch

@@ -48,12 +48,12 @@ namespace OLMConverterWizard
 					if (Directory.Exists(strDataFilePath))
 					{
 						Directory.Delete(strDataFilePath, true);
-						DirectoryInfo objTempInfo =  Directory.CreateDirectory(strDataFilePath);
+						Directory.CreateDirectory(strDataFilePath);
 
 					}
 					else
 					{
-						DirectoryInfo objTempInfo =  Directory.CreateDirectory(strDataFilePath);
+						Directory.CreateDirectory(strDataFilePath);
 					}
 				}
 				catch
@@ -836,7 +836,7 @@ namespace OLMConverterWizard
 														try
 														{
 															int iSize = 2048;
-															byte[] buffer = new byte[2048];
+															byte[] buffer = new byte[iSize];
 															while (true)
 															{
 																iSize = zipInputStream.Read(buffer, 0, iSize);

@@ -61,7 +61,7 @@ namespace OLMConverterWizard
                             cancelProcess.Suspend();
                     string cancelingMsg = @"Canceling process. Please wait a moment.";
                     MessageBoxButtons cancelingButtons = MessageBoxButtons.OK;
-                    DialogResult cancelingResults = MessageBox.Show(cancelingMsg, strCommonForMsgBoxes, cancelingButtons, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(cancelingMsg, strCommonForMsgBoxes, cancelingButtons, MessageBoxIcon.Exclamation);
                     if (cancelProcess != null)
                         if (cancelProcess.IsAlive)
                             cancelProcess.Resume();
@@ -132,12 +132,12 @@ namespace OLMConverterWizard
                 {
                     if (!Directory.Exists(TMP_PATH))
                     {
-                        DirectoryInfo PSTtmpPath = Directory.CreateDirectory(TMP_PATH);
+                        Directory.CreateDirectory(TMP_PATH);
                     }
                     else
                     {
                         System.IO.Directory.Delete(TMP_PATH, true);
-                        DirectoryInfo PSTtmpPath = Directory.CreateDirectory(TMP_PATH);
+                        Directory.CreateDirectory(TMP_PATH);
                     }
                 }
                 catch { }

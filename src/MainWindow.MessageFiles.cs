@@ -304,7 +304,7 @@ namespace OLMConverterWizard
                     }
 
                     string strDestinationMBoxPath = txtDirLocation.Text + @"\" + strCurrentMBoxName;
-                    DirectoryInfo diNewDir = Directory.CreateDirectory(strDestinationMBoxPath);
+                    Directory.CreateDirectory(strDestinationMBoxPath);
 
                     //Folder structure reading
                     ReadFolderStructure(2, null, strDestinationMBoxPath, srcMboxFiles[fileLoop].ToString(), "");
@@ -336,8 +336,8 @@ namespace OLMConverterWizard
                     string strArchieve;
                     strArchieve = @"Outlook_MDF_" + currentDateTime + ".zip";
 
-                    string strTargetArchieve = txtDirLocation.Text.ToString() + @"\" + strArchieve;
-                    compressDirectory(txtDirLocation.Text.ToString(), strTargetArchieve);
+                    string strTargetArchieve = txtDirLocation.Text + @"\" + strArchieve;
+                    compressDirectory(txtDirLocation.Text, strTargetArchieve);
                     bArchived = true;
                 }
                 catch
@@ -349,7 +349,7 @@ namespace OLMConverterWizard
                     try
                     {
                         Increment(-2);
-                        string strTargetDir = txtDirLocation.Text.ToString() + @"\" + "outlook_sql_mdf";
+                        string strTargetDir = txtDirLocation.Text + @"\" + "outlook_sql_mdf";
                         if (bArchived)
                             Directory.Delete(strTargetDir, true);
                     }
@@ -381,7 +381,7 @@ namespace OLMConverterWizard
                 //Launch the destination directory.
                 if (viewResult == DialogResult.Yes && Directory.Exists(strShowResultPath))
                 {
-                    Process process = Process.Start("explorer", "\"" + strShowResultPath + "\"");
+                    Process.Start("explorer", "\"" + strShowResultPath + "\"");
                 }
             }
 
@@ -430,8 +430,7 @@ namespace OLMConverterWizard
                     string strWaitMessage = "Please wait for the processing to complete.\tIf required, please restart the application.";
 
                     //Show Dialog
-                    System.Windows.Forms.MessageBoxButtons MessageBoxButtons = System.Windows.Forms.MessageBoxButtons.OK;
-                    DialogResult result = MessageBox.Show(strWaitMessage, this.strCommonForMsgBoxes, MessageBoxButtons, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(strWaitMessage, this.strCommonForMsgBoxes, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
                     if (cancelProcess != null)
                     {
@@ -490,7 +489,7 @@ namespace OLMConverterWizard
             {
                 if (checkBox2.Checked == true)
                 {
-                    int start = strSourceDirectory.ToString().LastIndexOf('\\');
+                    int start = strSourceDirectory.LastIndexOf('\\');
                     if (start != -1)
                     {
                         txtDirLocation.Text = strSourceDirectory.Substring(0, start);

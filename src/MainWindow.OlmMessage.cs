@@ -648,7 +648,7 @@ namespace OLMConverterWizard
                     {
                         if (arrInternalNames[i].LastIndexOf('.') != -1)
                         {
-                            attachmentName = arrInternalNames[i].ToString();
+                            attachmentName = arrInternalNames[i];
                         }
                     }
                     catch
@@ -743,7 +743,7 @@ namespace OLMConverterWizard
                             {
                                 if (arrInternalNames[i].LastIndexOf('.') != -1)
                                 {
-                                    attachmentName = arrInternalNames[i].ToString();
+                                    attachmentName = arrInternalNames[i];
                                 }
                             }
                             catch
@@ -756,17 +756,17 @@ namespace OLMConverterWizard
                                 int startpos = attachmentName.LastIndexOf('.');
                                 if (startpos == -1)
                                 {
-                                    startpos = arrInternalNames[i].ToString().LastIndexOf('.');
+                                    startpos = arrInternalNames[i].LastIndexOf('.');
                                     if (startpos != -1)
                                     {
-                                        attachmentName = arrInternalNames[i].ToString();
+                                        attachmentName = arrInternalNames[i];
                                     }
                                 }
                             }
                         }
                         catch
                         {
-                            attachmentName = arrInternalNames[i].ToString();
+                            attachmentName = arrInternalNames[i];
                         }
                         try
                         {

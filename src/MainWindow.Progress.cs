@@ -97,18 +97,14 @@ namespace OLMConverterWizard
                     else if (percent == 1)
                     {
                         lblProgressStatus.Visible = true;
-                        string outputPath = string.Empty;
-                        outputPath = outputPath + "Conversion completed. Extracted attachments saved to " + "the Attachments folder.";
-                        lblProgressStatus.Text = outputPath;
+                        lblProgressStatus.Text = "Conversion completed. Extracted attachments saved to the Attachments folder.";
                     }
                     else
                     {
                         if (percent > 1)
                         {
                             lblProgressStatus.Visible = true;
-                            string progressText = string.Empty;
-                            progressText = progressText + "Processing... " + percent.ToString() + "%";
-                            lblProgressStatus.Text = progressText;
+                            lblProgressStatus.Text = "Processing... " + percent.ToString() + "%";
                         }
                     }
                 }
@@ -392,7 +388,7 @@ namespace OLMConverterWizard
                     string DirName = folderBrowserDialog1.SelectedPath;
                     DirName = DirName + "\\" + NewDir;
 
-                    DirectoryInfo Dir = Directory.CreateDirectory(DirName);
+                    Directory.CreateDirectory(DirName);
                     txtDirLocation.Text = DirName;
                     strOutputKind = "";
                 }
@@ -409,7 +405,7 @@ namespace OLMConverterWizard
                         string DirName = folderBrowserDialog1.SelectedPath;
                         DirName = DirName + "\\" + NewDir;
 
-                        DirectoryInfo Dir = Directory.CreateDirectory(DirName);
+                        Directory.CreateDirectory(DirName);
                         txtDirLocation.Text = DirName;
                         strOutputKind = "";
                     }

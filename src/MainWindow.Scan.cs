@@ -29,7 +29,7 @@ namespace OLMConverterWizard
                 if (process != null)
                     process.WaitForExit();
 
-                bool RemIfCheck = WorkerRemoveIfSame();
+                WorkerRemoveIfSame();
                 WorkerPopulateList();
             }
         }
@@ -100,10 +100,10 @@ namespace OLMConverterWizard
                         }
 
                         string strOlmFile = string.Empty;
-                        int iFound = strFile.ToString().LastIndexOf(Path.DirectorySeparatorChar);
+                        int iFound = strFile.LastIndexOf(Path.DirectorySeparatorChar);
                         if (iFound != -1)
                         {
-                            strOlmFile = strFile.ToString().Substring(iFound + 1);
+                            strOlmFile = strFile.Substring(iFound + 1);
                         }
 
                         tvFolderview.Invoke(new AddTreeNodeDelegate(AddTreeNode), new Object[] { treeNodes, strOlmFile, 19, 20 });
@@ -155,10 +155,10 @@ namespace OLMConverterWizard
                     strFile = drs[i];
                     string strOlmFile = string.Empty;
 
-                    int iFound = strFile.ToString().LastIndexOf(Path.DirectorySeparatorChar);
+                    int iFound = strFile.LastIndexOf(Path.DirectorySeparatorChar);
                     if (iFound != -1)
                     {
-                        strOlmFile = strFile.ToString().Substring(iFound + 1);
+                        strOlmFile = strFile.Substring(iFound + 1);
                     }
 
                     String[] folderFiles = new String[0];
@@ -308,12 +308,12 @@ namespace OLMConverterWizard
                 bool bPathExisted = Directory.Exists(s);
                 if (bPathExisted == false)
                 {
-                    DirectoryInfo dir = Directory.CreateDirectory(s);
+                    Directory.CreateDirectory(s);
                 }
                 else
                 {
                     Directory.Delete(s, true);
-                    DirectoryInfo dir = Directory.CreateDirectory(s);
+                    Directory.CreateDirectory(s);
                 }
             }
             catch
@@ -355,11 +355,11 @@ namespace OLMConverterWizard
                     if (fileNames.Length > 0)
                     {
                         string strRootDir = string.Empty;
-                        int iFound1 = fileNames[0].ToString().LastIndexOf(Path.DirectorySeparatorChar);
+                        int iFound1 = fileNames[0].LastIndexOf(Path.DirectorySeparatorChar);
                         if (iFound1 != -1)
                         {
-                            strRootDir = fileNames[0].ToString().Substring(0, (iFound1 + 1));
-                            strSourceDirectory = fileNames[0].ToString().Substring(0, iFound1);
+                            strRootDir = fileNames[0].Substring(0, (iFound1 + 1));
+                            strSourceDirectory = fileNames[0].Substring(0, iFound1);
 
                             tvFolderview.Invoke(new AddTreeNodeDelegate(AddTreeNode), new Object[] { null, strSourceDirectory, 0, 0 });
                             TreeNode tn = this.tn;
@@ -368,10 +368,10 @@ namespace OLMConverterWizard
                             {
                                 strOlmFile = fileNames[i];
                                 string strOlmFile1 = string.Empty;
-                                int iFound = strOlmFile.ToString().LastIndexOf(Path.DirectorySeparatorChar);
+                                int iFound = strOlmFile.LastIndexOf(Path.DirectorySeparatorChar);
                                 if (iFound != -1)
                                 {
-                                    strOlmFile1 = strOlmFile.ToString().Substring(iFound + 1);
+                                    strOlmFile1 = strOlmFile.Substring(iFound + 1);
                                 }
 
                                 if (strOlmFile1.Length > 5)
@@ -462,13 +462,13 @@ namespace OLMConverterWizard
                         strPrevFile = tvFolderview.Nodes[0].FullPath;
                         tvFolderview.ExpandAll();
                         tvFolderview.SelectedNode = tvFolderview.Nodes[0];
-                        bool bRes = tvFolderview.Focus();
+                        tvFolderview.Focus();
                     }
                     else
                     {
                         strPrevFile = strSourceDirectory;
                         tvFolderview.ExpandAll();
-                        bool bRes = tvFolderview.Focus();
+                        tvFolderview.Focus();
                     }
                 }
             }
@@ -512,7 +512,7 @@ namespace OLMConverterWizard
 
                     if (iCount > 0)
                     {
-                        int iFound = fileNames[0].ToString().LastIndexOf(Path.DirectorySeparatorChar);
+                        int iFound = fileNames[0].LastIndexOf(Path.DirectorySeparatorChar);
                         if (iFound != -1)
                         {
                             string strRootDir = fileNames[0].Substring(0, iFound);
@@ -598,11 +598,11 @@ namespace OLMConverterWizard
 
             comboBox1.Visible = true;
             comboBox1.Items.Clear();
-            int a = comboBox1.Items.Add("All folders(Mailboxes)");
-            int b = comboBox1.Items.Add("Inbox");
-            int c = comboBox1.Items.Add("Sent Items");
-            int d = comboBox1.Items.Add("Drafts");
-            int e1 = comboBox1.Items.Add("Junk Email");
+            comboBox1.Items.Add("All folders(Mailboxes)");
+            comboBox1.Items.Add("Inbox");
+            comboBox1.Items.Add("Sent Items");
+            comboBox1.Items.Add("Drafts");
+            comboBox1.Items.Add("Junk Email");
             comboBox1.SelectedIndex = 0;
             DateTime d2 = DateTime.Now;
             String sPath = d2.ToString("d").Replace('/', '_');

@@ -488,7 +488,7 @@ namespace OLMConverterWizard
                     object[] parameters = new object[1];
                     parameters[0] = selectedOption;
 
-                    object objScreen = this.Invoke(method, parameters);
+                    this.Invoke(method, parameters);
                 }
             }
             catch
@@ -524,7 +524,7 @@ namespace OLMConverterWizard
                 tabsFrame.SelectedTab.Text = Resources.MainWindow.ScreenTwoTitle;
                 message = Resources.MainWindow.MsgSelectSrcPath1;
                 messageButtons = MessageBoxButtons.OK;
-                DialogResult result = MessageBox.Show(message, strCommonForMsgBoxes, messageButtons, MessageBoxIcon.Exclamation);
+                MessageBox.Show(message, strCommonForMsgBoxes, messageButtons, MessageBoxIcon.Exclamation);
             }
             else
             {
@@ -536,7 +536,7 @@ namespace OLMConverterWizard
                     {
                         message = Resources.MainWindow.MsgSelectOne;
                         messageButtons = MessageBoxButtons.OK;
-                        DialogResult result = MessageBox.Show(message, strCommonForMsgBoxes, messageButtons, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(message, strCommonForMsgBoxes, messageButtons, MessageBoxIcon.Exclamation);
                         return;
                     }
 
@@ -626,7 +626,7 @@ namespace OLMConverterWizard
                             {
                                 message = Resources.MainWindow.MsgNoFileSelected;
                                 messageButtons = MessageBoxButtons.OK;
-                                DialogResult result = MessageBox.Show(message, strCommonForMsgBoxes, messageButtons, MessageBoxIcon.Exclamation);
+                                MessageBox.Show(message, strCommonForMsgBoxes, messageButtons, MessageBoxIcon.Exclamation);
 
                                 return;
                             }
@@ -648,7 +648,7 @@ namespace OLMConverterWizard
                     }
                     catch (Exception exception)
                     {
-                        DialogResult result = MessageBox.Show(exception.ToString());
+                        MessageBox.Show(exception.ToString());
                     }//catch
                     return;
                 }
