@@ -1423,19 +1423,19 @@ namespace OLMConverterWizard
 																						String email3 = String.Empty;
 																						try
 																						{
-																							email1 = Convert.ToString(vobjContact.ElectronicAddresses.Email1.EmailAddress);
+																							email1 = vobjContact.ElectronicAddresses.Email1.EmailAddress;
 																						}
 																						catch { }
 
 																						try
 																						{
-																							email2 = Convert.ToString(vobjContact.ElectronicAddresses.Email2.EmailAddress);
+																							email2 = vobjContact.ElectronicAddresses.Email2.EmailAddress;
 																						}
 																						catch { }
 
 																						try
 																						{
-																							email3 = Convert.ToString(vobjContact.ElectronicAddresses.Email3.EmailAddress);
+																							email3 = vobjContact.ElectronicAddresses.Email3.EmailAddress;
 																						}
 																						catch { }
 
@@ -1454,32 +1454,32 @@ namespace OLMConverterWizard
 
 																						if (email1 != String.Empty && email2 != String.Empty && email3 != String.Empty)
 																						{
-																							String[] email = { Convert.ToString(vobjContact.ElectronicAddresses.Email1.EmailAddress), StringTable.Get(16795), Convert.ToString(vobjContact.ElectronicAddresses.Email2.EmailAddress), StringTable.Get(16804), Convert.ToString(vobjContact.ElectronicAddresses.Email3.EmailAddress) };
+																							String[] email = { vobjContact.ElectronicAddresses.Email1.EmailAddress, StringTable.Get(16795), vobjContact.ElectronicAddresses.Email2.EmailAddress, StringTable.Get(16804), vobjContact.ElectronicAddresses.Email3.EmailAddress };
 																							emails = String.Concat(email);
 																						}
 																						else if (email1 != String.Empty && email2 != String.Empty && email3 == String.Empty)
 																						{
-																							emails = Convert.ToString(vobjContact.ElectronicAddresses.Email1.EmailAddress) + StringTable.Get(16795) + Convert.ToString(vobjContact.ElectronicAddresses.Email2.EmailAddress);
+																							emails = vobjContact.ElectronicAddresses.Email1.EmailAddress + StringTable.Get(16795) + vobjContact.ElectronicAddresses.Email2.EmailAddress;
 																						}
 																						else if (email1 != String.Empty && email2 == String.Empty && email3 != String.Empty)
 																						{
-																							emails = Convert.ToString(vobjContact.ElectronicAddresses.Email1.EmailAddress) + StringTable.Get(16795) + Convert.ToString(vobjContact.ElectronicAddresses.Email3.EmailAddress);
+																							emails = vobjContact.ElectronicAddresses.Email1.EmailAddress + StringTable.Get(16795) + vobjContact.ElectronicAddresses.Email3.EmailAddress;
 																						}
 																						else if (email1 == String.Empty && email2 != String.Empty && email3 != String.Empty)
 																						{
-																							emails = Convert.ToString(vobjContact.ElectronicAddresses.Email2.EmailAddress) + StringTable.Get(16795) + Convert.ToString(vobjContact.ElectronicAddresses.Email3.EmailAddress);
+																							emails = vobjContact.ElectronicAddresses.Email2.EmailAddress + StringTable.Get(16795) + vobjContact.ElectronicAddresses.Email3.EmailAddress;
 																						}
 																						else if (email1 != String.Empty && email2 == String.Empty && email3 == String.Empty)
 																						{
-																							emails = Convert.ToString(vobjContact.ElectronicAddresses.Email1.EmailAddress);
+																							emails = vobjContact.ElectronicAddresses.Email1.EmailAddress;
 																						}
 																						else if (email1 == String.Empty && email2 != String.Empty && email3 == String.Empty)
 																						{
-																							emails = Convert.ToString(vobjContact.ElectronicAddresses.Email2.EmailAddress);
+																							emails = vobjContact.ElectronicAddresses.Email2.EmailAddress;
 																						}
 																						else if (email1 == String.Empty && email2 == String.Empty && email3 != String.Empty)
 																						{
-																							emails = Convert.ToString(vobjContact.ElectronicAddresses.Email3.EmailAddress);
+																							emails = vobjContact.ElectronicAddresses.Email3.EmailAddress;
 																						}
 																						else if (email1 == String.Empty && email2 == String.Empty && email3 == String.Empty)
 																						{
@@ -1524,14 +1524,14 @@ namespace OLMConverterWizard
 
 																						try
 																						{
-																							businessphonenumber = Convert.ToString(vobjContact.Telephones.BusinessTelephoneNumber);
+																							businessphonenumber = vobjContact.Telephones.BusinessTelephoneNumber;
 
 																						}
 																						catch { }
 
 																						try
 																						{
-																							business2Phonenumber = Convert.ToString(vobjContact.Telephones.Business2TelephoneNumber);
+																							business2Phonenumber = vobjContact.Telephones.Business2TelephoneNumber;
 																						}
 																						catch { }
 
@@ -1548,15 +1548,15 @@ namespace OLMConverterWizard
 																						}
 																						if (businessphonenumber != String.Empty && business2Phonenumber != String.Empty)
 																						{
-																							businessPhoneNo = Convert.ToString(vobjContact.Telephones.BusinessTelephoneNumber) + StringTable.Get(16813) + vobjContact.Telephones.Business2TelephoneNumber;
+																							businessPhoneNo = vobjContact.Telephones.BusinessTelephoneNumber + StringTable.Get(16813) + vobjContact.Telephones.Business2TelephoneNumber;
 																						}
 																						else if (businessphonenumber == String.Empty && business2Phonenumber != String.Empty)
 																						{
-																							businessPhoneNo = Convert.ToString(vobjContact.Telephones.Business2TelephoneNumber);
+																							businessPhoneNo = vobjContact.Telephones.Business2TelephoneNumber;
 																						}
 																						else if (businessphonenumber != String.Empty && business2Phonenumber == String.Empty)
 																						{
-																							businessPhoneNo = Convert.ToString(vobjContact.Telephones.BusinessTelephoneNumber);
+																							businessPhoneNo = vobjContact.Telephones.BusinessTelephoneNumber;
 																						}
 
 																						String homePhone = String.Empty;
@@ -1587,15 +1587,15 @@ namespace OLMConverterWizard
 																						String homePhoneNo = String.Empty;
 																						if (homePhone != String.Empty && home2Phone != String.Empty)
 																						{
-																							homePhoneNo = Convert.ToString(vobjContact.Telephones.HomeTelephoneNumber) + StringTable.Get(16813) + Convert.ToString(vobjContact.Telephones.Home2TelephoneNumber);
+																							homePhoneNo = vobjContact.Telephones.HomeTelephoneNumber + StringTable.Get(16813) + vobjContact.Telephones.Home2TelephoneNumber;
 																						}
 																						else if (homePhone != String.Empty && home2Phone == String.Empty)
 																						{
-																							homePhoneNo = Convert.ToString(vobjContact.Telephones.HomeTelephoneNumber);
+																							homePhoneNo = vobjContact.Telephones.HomeTelephoneNumber;
 																						}
 																						else if (homePhone == String.Empty && home2Phone != String.Empty)
 																						{
-																							homePhoneNo = Convert.ToString(vobjContact.Telephones.Home2TelephoneNumber);
+																							homePhoneNo = vobjContact.Telephones.Home2TelephoneNumber;
 																						}
 
 

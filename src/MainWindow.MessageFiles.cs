@@ -8,7 +8,6 @@ using Aspose.Email;
 using Aspose.Email.Mapi;
 using System.Diagnostics;
 using ICSharpCode.SharpZipLib;
-using ICSharpCode.SharpZipLib;
 using ICSharpCode.SharpZipLib.Tar;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Zip.Compression;

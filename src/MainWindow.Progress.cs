@@ -204,7 +204,7 @@ namespace OLMConverterWizard
                     lblProgressStatus.Visible = false;
                     lblCurrentFile.Visible = false;
 
-                    btnStart.Text = "Start";
+                    btnStart.Text = Resources.MainWindow.BtnAddPST;
                     btnCvt_ImportOLM.Text = "Exit";
                     bOverwriteExistingPst = false;
 

@@ -71,9 +71,6 @@ namespace OLMConverterWizard
         {
             try
             {
-                string s = TMP_PATH;
-
-                s += "\\attachments";
                 string strFile = string.Empty;
 
                 String[] files = Directory.GetFiles(sDir, "*.*", SearchOption.TopDirectoryOnly);
