@@ -96,7 +96,7 @@ namespace OLMConverterWizard
             this.lbl_TPMsg = new System.Windows.Forms.Label();
             this.txtDirLocation = new System.Windows.Forms.TextBox();
             this.btnBrowseOutput = new System.Windows.Forms.Button();
-            this.checkBox2 = new System.Windows.Forms.CheckBox();
+            this.chkLocation = new System.Windows.Forms.CheckBox();
             this.ge_chkCreatePstFolder = new System.Windows.Forms.CheckBox();
             this.chkDatedFolder = new System.Windows.Forms.CheckBox();
             this.chkDatedFolderHidden = new System.Windows.Forms.CheckBox();
@@ -426,14 +426,14 @@ namespace OLMConverterWizard
             this.btnBrowseOutput.Click += new System.EventHandler(this.btnBrowseOutput_Click);
             this.panel1.Controls.Add(this.btnBrowseOutput);
             //
-            // checkBox2
+            // chkLocation
             //
-            this.checkBox2.Location = new System.Drawing.Point(0, 58);
-            this.checkBox2.Size = new System.Drawing.Size(200, 20);
-            this.checkBox2.Name = "checkBox2";
-            this.checkBox2.Text = "Save beside the source";
-            this.checkBox2.CheckedChanged += new System.EventHandler(this.checkBox2_CheckedChanged);
-            this.panel1.Controls.Add(this.checkBox2);
+            this.chkLocation.Location = new System.Drawing.Point(0, 58);
+            this.chkLocation.Size = new System.Drawing.Size(200, 20);
+            this.chkLocation.Name = "chkLocation";
+            this.chkLocation.Text = "Save beside the source";
+            this.chkLocation.CheckedChanged += new System.EventHandler(this.chkLocation_CheckedChanged);
+            this.panel1.Controls.Add(this.chkLocation);
             //
             // ge_chkCreatePstFolder
             //

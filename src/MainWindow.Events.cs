@@ -208,15 +208,6 @@ namespace OLMConverterWizard
         }
 
         /// <summary>
-        /// Checked changed event of the save location checkbox
-        /// </summary>
-        /// <param name="sender">Referrer of event</param>
-        /// <param name="e">Event args</param>
-        private void chkLocation_CheckedChanged(object sender, EventArgs e)
-        {
-        }
-
-        /// <summary>
         /// On Paint event of the label
         /// </summary>
         /// <param name="sender">Referrer of event</param>
@@ -465,7 +456,7 @@ namespace OLMConverterWizard
         {
             txtDirLocation.Text = "";
             btnBrowseOutput.Enabled = true;
-            checkBox2.Checked = false;
+            chkLocation.Checked = false;
             currentEmailType = cmbEmailType.SelectedIndex;
             switch (currentEmailType)
             {
@@ -479,7 +470,7 @@ namespace OLMConverterWizard
                     btn_preview.Visible = false;
                     lbl_ConsolidatePst.Visible = true;
                     lbl_SeparatePst.Visible = true;
-                    checkBox2.Visible = false;
+                    chkLocation.Visible = false;
                     com_outlook_version.Visible = false;
                     label_OutlookVersion.Visible = false;
                     txtDirLocation.Text =
@@ -532,7 +523,7 @@ namespace OLMConverterWizard
                     filesavedialog = Resources.msg_file_saved;
                     com_outlook_version.Visible = false;
                     label_OutlookVersion.Visible = false;
-                    checkBox2.Visible = false;
+                    chkLocation.Visible = false;
                     lbl_TPMsg.Visible = false;
                     txtDirLocation.Visible = false;
                     btnBrowseOutput.Visible = false;
@@ -540,7 +531,7 @@ namespace OLMConverterWizard
                     lbl_OutlookCommands.Visible = true;
                     com_Contacts.Visible = true;
                     btn_preview.Visible = true;
-                    checkBox2.Visible = false;
+                    chkLocation.Visible = false;
                     DateTime currentdate_msg = DateTime.Now;
                     txtDirLocation.Text = currentdate_msg.ToString("MM_dd_yyyy");
                     break;
@@ -555,7 +546,7 @@ namespace OLMConverterWizard
                     lbl_OutlookCommands.Visible = false;
                     com_Contacts.Visible = false;
                     btn_preview.Visible = false;
-                    checkBox2.Visible = false;
+                    chkLocation.Visible = false;
                     com_outlook_version.Visible = false;
                     label_OutlookVersion.Visible = false;
                     txtDirLocation.Text =
@@ -584,7 +575,7 @@ namespace OLMConverterWizard
                     lbl_OutlookCommands.Visible = false;
                     com_Contacts.Visible = false;
                     btn_preview.Visible = false;
-                    checkBox2.Visible = false;
+                    chkLocation.Visible = false;
                     directoryLocation = false;
                     btnBrowseOutput.Visible = false;
                     com_outlook_version.Visible = false;
@@ -649,7 +640,7 @@ namespace OLMConverterWizard
                     if (currentEmailType == 5 || currentEmailType == 13)
                     {
                         com_outlook_version.Visible = false;
-                        checkBox2.Visible = false;
+                        chkLocation.Visible = false;
                         label_OutlookVersion.Visible = false;
                     }
                     else
@@ -657,15 +648,15 @@ namespace OLMConverterWizard
                         com_outlook_version.Visible = true;
                         com_outlook_version.Enabled = true;
                         label_OutlookVersion.Visible = true;
-                        checkBox2.Visible = true;
+                        chkLocation.Visible = true;
                     }
                     if (currentEmailType == 2)
                     {
                         label_OutlookVersion.Visible = false;
-                        checkBox2.Visible = false;
+                        chkLocation.Visible = false;
                         com_outlook_version.Visible = false;
                     }
-                    if (checkBox2.Checked)
+                    if (chkLocation.Checked)
                     {
                         int queryposition = strSourceDirectory.
                             LastIndexOf('\\');

@@ -482,11 +482,16 @@ namespace OLMConverterWizard
 
         }
 
-        private void checkBox2_CheckedChanged(object sender, EventArgs e)
+        /// <summary>
+        /// Checked changed event of the save location checkbox
+        /// </summary>
+        /// <param name="sender">Referrer of event</param>
+        /// <param name="e">Event args</param>
+        private void chkLocation_CheckedChanged(object sender, EventArgs e)
         {
-            if (checkBox2.Visible == true)
+            if (chkLocation.Visible == true)
             {
-                if (checkBox2.Checked == true)
+                if (chkLocation.Checked == true)
                 {
                     int start = strSourceDirectory.LastIndexOf('\\');
                     if (start != -1)

@@ -258,7 +258,7 @@ namespace OLMConverterWizard
         private OpenFileDialog openFileDialog2;
         private Label lblPathHeaderDest;
         private ComboBox comboBox2;
-        private CheckBox checkBox2;
+        private CheckBox chkLocation;
         private CheckBox checkBox3;
         private ComboBox comboBox3;
         private RadioButton radioButton1;
