@@ -69,24 +69,24 @@ namespace OLMConverterWizard
             this.btnStart = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnCancelReg = new System.Windows.Forms.Button();
-            this.linkLabel1 = new System.Windows.Forms.LinkLabel();
-            this.label1 = new System.Windows.Forms.Label();
-            this.label3 = new System.Windows.Forms.Label();
-            this.label4 = new System.Windows.Forms.Label();
-            this.linkLabel2 = new System.Windows.Forms.LinkLabel();
-            this.linkLabel3 = new System.Windows.Forms.LinkLabel();
+            this.linkLabelHelp = new System.Windows.Forms.LinkLabel();
+            this.lblReadMe = new System.Windows.Forms.Label();
+            this.lblCredits = new System.Windows.Forms.Label();
+            this.lblAspose = new System.Windows.Forms.Label();
+            this.linkLabelBuy = new System.Windows.Forms.LinkLabel();
+            this.linkLabelWebsite = new System.Windows.Forms.LinkLabel();
             this.rtbHelp = new System.Windows.Forms.RichTextBox();
             this.panel3 = new System.Windows.Forms.Panel();
             this.lblPathHeader = new System.Windows.Forms.Label();
             this.txtboxSourcePath = new System.Windows.Forms.TextBox();
             this.btnbrowse = new System.Windows.Forms.Button();
-            this.button3 = new System.Windows.Forms.Button();
+            this.cmdBrowse = new System.Windows.Forms.Button();
             this.lblPathHeaderDest = new System.Windows.Forms.Label();
             this.label_folders = new System.Windows.Forms.Label();
             this.tvFolderview = new System.Windows.Forms.TreeView();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.label2 = new System.Windows.Forms.Label();
-            this.button4 = new System.Windows.Forms.Button();
+            this.lblScanStatus = new System.Windows.Forms.Label();
+            this.btnStopScan = new System.Windows.Forms.Button();
             this.cmdRefresh = new System.Windows.Forms.Button();
             this.pictureBox13 = new System.Windows.Forms.PictureBox();
             this.panel1 = new System.Windows.Forms.Panel();
@@ -147,8 +147,8 @@ namespace OLMConverterWizard
             this.fileopenDialog = new System.Windows.Forms.OpenFileDialog();
             this.folderBrowserDialog1 = new System.Windows.Forms.FolderBrowserDialog();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
-            this.backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
-            this.backgroundWorker2 = new System.ComponentModel.BackgroundWorker();
+            this.office365Worker = new System.ComponentModel.BackgroundWorker();
+            this.treeWorker = new System.ComponentModel.BackgroundWorker();
             this.SuspendLayout();
             //
             // tabsFrame
@@ -198,59 +198,59 @@ namespace OLMConverterWizard
             this.btnCancelReg.Visible = false;
             this.Controls.Add(this.btnCancelReg);
             //
-            // linkLabel1
+            // linkLabelHelp
             //
-            this.linkLabel1.Location = new System.Drawing.Point(8, 474);
-            this.linkLabel1.Size = new System.Drawing.Size(40, 16);
-            this.linkLabel1.Name = "linkLabel1";
-            this.linkLabel1.Text = "Help";
-            this.linkLabel1.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelHelp_LinkClicked);
-            this.Controls.Add(this.linkLabel1);
+            this.linkLabelHelp.Location = new System.Drawing.Point(8, 474);
+            this.linkLabelHelp.Size = new System.Drawing.Size(40, 16);
+            this.linkLabelHelp.Name = "linkLabelHelp";
+            this.linkLabelHelp.Text = "Help";
+            this.linkLabelHelp.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelHelp_LinkClicked);
+            this.Controls.Add(this.linkLabelHelp);
             //
-            // linkLabel2
+            // linkLabelBuy
             //
-            this.linkLabel2.Location = new System.Drawing.Point(56, 474);
-            this.linkLabel2.Size = new System.Drawing.Size(40, 16);
-            this.linkLabel2.Name = "linkLabel2";
-            this.linkLabel2.Text = "Buy";
-            this.linkLabel2.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelBuy_LinkClicked);
-            this.Controls.Add(this.linkLabel2);
+            this.linkLabelBuy.Location = new System.Drawing.Point(56, 474);
+            this.linkLabelBuy.Size = new System.Drawing.Size(40, 16);
+            this.linkLabelBuy.Name = "linkLabelBuy";
+            this.linkLabelBuy.Text = "Buy";
+            this.linkLabelBuy.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelBuy_LinkClicked);
+            this.Controls.Add(this.linkLabelBuy);
             //
-            // linkLabel3
+            // linkLabelWebsite
             //
-            this.linkLabel3.Location = new System.Drawing.Point(104, 474);
-            this.linkLabel3.Size = new System.Drawing.Size(60, 16);
-            this.linkLabel3.Name = "linkLabel3";
-            this.linkLabel3.Text = "Website";
-            this.linkLabel3.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelWebsite_LinkClicked);
-            this.Controls.Add(this.linkLabel3);
+            this.linkLabelWebsite.Location = new System.Drawing.Point(104, 474);
+            this.linkLabelWebsite.Size = new System.Drawing.Size(60, 16);
+            this.linkLabelWebsite.Name = "linkLabelWebsite";
+            this.linkLabelWebsite.Text = "Website";
+            this.linkLabelWebsite.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelWebsite_LinkClicked);
+            this.Controls.Add(this.linkLabelWebsite);
             //
-            // label1
+            // lblReadMe
             //
-            this.label1.Location = new System.Drawing.Point(172, 474);
-            this.label1.Size = new System.Drawing.Size(52, 16);
-            this.label1.Name = "label1";
-            this.label1.Text = "Read me";
-            this.label1.Click += new System.EventHandler(this.ReadMeLink_Click);
-            this.Controls.Add(this.label1);
+            this.lblReadMe.Location = new System.Drawing.Point(172, 474);
+            this.lblReadMe.Size = new System.Drawing.Size(52, 16);
+            this.lblReadMe.Name = "lblReadMe";
+            this.lblReadMe.Text = "Read me";
+            this.lblReadMe.Click += new System.EventHandler(this.ReadMeLink_Click);
+            this.Controls.Add(this.lblReadMe);
             //
-            // label3
+            // lblCredits
             //
-            this.label3.Location = new System.Drawing.Point(228, 474);
-            this.label3.Size = new System.Drawing.Size(50, 16);
-            this.label3.Name = "label3";
-            this.label3.Text = "Credits";
-            this.label3.Click += new System.EventHandler(this.Credit_Click);
-            this.Controls.Add(this.label3);
+            this.lblCredits.Location = new System.Drawing.Point(228, 474);
+            this.lblCredits.Size = new System.Drawing.Size(50, 16);
+            this.lblCredits.Name = "lblCredits";
+            this.lblCredits.Text = "Credits";
+            this.lblCredits.Click += new System.EventHandler(this.Credit_Click);
+            this.Controls.Add(this.lblCredits);
             //
-            // label4
+            // lblAspose
             //
-            this.label4.Location = new System.Drawing.Point(282, 474);
-            this.label4.Size = new System.Drawing.Size(84, 16);
-            this.label4.Name = "label4";
-            this.label4.Text = "Aspose.Email";
-            this.label4.Click += new System.EventHandler(this.lblAspose_Click);
-            this.Controls.Add(this.label4);
+            this.lblAspose.Location = new System.Drawing.Point(282, 474);
+            this.lblAspose.Size = new System.Drawing.Size(84, 16);
+            this.lblAspose.Name = "lblAspose";
+            this.lblAspose.Text = "Aspose.Email";
+            this.lblAspose.Click += new System.EventHandler(this.lblAspose_Click);
+            this.Controls.Add(this.lblAspose);
             //
             // rtbHelp
             //
@@ -291,14 +291,14 @@ namespace OLMConverterWizard
             this.btnbrowse.Click += new System.EventHandler(this.btnSelectFileBackup_Click);
             this.panel3.Controls.Add(this.btnbrowse);
             //
-            // button3
+            // cmdBrowse
             //
-            this.button3.Location = new System.Drawing.Point(516, 18);
-            this.button3.Size = new System.Drawing.Size(84, 24);
-            this.button3.Name = "button3";
-            this.button3.Text = "Files...";
-            this.button3.Click += new System.EventHandler(this.cmdBrowse_Click);
-            this.panel3.Controls.Add(this.button3);
+            this.cmdBrowse.Location = new System.Drawing.Point(516, 18);
+            this.cmdBrowse.Size = new System.Drawing.Size(84, 24);
+            this.cmdBrowse.Name = "cmdBrowse";
+            this.cmdBrowse.Text = "Files...";
+            this.cmdBrowse.Click += new System.EventHandler(this.cmdBrowse_Click);
+            this.panel3.Controls.Add(this.cmdBrowse);
             //
             // lblPathHeaderDest
             //
@@ -333,21 +333,21 @@ namespace OLMConverterWizard
             this.groupBox1.Text = "Scan";
             this.tabPage1.Controls.Add(this.groupBox1);
             //
-            // label2
+            // lblScanStatus
             //
-            this.label2.Location = new System.Drawing.Point(8, 22);
-            this.label2.Size = new System.Drawing.Size(490, 16);
-            this.label2.Name = "label2";
-            this.groupBox1.Controls.Add(this.label2);
+            this.lblScanStatus.Location = new System.Drawing.Point(8, 22);
+            this.lblScanStatus.Size = new System.Drawing.Size(490, 16);
+            this.lblScanStatus.Name = "lblScanStatus";
+            this.groupBox1.Controls.Add(this.lblScanStatus);
             //
-            // button4
+            // btnStopScan
             //
-            this.button4.Location = new System.Drawing.Point(510, 18);
-            this.button4.Size = new System.Drawing.Size(84, 26);
-            this.button4.Name = "button4";
-            this.button4.Text = "Stop";
-            this.button4.Click += new System.EventHandler(this.button4_Click);
-            this.groupBox1.Controls.Add(this.button4);
+            this.btnStopScan.Location = new System.Drawing.Point(510, 18);
+            this.btnStopScan.Size = new System.Drawing.Size(84, 26);
+            this.btnStopScan.Name = "btnStopScan";
+            this.btnStopScan.Text = "Stop";
+            this.btnStopScan.Click += new System.EventHandler(this.btnStopScan_Click);
+            this.groupBox1.Controls.Add(this.btnStopScan);
             //
             // cmdRefresh
             //
@@ -809,13 +809,13 @@ namespace OLMConverterWizard
             //
             this.fileopenDialog.CheckFileExists = false;
             //
-            // backgroundWorker1
+            // office365Worker
             //
-            this.backgroundWorker1.DoWork += new System.ComponentModel.DoWorkEventHandler(this.Office365Worker_DoWork);
+            this.office365Worker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.Office365Worker_DoWork);
             //
-            // backgroundWorker2
+            // treeWorker
             //
-            this.backgroundWorker2.DoWork += new System.ComponentModel.DoWorkEventHandler(this.TreeWorker_DoWork);
+            this.treeWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.TreeWorker_DoWork);
             //
             // MainWindow
             //

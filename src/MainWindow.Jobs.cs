@@ -196,7 +196,7 @@ namespace OLMConverterWizard
                 {
                     //Sign in first; the sign-in starts this run again.
                     cancelProcess = new System.Threading.Thread(ProcessFiles);
-                    backgroundWorker1.RunWorkerAsync();
+                    office365Worker.RunWorkerAsync();
                     return;
                 }
 
@@ -365,8 +365,8 @@ namespace OLMConverterWizard
         /// </summary>
         private void WorkerPopulateList()
         {
-            if (tvFolderview.Nodes.Count == 0 && !backgroundWorker2.IsBusy)
-                backgroundWorker2.RunWorkerAsync();
+            if (tvFolderview.Nodes.Count == 0 && !treeWorker.IsBusy)
+                treeWorker.RunWorkerAsync();
         }
 
         #endregion Source Tree

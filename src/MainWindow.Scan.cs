@@ -48,7 +48,7 @@ namespace OLMConverterWizard
         #region Tree Node
         public void AddTreeNode(TreeNode treeNodes, string strSource, int iImage, int yImage)
         {
-            label2.Text = strSource + Texts.ScanningFolders;
+            lblScanStatus.Text = strSource + Texts.ScanningFolders;
 
             if (tvFolderview.Nodes.Count == 0)
             {
@@ -528,7 +528,7 @@ namespace OLMConverterWizard
 
         #region Check if task is success
 
-        private void button4_Click(object sender, EventArgs e)
+        private void btnStopScan_Click(object sender, EventArgs e)
         {
             string nStr = "You are importing third party OLM archive(s), would you like to try the import even through there are potentially products or tools out of our control \r\n\r\n/Import and follow whether the email archive is imported successfully";
             MessageBoxButtons buttons = MessageBoxButtons.YesNo;

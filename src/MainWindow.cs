@@ -213,19 +213,19 @@ namespace OLMConverterWizard
         private ToolStripMenuItem menuItem6;
         private ContextMenuStrip contextMenuStrip1;
         private TabPage tabPage2;
-        private Label label1;
-        private LinkLabel linkLabel1;
-        private Label label2;
-        private LinkLabel linkLabel2;
-        private Label label3;
-        private Label label4;
+        private Label lblReadMe;
+        private LinkLabel linkLabelHelp;
+        private Label lblScanStatus;
+        private LinkLabel linkLabelBuy;
+        private Label lblCredits;
+        private Label lblAspose;
         private Label label5;
         private Label label6;
-        private LinkLabel linkLabel3;
+        private LinkLabel linkLabelWebsite;
         private FolderBrowserDialog folderBrowserDialog1;
         private SaveFileDialog saveFileDialog1;
         private OpenFileDialog openFileDialog1;
-        private BackgroundWorker backgroundWorker1;
+        private BackgroundWorker office365Worker;
         private Panel panel1;
         private ComboBox output_control;
         private Label label7;
@@ -252,8 +252,8 @@ namespace OLMConverterWizard
         private Button btnCancel;
         private Button btnCancelReg;
         private Button btnbrowse;
-        private BackgroundWorker backgroundWorker2;
-        private Button button3;
+        private BackgroundWorker treeWorker;
+        private Button cmdBrowse;
         private ImageList imageList3;
         private OpenFileDialog openFileDialog2;
         private Label lblPathHeaderDest;
@@ -265,7 +265,7 @@ namespace OLMConverterWizard
         private RadioButton radioButton2;
         private RadioButton radioButton3;
         private GroupBox groupBox1;
-        private Button button4;
+        private Button btnStopScan;
         private Label label15;
         private ProgressBar progressBar1;
         private Label label16;
@@ -424,13 +424,13 @@ namespace OLMConverterWizard
                             lblPathHeader.Visible = false;
                             txtboxSourcePath.Visible = false;
                             btnbrowse.Visible = false;
-                            button3.Visible = false;
+                            cmdBrowse.Visible = false;
                             lblPathHeaderDest.Visible = false;
                             panel3.Visible = false;
                             tvFolderview.Visible = false;
                             panel1.Visible = false;
                             groupBox1.Visible = false;
-                            button4.Visible = false;
+                            btnStopScan.Visible = false;
 
                             break;
                         case 2:
@@ -440,7 +440,7 @@ namespace OLMConverterWizard
                             panel3.Visible = true;
                             txtboxSourcePath.Visible = true;
                             btnbrowse.Visible = true;
-                            button3.Visible = true;
+                            cmdBrowse.Visible = true;
                             lblPathHeaderDest.Visible = true;
                             lblPathHeader.Visible = true;
 
@@ -449,7 +449,7 @@ namespace OLMConverterWizard
                             tvFolderview.Visible = false;
                             panel1.Visible = false;
                             groupBox1.Visible = false;
-                            button4.Visible = false;
+                            btnStopScan.Visible = false;
 
                             break;
                         case 3:
@@ -461,7 +461,7 @@ namespace OLMConverterWizard
 
                             txtboxSourcePath.Visible = false;
                             btnbrowse.Visible = false;
-                            button3.Visible = false;
+                            cmdBrowse.Visible = false;
                             lblPathHeaderDest.Visible = false;
                             rtbHelp.Visible = false;
                             lblPathHeader.Visible = false;
@@ -666,10 +666,10 @@ namespace OLMConverterWizard
                         tvFolderview.Nodes.Clear();
 
                     groupBox1.Visible = true;
-                    button4.Visible = true;
+                    btnStopScan.Visible = true;
 
                     //Calculating number of items to select
-                    backgroundWorker2.RunWorkerAsync();
+                    treeWorker.RunWorkerAsync();
                 }
             }
         }

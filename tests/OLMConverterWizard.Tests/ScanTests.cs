@@ -18,7 +18,7 @@ namespace OLMConverterWizard.Tests
             window.Get<TextBox>("txtboxSourcePath").Text = folder;
             window.Get<Button>("btnStart").PerformClick();
             window.Get<Button>("btnStart").PerformClick();
-            while (window.Get<BackgroundWorker>("backgroundWorker2").IsBusy)
+            while (window.Get<BackgroundWorker>("treeWorker").IsBusy)
                 Olm.Pump(50);
             Olm.Pump(100);
             return window.Get<TreeView>("tvFolderview");
