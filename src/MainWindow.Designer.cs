@@ -76,7 +76,7 @@ namespace OLMConverterWizard
             this.linkLabelBuy = new System.Windows.Forms.LinkLabel();
             this.linkLabelWebsite = new System.Windows.Forms.LinkLabel();
             this.rtbHelp = new System.Windows.Forms.RichTextBox();
-            this.panel3 = new System.Windows.Forms.Panel();
+            this.panelSource = new System.Windows.Forms.Panel();
             this.lblPathHeader = new System.Windows.Forms.Label();
             this.txtboxSourcePath = new System.Windows.Forms.TextBox();
             this.btnbrowse = new System.Windows.Forms.Button();
@@ -84,12 +84,12 @@ namespace OLMConverterWizard
             this.lblPathHeaderDest = new System.Windows.Forms.Label();
             this.label_folders = new System.Windows.Forms.Label();
             this.tvFolderview = new System.Windows.Forms.TreeView();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.groupBoxScan = new System.Windows.Forms.GroupBox();
             this.lblScanStatus = new System.Windows.Forms.Label();
             this.btnStopScan = new System.Windows.Forms.Button();
             this.cmdRefresh = new System.Windows.Forms.Button();
             this.pictureBox13 = new System.Windows.Forms.PictureBox();
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.panelOutput = new System.Windows.Forms.Panel();
             this.cmbEmailType = new System.Windows.Forms.ComboBox();
             this.cmbFileNaming = new System.Windows.Forms.ComboBox();
             this.com_Contacts = new System.Windows.Forms.ComboBox();
@@ -260,12 +260,12 @@ namespace OLMConverterWizard
             this.rtbHelp.ReadOnly = true;
             this.tabPage1.Controls.Add(this.rtbHelp);
             //
-            // panel3
+            // panelSource
             //
-            this.panel3.Location = new System.Drawing.Point(6, 6);
-            this.panel3.Size = new System.Drawing.Size(604, 64);
-            this.panel3.Name = "panel3";
-            this.tabPage1.Controls.Add(this.panel3);
+            this.panelSource.Location = new System.Drawing.Point(6, 6);
+            this.panelSource.Size = new System.Drawing.Size(604, 64);
+            this.panelSource.Name = "panelSource";
+            this.tabPage1.Controls.Add(this.panelSource);
             //
             // lblPathHeader
             //
@@ -273,14 +273,14 @@ namespace OLMConverterWizard
             this.lblPathHeader.Size = new System.Drawing.Size(600, 16);
             this.lblPathHeader.Name = "lblPathHeader";
             this.lblPathHeader.Text = "Source: a folder that holds .olm archives, or the .olm files";
-            this.panel3.Controls.Add(this.lblPathHeader);
+            this.panelSource.Controls.Add(this.lblPathHeader);
             //
             // txtboxSourcePath
             //
             this.txtboxSourcePath.Location = new System.Drawing.Point(0, 20);
             this.txtboxSourcePath.Size = new System.Drawing.Size(420, 20);
             this.txtboxSourcePath.Name = "txtboxSourcePath";
-            this.panel3.Controls.Add(this.txtboxSourcePath);
+            this.panelSource.Controls.Add(this.txtboxSourcePath);
             //
             // btnbrowse
             //
@@ -289,7 +289,7 @@ namespace OLMConverterWizard
             this.btnbrowse.Name = "btnbrowse";
             this.btnbrowse.Text = "Folder...";
             this.btnbrowse.Click += new System.EventHandler(this.btnSelectFileBackup_Click);
-            this.panel3.Controls.Add(this.btnbrowse);
+            this.panelSource.Controls.Add(this.btnbrowse);
             //
             // cmdBrowse
             //
@@ -298,7 +298,7 @@ namespace OLMConverterWizard
             this.cmdBrowse.Name = "cmdBrowse";
             this.cmdBrowse.Text = "Files...";
             this.cmdBrowse.Click += new System.EventHandler(this.cmdBrowse_Click);
-            this.panel3.Controls.Add(this.cmdBrowse);
+            this.panelSource.Controls.Add(this.cmdBrowse);
             //
             // lblPathHeaderDest
             //
@@ -306,7 +306,7 @@ namespace OLMConverterWizard
             this.lblPathHeaderDest.Size = new System.Drawing.Size(600, 16);
             this.lblPathHeaderDest.Name = "lblPathHeaderDest";
             this.lblPathHeaderDest.Text = "Next scans the source for the folders of its archives.";
-            this.panel3.Controls.Add(this.lblPathHeaderDest);
+            this.panelSource.Controls.Add(this.lblPathHeaderDest);
             //
             // label_folders
             //
@@ -314,7 +314,7 @@ namespace OLMConverterWizard
             this.label_folders.Size = new System.Drawing.Size(0, 0);
             this.label_folders.Name = "label_folders";
             this.label_folders.Visible = false;
-            this.panel3.Controls.Add(this.label_folders);
+            this.panelSource.Controls.Add(this.label_folders);
             //
             // tvFolderview
             //
@@ -325,20 +325,20 @@ namespace OLMConverterWizard
             this.tvFolderview.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.tvFolderList_AfterCheck);
             this.tabPage1.Controls.Add(this.tvFolderview);
             //
-            // groupBox1
+            // groupBoxScan
             //
-            this.groupBox1.Location = new System.Drawing.Point(6, 352);
-            this.groupBox1.Size = new System.Drawing.Size(604, 54);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Text = "Scan";
-            this.tabPage1.Controls.Add(this.groupBox1);
+            this.groupBoxScan.Location = new System.Drawing.Point(6, 352);
+            this.groupBoxScan.Size = new System.Drawing.Size(604, 54);
+            this.groupBoxScan.Name = "groupBoxScan";
+            this.groupBoxScan.Text = "Scan";
+            this.tabPage1.Controls.Add(this.groupBoxScan);
             //
             // lblScanStatus
             //
             this.lblScanStatus.Location = new System.Drawing.Point(8, 22);
             this.lblScanStatus.Size = new System.Drawing.Size(490, 16);
             this.lblScanStatus.Name = "lblScanStatus";
-            this.groupBox1.Controls.Add(this.lblScanStatus);
+            this.groupBoxScan.Controls.Add(this.lblScanStatus);
             //
             // btnStopScan
             //
@@ -347,7 +347,7 @@ namespace OLMConverterWizard
             this.btnStopScan.Name = "btnStopScan";
             this.btnStopScan.Text = "Stop";
             this.btnStopScan.Click += new System.EventHandler(this.btnStopScan_Click);
-            this.groupBox1.Controls.Add(this.btnStopScan);
+            this.groupBoxScan.Controls.Add(this.btnStopScan);
             //
             // cmdRefresh
             //
@@ -356,7 +356,7 @@ namespace OLMConverterWizard
             this.cmdRefresh.Name = "cmdRefresh";
             this.cmdRefresh.Text = "Refresh";
             this.cmdRefresh.Visible = false;
-            this.groupBox1.Controls.Add(this.cmdRefresh);
+            this.groupBoxScan.Controls.Add(this.cmdRefresh);
             //
             // pictureBox13
             //
@@ -364,14 +364,14 @@ namespace OLMConverterWizard
             this.pictureBox13.Size = new System.Drawing.Size(16, 16);
             this.pictureBox13.Name = "pictureBox13";
             this.pictureBox13.Visible = false;
-            this.groupBox1.Controls.Add(this.pictureBox13);
+            this.groupBoxScan.Controls.Add(this.pictureBox13);
             //
-            // panel1
+            // panelOutput
             //
-            this.panel1.Location = new System.Drawing.Point(6, 76);
-            this.panel1.Size = new System.Drawing.Size(604, 270);
-            this.panel1.Name = "panel1";
-            this.tabPage1.Controls.Add(this.panel1);
+            this.panelOutput.Location = new System.Drawing.Point(6, 76);
+            this.panelOutput.Size = new System.Drawing.Size(604, 270);
+            this.panelOutput.Name = "panelOutput";
+            this.tabPage1.Controls.Add(this.panelOutput);
             //
             // cmbEmailType
             //
@@ -381,7 +381,7 @@ namespace OLMConverterWizard
             this.cmbEmailType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbEmailType.Items.AddRange(new object[] { "PST file", "-", "Message files", "-", "MBOX files (one a folder)", "-", "-", "-", "-", "-", "-", "Office 365", "MBOX files (folder tree)" });
             this.cmbEmailType.SelectedIndexChanged += new System.EventHandler(this.cmbEmailType_SelectedIndexChanged);
-            this.panel1.Controls.Add(this.cmbEmailType);
+            this.panelOutput.Controls.Add(this.cmbEmailType);
             //
             // cmbFileNaming
             //
@@ -390,7 +390,7 @@ namespace OLMConverterWizard
             this.cmbFileNaming.Name = "cmbFileNaming";
             this.cmbFileNaming.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbFileNaming.Items.AddRange(new object[] { "Subject_Day-Month-Year", "Sender_Subject_Year-Month-Day", "Sender_Subject_Day-Month-Year", "Day-Month-Year_Sender_Subject", "Year-Month-Day Hour_Min_Sec_Sender_Subject", "Year-Month-Day-HourMin", "Sender_Year-Month-Day-HourMin", "Month-Day-Year_Subject_Sender", "Year-Month-Day_Sender_Subject", "Number" });
-            this.panel1.Controls.Add(this.cmbFileNaming);
+            this.panelOutput.Controls.Add(this.cmbFileNaming);
             //
             // com_Contacts
             //
@@ -400,7 +400,7 @@ namespace OLMConverterWizard
             this.com_Contacts.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.com_Contacts.Items.AddRange(new object[] { "Contacts as vCard", "Contacts as CSV (Outlook)", "Contacts as CSV (Thunderbird)", "Contacts as CSV (Outlook Express)", "Contacts as CSV (Yahoo)" });
             this.com_Contacts.SelectedIndexChanged += new System.EventHandler(this.com_Contacts_SelectedIndexChanged);
-            this.panel1.Controls.Add(this.com_Contacts);
+            this.panelOutput.Controls.Add(this.com_Contacts);
             //
             // lbl_TPMsg
             //
@@ -408,14 +408,14 @@ namespace OLMConverterWizard
             this.lbl_TPMsg.Size = new System.Drawing.Size(56, 16);
             this.lbl_TPMsg.Name = "lbl_TPMsg";
             this.lbl_TPMsg.Text = "Save to:";
-            this.panel1.Controls.Add(this.lbl_TPMsg);
+            this.panelOutput.Controls.Add(this.lbl_TPMsg);
             //
             // txtDirLocation
             //
             this.txtDirLocation.Location = new System.Drawing.Point(60, 30);
             this.txtDirLocation.Size = new System.Drawing.Size(450, 20);
             this.txtDirLocation.Name = "txtDirLocation";
-            this.panel1.Controls.Add(this.txtDirLocation);
+            this.panelOutput.Controls.Add(this.txtDirLocation);
             //
             // btnBrowseOutput
             //
@@ -424,7 +424,7 @@ namespace OLMConverterWizard
             this.btnBrowseOutput.Name = "btnBrowseOutput";
             this.btnBrowseOutput.Text = "Browse...";
             this.btnBrowseOutput.Click += new System.EventHandler(this.btnBrowseOutput_Click);
-            this.panel1.Controls.Add(this.btnBrowseOutput);
+            this.panelOutput.Controls.Add(this.btnBrowseOutput);
             //
             // chkLocation
             //
@@ -433,7 +433,7 @@ namespace OLMConverterWizard
             this.chkLocation.Name = "chkLocation";
             this.chkLocation.Text = "Save beside the source";
             this.chkLocation.CheckedChanged += new System.EventHandler(this.chkLocation_CheckedChanged);
-            this.panel1.Controls.Add(this.chkLocation);
+            this.panelOutput.Controls.Add(this.chkLocation);
             //
             // ge_chkCreatePstFolder
             //
@@ -441,7 +441,7 @@ namespace OLMConverterWizard
             this.ge_chkCreatePstFolder.Size = new System.Drawing.Size(200, 20);
             this.ge_chkCreatePstFolder.Name = "ge_chkCreatePstFolder";
             this.ge_chkCreatePstFolder.Text = "One PST file a day";
-            this.panel1.Controls.Add(this.ge_chkCreatePstFolder);
+            this.panelOutput.Controls.Add(this.ge_chkCreatePstFolder);
             //
             // chkDatedFolder
             //
@@ -449,7 +449,7 @@ namespace OLMConverterWizard
             this.chkDatedFolder.Size = new System.Drawing.Size(188, 20);
             this.chkDatedFolder.Name = "chkDatedFolder";
             this.chkDatedFolder.Text = "Save in a new dated folder";
-            this.panel1.Controls.Add(this.chkDatedFolder);
+            this.panelOutput.Controls.Add(this.chkDatedFolder);
             //
             // chkDatedFolderHidden
             //
@@ -458,7 +458,7 @@ namespace OLMConverterWizard
             this.chkDatedFolderHidden.Name = "chkDatedFolderHidden";
             this.chkDatedFolderHidden.Text = "Save in a new dated folder";
             this.chkDatedFolderHidden.Visible = false;
-            this.panel1.Controls.Add(this.chkDatedFolderHidden);
+            this.panelOutput.Controls.Add(this.chkDatedFolderHidden);
             //
             // chkContactsOnly
             //
@@ -466,7 +466,7 @@ namespace OLMConverterWizard
             this.chkContactsOnly.Size = new System.Drawing.Size(150, 20);
             this.chkContactsOnly.Name = "chkContactsOnly";
             this.chkContactsOnly.Text = "Contacts only";
-            this.panel1.Controls.Add(this.chkContactsOnly);
+            this.panelOutput.Controls.Add(this.chkContactsOnly);
             //
             // chkCalendarOnly
             //
@@ -474,7 +474,7 @@ namespace OLMConverterWizard
             this.chkCalendarOnly.Size = new System.Drawing.Size(150, 20);
             this.chkCalendarOnly.Name = "chkCalendarOnly";
             this.chkCalendarOnly.Text = "Calendar only";
-            this.panel1.Controls.Add(this.chkCalendarOnly);
+            this.panelOutput.Controls.Add(this.chkCalendarOnly);
             //
             // chkSingleContactFile
             //
@@ -482,7 +482,7 @@ namespace OLMConverterWizard
             this.chkSingleContactFile.Size = new System.Drawing.Size(150, 20);
             this.chkSingleContactFile.Name = "chkSingleContactFile";
             this.chkSingleContactFile.Text = "Contacts in one file";
-            this.panel1.Controls.Add(this.chkSingleContactFile);
+            this.panelOutput.Controls.Add(this.chkSingleContactFile);
             //
             // cbxIncludeCSV
             //
@@ -490,7 +490,7 @@ namespace OLMConverterWizard
             this.cbxIncludeCSV.Size = new System.Drawing.Size(200, 20);
             this.cbxIncludeCSV.Name = "cbxIncludeCSV";
             this.cbxIncludeCSV.Text = "Contacts as messages";
-            this.panel1.Controls.Add(this.cbxIncludeCSV);
+            this.panelOutput.Controls.Add(this.cbxIncludeCSV);
             //
             // cbxRemoveChars
             //
@@ -498,7 +498,7 @@ namespace OLMConverterWizard
             this.cbxRemoveChars.Size = new System.Drawing.Size(200, 20);
             this.cbxRemoveChars.Name = "cbxRemoveChars";
             this.cbxRemoveChars.Text = "Remove invalid characters";
-            this.panel1.Controls.Add(this.cbxRemoveChars);
+            this.panelOutput.Controls.Add(this.cbxRemoveChars);
             //
             // label_OutlookVersion
             //
@@ -506,7 +506,7 @@ namespace OLMConverterWizard
             this.label_OutlookVersion.Size = new System.Drawing.Size(96, 16);
             this.label_OutlookVersion.Name = "label_OutlookVersion";
             this.label_OutlookVersion.Text = "Outlook version:";
-            this.panel1.Controls.Add(this.label_OutlookVersion);
+            this.panelOutput.Controls.Add(this.label_OutlookVersion);
             //
             // com_outlook_version
             //
@@ -516,7 +516,7 @@ namespace OLMConverterWizard
             this.com_outlook_version.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.com_outlook_version.Items.AddRange(new object[] { "Outlook 2007", "Outlook 2010", "Outlook 2013", "Outlook 2016", "Outlook 2019" });
             this.com_outlook_version.SelectedIndexChanged += new System.EventHandler(this.com_outlook_version_SelectedIndexChanged);
-            this.panel1.Controls.Add(this.com_outlook_version);
+            this.panelOutput.Controls.Add(this.com_outlook_version);
             //
             // lblUserName
             //
@@ -524,14 +524,14 @@ namespace OLMConverterWizard
             this.lblUserName.Size = new System.Drawing.Size(130, 16);
             this.lblUserName.Name = "lblUserName";
             this.lblUserName.Text = "Office 365 user name:";
-            this.panel1.Controls.Add(this.lblUserName);
+            this.panelOutput.Controls.Add(this.lblUserName);
             //
             // txtUserName
             //
             this.txtUserName.Location = new System.Drawing.Point(134, 140);
             this.txtUserName.Size = new System.Drawing.Size(170, 20);
             this.txtUserName.Name = "txtUserName";
-            this.panel1.Controls.Add(this.txtUserName);
+            this.panelOutput.Controls.Add(this.txtUserName);
             //
             // lblPassword
             //
@@ -539,7 +539,7 @@ namespace OLMConverterWizard
             this.lblPassword.Size = new System.Drawing.Size(70, 16);
             this.lblPassword.Name = "lblPassword";
             this.lblPassword.Text = "Password:";
-            this.panel1.Controls.Add(this.lblPassword);
+            this.panelOutput.Controls.Add(this.lblPassword);
             //
             // txtPassword
             //
@@ -547,7 +547,7 @@ namespace OLMConverterWizard
             this.txtPassword.Size = new System.Drawing.Size(170, 20);
             this.txtPassword.Name = "txtPassword";
             this.txtPassword.PasswordChar = '*';
-            this.panel1.Controls.Add(this.txtPassword);
+            this.panelOutput.Controls.Add(this.txtPassword);
             //
             // lblItems
             //
@@ -555,7 +555,7 @@ namespace OLMConverterWizard
             this.lblItems.Size = new System.Drawing.Size(60, 16);
             this.lblItems.Name = "lblItems";
             this.lblItems.Text = "Items:";
-            this.panel1.Controls.Add(this.lblItems);
+            this.panelOutput.Controls.Add(this.lblItems);
             //
             // cmbItems
             //
@@ -564,49 +564,49 @@ namespace OLMConverterWizard
             this.cmbItems.Name = "cmbItems";
             this.cmbItems.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbItems.Items.AddRange(new object[] { "All items" });
-            this.panel1.Controls.Add(this.cmbItems);
+            this.panelOutput.Controls.Add(this.cmbItems);
             //
             // lblItemsNote
             //
             this.lblItemsNote.Location = new System.Drawing.Point(208, 173);
             this.lblItemsNote.Size = new System.Drawing.Size(0, 16);
             this.lblItemsNote.Name = "lblItemsNote";
-            this.panel1.Controls.Add(this.lblItemsNote);
+            this.panelOutput.Controls.Add(this.lblItemsNote);
             //
             // lblDestination
             //
             this.lblDestination.Location = new System.Drawing.Point(208, 173);
             this.lblDestination.Size = new System.Drawing.Size(0, 16);
             this.lblDestination.Name = "lblDestination";
-            this.panel1.Controls.Add(this.lblDestination);
+            this.panelOutput.Controls.Add(this.lblDestination);
             //
             // lblDestinationNote
             //
             this.lblDestinationNote.Location = new System.Drawing.Point(208, 173);
             this.lblDestinationNote.Size = new System.Drawing.Size(0, 16);
             this.lblDestinationNote.Name = "lblDestinationNote";
-            this.panel1.Controls.Add(this.lblDestinationNote);
+            this.panelOutput.Controls.Add(this.lblDestinationNote);
             //
             // lblDatedFolder
             //
             this.lblDatedFolder.Location = new System.Drawing.Point(208, 173);
             this.lblDatedFolder.Size = new System.Drawing.Size(0, 16);
             this.lblDatedFolder.Name = "lblDatedFolder";
-            this.panel1.Controls.Add(this.lblDatedFolder);
+            this.panelOutput.Controls.Add(this.lblDatedFolder);
             //
             // lbl_ConsolidatePst
             //
             this.lbl_ConsolidatePst.Location = new System.Drawing.Point(212, 173);
             this.lbl_ConsolidatePst.Size = new System.Drawing.Size(0, 16);
             this.lbl_ConsolidatePst.Name = "lbl_ConsolidatePst";
-            this.panel1.Controls.Add(this.lbl_ConsolidatePst);
+            this.panelOutput.Controls.Add(this.lbl_ConsolidatePst);
             //
             // lbl_SeparatePst
             //
             this.lbl_SeparatePst.Location = new System.Drawing.Point(212, 173);
             this.lbl_SeparatePst.Size = new System.Drawing.Size(0, 16);
             this.lbl_SeparatePst.Name = "lbl_SeparatePst";
-            this.panel1.Controls.Add(this.lbl_SeparatePst);
+            this.panelOutput.Controls.Add(this.lbl_SeparatePst);
             //
             // lbl_OutlookCommands
             //
@@ -615,7 +615,7 @@ namespace OLMConverterWizard
             this.lbl_OutlookCommands.Name = "lbl_OutlookCommands";
             this.lbl_OutlookCommands.Text = "Contacts:";
             this.lbl_OutlookCommands.Visible = false;
-            this.panel1.Controls.Add(this.lbl_OutlookCommands);
+            this.panelOutput.Controls.Add(this.lbl_OutlookCommands);
             //
             // more_tp_options_linkLabel
             //
@@ -623,7 +623,7 @@ namespace OLMConverterWizard
             this.more_tp_options_linkLabel.Size = new System.Drawing.Size(0, 16);
             this.more_tp_options_linkLabel.Name = "more_tp_options_linkLabel";
             this.more_tp_options_linkLabel.Visible = false;
-            this.panel1.Controls.Add(this.more_tp_options_linkLabel);
+            this.panelOutput.Controls.Add(this.more_tp_options_linkLabel);
             //
             // btn_preview
             //
@@ -631,7 +631,7 @@ namespace OLMConverterWizard
             this.btn_preview.Size = new System.Drawing.Size(0, 0);
             this.btn_preview.Name = "btn_preview";
             this.btn_preview.Visible = false;
-            this.panel1.Controls.Add(this.btn_preview);
+            this.panelOutput.Controls.Add(this.btn_preview);
             //
             // btnCvt_ImportOLM
             //
@@ -640,14 +640,14 @@ namespace OLMConverterWizard
             this.btnCvt_ImportOLM.Name = "btnCvt_ImportOLM";
             this.btnCvt_ImportOLM.Text = "Convert";
             this.btnCvt_ImportOLM.Click += new System.EventHandler(this.btnCvt_ImportOLM_Click);
-            this.panel1.Controls.Add(this.btnCvt_ImportOLM);
+            this.panelOutput.Controls.Add(this.btnCvt_ImportOLM);
             //
             // panelProgress
             //
             this.panelProgress.Location = new System.Drawing.Point(0, 204);
             this.panelProgress.Size = new System.Drawing.Size(604, 64);
             this.panelProgress.Name = "panelProgress";
-            this.panel1.Controls.Add(this.panelProgress);
+            this.panelOutput.Controls.Add(this.panelProgress);
             //
             // pbarProgress
             //
@@ -676,7 +676,7 @@ namespace OLMConverterWizard
             this.textBox1.Size = new System.Drawing.Size(100, 20);
             this.textBox1.Name = "textBox1";
             this.textBox1.Visible = false;
-            this.panel1.Controls.Add(this.textBox1);
+            this.panelOutput.Controls.Add(this.textBox1);
             //
             // textBox2
             //
@@ -684,7 +684,7 @@ namespace OLMConverterWizard
             this.textBox2.Size = new System.Drawing.Size(100, 20);
             this.textBox2.Name = "textBox2";
             this.textBox2.Visible = false;
-            this.panel1.Controls.Add(this.textBox2);
+            this.panelOutput.Controls.Add(this.textBox2);
             //
             // label11
             //
@@ -692,7 +692,7 @@ namespace OLMConverterWizard
             this.label11.Size = new System.Drawing.Size(100, 20);
             this.label11.Name = "label11";
             this.label11.Visible = false;
-            this.panel1.Controls.Add(this.label11);
+            this.panelOutput.Controls.Add(this.label11);
             //
             // comboBox1
             //
@@ -701,7 +701,7 @@ namespace OLMConverterWizard
             this.comboBox1.Name = "comboBox1";
             this.comboBox1.Visible = false;
             this.comboBox1.SelectedIndexChanged += new System.EventHandler(this.comboBox_SelectedIndexChanged);
-            this.panel1.Controls.Add(this.comboBox1);
+            this.panelOutput.Controls.Add(this.comboBox1);
             //
             // comboBox3
             //
@@ -709,7 +709,7 @@ namespace OLMConverterWizard
             this.comboBox3.Size = new System.Drawing.Size(100, 20);
             this.comboBox3.Name = "comboBox3";
             this.comboBox3.Visible = false;
-            this.panel1.Controls.Add(this.comboBox3);
+            this.panelOutput.Controls.Add(this.comboBox3);
             //
             // radioButton2
             //
@@ -717,7 +717,7 @@ namespace OLMConverterWizard
             this.radioButton2.Size = new System.Drawing.Size(100, 20);
             this.radioButton2.Name = "radioButton2";
             this.radioButton2.Visible = false;
-            this.panel1.Controls.Add(this.radioButton2);
+            this.panelOutput.Controls.Add(this.radioButton2);
             //
             // radioButton3
             //
@@ -725,7 +725,7 @@ namespace OLMConverterWizard
             this.radioButton3.Size = new System.Drawing.Size(100, 20);
             this.radioButton3.Name = "radioButton3";
             this.radioButton3.Visible = false;
-            this.panel1.Controls.Add(this.radioButton3);
+            this.panelOutput.Controls.Add(this.radioButton3);
             //
             // pictureBox10
             //
@@ -733,7 +733,7 @@ namespace OLMConverterWizard
             this.pictureBox10.Size = new System.Drawing.Size(100, 20);
             this.pictureBox10.Name = "pictureBox10";
             this.pictureBox10.Visible = false;
-            this.panel1.Controls.Add(this.pictureBox10);
+            this.panelOutput.Controls.Add(this.pictureBox10);
             //
             // cboFolderType
             //
@@ -742,7 +742,7 @@ namespace OLMConverterWizard
             this.cboFolderType.Name = "cboFolderType";
             this.cboFolderType.Visible = false;
             this.cboFolderType.SelectedIndexChanged += new System.EventHandler(this.cboFolderType_SelectedIndexChanged);
-            this.panel1.Controls.Add(this.cboFolderType);
+            this.panelOutput.Controls.Add(this.cboFolderType);
             //
             // myepoche
             //
@@ -750,7 +750,7 @@ namespace OLMConverterWizard
             this.myepoche.Size = new System.Drawing.Size(100, 20);
             this.myepoche.Name = "myepoche";
             this.myepoche.Visible = false;
-            this.panel1.Controls.Add(this.myepoche);
+            this.panelOutput.Controls.Add(this.myepoche);
             //
             // radioButton4
             //
@@ -758,7 +758,7 @@ namespace OLMConverterWizard
             this.radioButton4.Size = new System.Drawing.Size(100, 20);
             this.radioButton4.Name = "radioButton4";
             this.radioButton4.Visible = false;
-            this.panel1.Controls.Add(this.radioButton4);
+            this.panelOutput.Controls.Add(this.radioButton4);
             //
             // radioButton5
             //
@@ -766,7 +766,7 @@ namespace OLMConverterWizard
             this.radioButton5.Size = new System.Drawing.Size(100, 20);
             this.radioButton5.Name = "radioButton5";
             this.radioButton5.Visible = false;
-            this.panel1.Controls.Add(this.radioButton5);
+            this.panelOutput.Controls.Add(this.radioButton5);
             //
             // radioButton6
             //
@@ -774,7 +774,7 @@ namespace OLMConverterWizard
             this.radioButton6.Size = new System.Drawing.Size(100, 20);
             this.radioButton6.Name = "radioButton6";
             this.radioButton6.Visible = false;
-            this.panel1.Controls.Add(this.radioButton6);
+            this.panelOutput.Controls.Add(this.radioButton6);
             //
             // textMBox
             //
@@ -782,7 +782,7 @@ namespace OLMConverterWizard
             this.textMBox.Size = new System.Drawing.Size(100, 20);
             this.textMBox.Name = "textMBox";
             this.textMBox.Visible = false;
-            this.panel1.Controls.Add(this.textMBox);
+            this.panelOutput.Controls.Add(this.textMBox);
             //
             // checBx1
             //
@@ -790,7 +790,7 @@ namespace OLMConverterWizard
             this.checBx1.Size = new System.Drawing.Size(100, 20);
             this.checBx1.Name = "checBx1";
             this.checBx1.Visible = false;
-            this.panel1.Controls.Add(this.checBx1);
+            this.panelOutput.Controls.Add(this.checBx1);
             //
             // cmbDel
             //
@@ -798,7 +798,7 @@ namespace OLMConverterWizard
             this.cmbDel.Size = new System.Drawing.Size(100, 20);
             this.cmbDel.Name = "cmbDel";
             this.cmbDel.Visible = false;
-            this.panel1.Controls.Add(this.cmbDel);
+            this.panelOutput.Controls.Add(this.cmbDel);
             //
             // openFileDialog1
             //

@@ -226,7 +226,7 @@ namespace OLMConverterWizard
         private SaveFileDialog saveFileDialog1;
         private OpenFileDialog openFileDialog1;
         private BackgroundWorker office365Worker;
-        private Panel panel1;
+        private Panel panelOutput;
         private ComboBox output_control;
         private Label label7;
         private Label label8;
@@ -241,7 +241,7 @@ namespace OLMConverterWizard
         private Label label12;
         private ProgressBar pbarProgress;
         private Panel panel2;
-        private Panel panel3;
+        private Panel panelSource;
         private TextBox txtboxSourcePath;
         private TreeView tvFolderview;
         private Label lblPathHeader;
@@ -264,7 +264,7 @@ namespace OLMConverterWizard
         private RadioButton radioButton1;
         private RadioButton radioButton2;
         private RadioButton radioButton3;
-        private GroupBox groupBox1;
+        private GroupBox groupBoxScan;
         private Button btnStopScan;
         private Label label15;
         private ProgressBar progressBar1;
@@ -426,10 +426,10 @@ namespace OLMConverterWizard
                             btnbrowse.Visible = false;
                             cmdBrowse.Visible = false;
                             lblPathHeaderDest.Visible = false;
-                            panel3.Visible = false;
+                            panelSource.Visible = false;
                             tvFolderview.Visible = false;
-                            panel1.Visible = false;
-                            groupBox1.Visible = false;
+                            panelOutput.Visible = false;
+                            groupBoxScan.Visible = false;
                             btnStopScan.Visible = false;
 
                             break;
@@ -437,7 +437,7 @@ namespace OLMConverterWizard
                             tabsFrame.TabPages[0].Text = Resources.MainWindow.ScreenTwoTitle;
 
                             btnBack.Visible = true;
-                            panel3.Visible = true;
+                            panelSource.Visible = true;
                             txtboxSourcePath.Visible = true;
                             btnbrowse.Visible = true;
                             cmdBrowse.Visible = true;
@@ -447,8 +447,8 @@ namespace OLMConverterWizard
                             //Other required objects not to be shown.
                             rtbHelp.Visible = false;
                             tvFolderview.Visible = false;
-                            panel1.Visible = false;
-                            groupBox1.Visible = false;
+                            panelOutput.Visible = false;
+                            groupBoxScan.Visible = false;
                             btnStopScan.Visible = false;
 
                             break;
@@ -457,7 +457,7 @@ namespace OLMConverterWizard
 
                             tvFolderview.Visible = true;
                             btnBack.Visible = true;
-                            panel3.Visible = true;
+                            panelSource.Visible = true;
 
                             txtboxSourcePath.Visible = false;
                             btnbrowse.Visible = false;
@@ -465,14 +465,14 @@ namespace OLMConverterWizard
                             lblPathHeaderDest.Visible = false;
                             rtbHelp.Visible = false;
                             lblPathHeader.Visible = false;
-                            panel1.Visible = false;
+                            panelOutput.Visible = false;
                             btnStart.Text = Resources.MainWindow.BtnNext;
 
                             break;
                         case 4:
                             tabsFrame.TabPages[0].Text = Resources.MainWindow.ScreenFourTitle;
 
-                            panel1.Visible = true;
+                            panelOutput.Visible = true;
                             tvFolderview.Visible = false;
                             btnStart.Text = Resources.MainWindow.BtnAddPST;
 
@@ -665,7 +665,7 @@ namespace OLMConverterWizard
                     if (tvFolderview != null)
                         tvFolderview.Nodes.Clear();
 
-                    groupBox1.Visible = true;
+                    groupBoxScan.Visible = true;
                     btnStopScan.Visible = true;
 
                     //Calculating number of items to select

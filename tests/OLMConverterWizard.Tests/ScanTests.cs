@@ -60,7 +60,7 @@ namespace OLMConverterWizard.Tests
                 messages.Nodes["Inbox"].Checked = true;
                 window.Get<Button>("btnStart").PerformClick();
 
-                Assert.True(window.Get<Panel>("panel1").Visible);
+                Assert.True(window.Get<Panel>("panelOutput").Visible);
                 ArrayList sources = window.Get<ArrayList>("srcMboxFiles");
                 Assert.Equal(new object[] { folder + "\\mac.olm" }, sources.ToArray());
             }
