@@ -1,8 +1,7 @@
 namespace OLMConverterWizard
 {
     /// <summary>
-    /// The program's text constants, by number. The strings of the original program were
-    /// obfuscated away; each one here is what its uses (mostly
+    /// The program's text constants, by number: what their uses (mostly
     /// <c>MainWindow.ReadFolderStructure</c>) need to read an .olm archive and to write
     /// vCard, CSV, iCalendar and message files.
     /// </summary>
